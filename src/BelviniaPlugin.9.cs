@@ -167,7 +167,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
             Tri(p01, p00, apex, color, cc, false);
         }
 
-        public void Octa(Vector3 center, Vector3 radii, Quaternion rot, int color, bool isGlow)
+        public void Octa(Vector3 center, Vector3 radii, Quaternion rot, int color, bool isGlow = false)
         {
             // The eight sign combinations produce the eight faces, each joining one tip on each
             // rotated axis.
@@ -253,7 +253,6 @@ public partial class BelviniaPlugin : BaseUnityPlugin
 
     private class Src { public string kind, name; public int score; }
 
-    private class Conv { public string to, from, station; public int kind; }
 
     private class InvSnap { public int q; public string name; public int maxQ; public bool gear; }
 
