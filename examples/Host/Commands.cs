@@ -148,7 +148,8 @@ namespace Host
         static MethodInfo Match(System.Type type, string name, object[] args, out object[] values)
         {
             values = null;
-            foreach (MethodInfo m in type.GetMethods(Any))
+            // Text parameters take anything, so overloads with fewer of them are tried first.
+            foreach (MethodInfo m in type.GetMethods(Any).OrderBy(m => m.GetParameters().Count(p => p.ParameterType == typeof(string))))
             {
                 ParameterInfo[] ps = m.GetParameters();
                 if (m.Name != name || ps.Length != args.Length) continue;

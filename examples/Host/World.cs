@@ -20,8 +20,11 @@ namespace Host
         static ZNetScene scene;
         static Localization loc;
 
-        /// <summary>Builds the world, has the chainloader load the plug-in, then starts the game's databases.</summary>
-        public static void Start()
+        /// <summary>
+        /// Builds the world, has the chainloader load the plug-in, then starts the game's databases.
+        /// beforeLoad runs just before the plug-in loads.
+        /// </summary>
+        public static void Start(Action beforeLoad = null)
         {
             Engine.Reset();
             InventoryGui.m_visible = Menu.m_visible = Minimap.m_visible = false;
@@ -49,6 +52,7 @@ namespace Host
             Weather(env, BiomeSector.AshLands, "Ashrain", 1f);
             sys.AddComponent<Chat>();
 
+            beforeLoad?.Invoke();
             Chainloader.LoadPlugins(typeof(BelviniaPlugin).Assembly);
             BuildDatabases();
 
