@@ -192,7 +192,9 @@ namespace Belvinia.Tests
         {
             Run("spawn BelviniaHead -10 0 -10", "move Ragnar -12 0 -10", "wait 1.5");
             Assert.Contains("BelviniaModel", Run("objects BelviniaModel"));
-            Run("move Ragnar -30 0 -10", "wait 1.5");
+            NoTips();
+            Hush();
+            Run("move Ragnar -10 0 -25", "wait 1.5");
             Assert.Contains(Lines("GoodbyeLines"), l => Screen().Contains("] " + l.Substring(0, 10)));
         }
 
@@ -200,6 +202,7 @@ namespace Belvinia.Tests
         public void J12_AnotherCarriersHeadShowsAtTheirHipAndTheHeadsTradeLines()
         {
             TakeHead();
+            NoTips();
             Hush();
             Run("spawn Player 15 0 27 Sigrid", "set Sigrid m_playerName Sigrid", "call Sigrid GetZDO.Set belvinia_on 1", "wait 1.5");
             Transform remote = Commands.Find("BelviniaRemote").transform;
@@ -265,7 +268,7 @@ namespace Belvinia.Tests
         public void J15_TheColourSettingsRecolourTheHead()
         {
             Assert.Equal(Color.white, Get<Material>("litMat").color);
-            Run("key F8", "click 551 619");
+            Run("key F8", "click 551 619", "wait 0.1");
             Color c = Get<Material>("litMat").color;
             Assert.Equal(1f, c.r, 2);
             Assert.Equal(0.675f, c.g, 2);
