@@ -719,6 +719,13 @@ public partial class BelviniaPlugin : BaseUnityPlugin
         if (Owned) Reactions();
         ApplyTint();
 
+        if (Time.time >= nextUiCheck)
+        {
+            // UI state is refreshed four times a second and read by the pickup key check.
+            nextUiCheck = Time.time + 0.25f;
+            uiOpen = UiOpenNow();
+        }
+
         // The pickup is only offered while the head has not been found or carried; otherwise any
         // spawned one is removed.
         if (requireFind.Value && use3D && !found.Value && !hasItem)
@@ -740,13 +747,6 @@ public partial class BelviniaPlugin : BaseUnityPlugin
             // Asking resets the ambient timer so the automatic hint does not follow right after.
             nextAmbient = Time.time + hintInterval.Value * CoolScale();
             Ambient();
-        }
-
-        if (Time.time >= nextUiCheck)
-        {
-            // UI state is refreshed four times a second and read by the pickup key check.
-            nextUiCheck = Time.time + 0.25f;
-            uiOpen = UiOpenNow();
         }
 
         if (Time.time >= nextTick)

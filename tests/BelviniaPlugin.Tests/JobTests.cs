@@ -33,7 +33,12 @@ namespace Belvinia.Tests
             Assert.DoesNotContain("Take the head", Screen());
             Run("move Ragnar 13 0 27", "wait 0.5");
             Assert.Contains("[E]  Take the head from the trunk", Screen());
-            Run("key E");
+            // Not while the inventory is open.
+            InventoryGui.m_visible = true;
+            Run("wait 0.5", "key E");
+            Assert.Equal(0, player.GetInventory().CountItems("Belvinia's head"));
+            InventoryGui.m_visible = false;
+            Run("wait 0.5", "key E");
             Assert.Equal(1, player.GetInventory().CountItems("Belvinia's head"));
             Assert.Contains("Found = True", ConfigText);
             Assert.StartsWith("Ha! Pried loose from an oak", Said);
