@@ -71,8 +71,6 @@ namespace BepInEx.Configuration
         /// <summary>While true, binding or setting an entry writes the file at once.</summary>
         public bool SaveOnConfigSet { get; set; }
 
-        public string ConfigFilePath { get { return path; } }
-
         public ConfigFile(string configPath, bool saveOnInit)
         {
             path = configPath;

@@ -35,7 +35,6 @@ namespace BepInEx
     {
         public static string BepInExRootPath { get { return Path.Combine(Directory.GetCurrentDirectory(), "BepInEx"); } }
         public static string ConfigPath { get { return Path.Combine(BepInExRootPath, "config"); } }
-        public static string PluginPath { get { return Path.Combine(BepInExRootPath, "plugins"); } }
     }
 
     public abstract class BaseUnityPlugin : MonoBehaviour
