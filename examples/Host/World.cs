@@ -264,12 +264,9 @@ namespace Host
             db.m_recipes.Add(new Recipe { name = "Recipe_" + item, m_item = Drop(item), m_craftingStation = station, m_resources = Needs(needs) });
         }
 
-        static void Conv<T>(List<T> list, string from, string to) where T : new()
+        static void Conv(List<ItemConversion> list, string from, string to)
         {
-            T c = new T();
-            typeof(T).GetField("m_from").SetValue(c, Drop(from));
-            typeof(T).GetField("m_to").SetValue(c, Drop(to));
-            list.Add(c);
+            list.Add(new ItemConversion { m_from = Drop(from), m_to = Drop(to) });
         }
 
         static void Drops(DropTable table, params string[] items)

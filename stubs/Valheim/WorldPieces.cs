@@ -33,41 +33,28 @@ public class CraftingStation : MonoBehaviour
     public string m_name = "";
 }
 
+/// <summary>One input and output of a fermenter, cooking station or smelter.</summary>
+[Serializable]
+public class ItemConversion
+{
+    public ItemDrop m_from;
+    public ItemDrop m_to;
+}
+
 public class Fermenter : MonoBehaviour
 {
-    [Serializable]
-    public class ItemConversion
-    {
-        public ItemDrop m_from;
-        public ItemDrop m_to;
-    }
-
     public string m_name = "";
     public List<ItemConversion> m_conversion = new List<ItemConversion>();
 }
 
 public class CookingStation : MonoBehaviour
 {
-    [Serializable]
-    public class ItemConversion
-    {
-        public ItemDrop m_from;
-        public ItemDrop m_to;
-    }
-
     public string m_name = "";
     public List<ItemConversion> m_conversion = new List<ItemConversion>();
 }
 
 public class Smelter : MonoBehaviour
 {
-    [Serializable]
-    public class ItemConversion
-    {
-        public ItemDrop m_from;
-        public ItemDrop m_to;
-    }
-
     public string m_name = "";
     public List<ItemConversion> m_conversion = new List<ItemConversion>();
 }
