@@ -43,10 +43,10 @@ namespace BepInEx.Configuration
     {
         T value;
 
-        internal ConfigEntry(ConfigFile file, string section, string key, T defaultValue, string description)
+        internal ConfigEntry(ConfigFile file, string section, string key, T defaultValue, T value, string description)
             : base(file, section, key, description, defaultValue)
         {
-            value = defaultValue;
+            this.value = value;
         }
 
         public T Value
@@ -95,13 +95,14 @@ namespace BepInEx.Configuration
         /// <summary>The entry for section and key: its stored value, or the default, which is then written.</summary>
         public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description = null)
         {
-            ConfigEntry<T> e = new ConfigEntry<T>(this, section, key, defaultValue, description);
+            T value = defaultValue;
             string text;
             if (stored.TryGetValue(section + "/" + key, out text))
             {
-                try { e.Value = (T)ConfigEntryBase.Read(typeof(T), text); }
-                catch (Exception) { e.Value = defaultValue; }
+                try { value = (T)ConfigEntryBase.Read(typeof(T), text); }
+                catch (Exception) { }
             }
+            ConfigEntry<T> e = new ConfigEntry<T>(this, section, key, defaultValue, value, description);
             entries.Add(e);
             if (SaveOnConfigSet) Save();
             return e;
