@@ -28,8 +28,8 @@ public partial class BelviniaPlugin : BaseUnityPlugin
     const float WallUpM = 0.024f, WallInM = 0.05f, StandLiftM = 0.1f, TrunkRadiusM = 0.45f, TexelsPerMeter = 64f;
     const string ItemName = "Belvinia's head", ItemPrefabName = "BelviniaHead";
 
-    /// <summary>Carried in the inventory, or finding it first is not required.</summary>
-    bool Owned { get { return hasItem || !requireFind.Value; } }
+    /// <summary>Carried in the inventory, or finding it first is not required, or there is no 3D head to find.</summary>
+    bool Owned { get { return hasItem || !requireFind.Value || !use3D; } }
 
     ConfigEntry<float> offX, offY, offZ, leanBack, leanOut, sizeMeters, swingStrength;
     ConfigEntry<float> bubbleX, bubbleY, bubbleOpacity, textScale, soundVol, chattiness, tintHue, tintAmt;

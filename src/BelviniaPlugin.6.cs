@@ -434,10 +434,11 @@ public partial class BelviniaPlugin : BaseUnityPlugin
                 {
                     Say("eq_trinket", Pick(TrinketLines, playerName), 300f);
                 }
-                else if (type.Contains("Weapon") || type.Contains("Bow") || itemName.Contains("skeleton") || itemName.Contains("deadraiser"))
+                else if (!grapple && !rod && (type.Contains("Weapon") || type.Contains("Bow") || itemName.Contains("skeleton") || itemName.Contains("deadraiser")))
                 {
                     // Weapons put on, and items whose names match the dead raiser staff, are
-                    // handed to WeaponRemarkFor instead of the tier lines used here.
+                    // handed to WeaponRemarkFor instead of the tier lines used here; a rod or
+                    // grapple in hand keeps its own line said above.
                     WeaponRemarkFor(item, playerName);
                 }
                 else if (item.m_shared.m_armor > 0.5f && (type == "Helmet" || type == "Chest" || type == "Legs" || type == "Shoulder"))

@@ -175,6 +175,9 @@ namespace Belvinia.Tests
             Hush();
             Run("move Ragnar 13 20 27", "wait 0.5", "move Ragnar 13 0 27", "wait 0.1");
             Assert.Contains(Said, Lines("FallLines"));
+            Hush();
+            Run("call Ragnar EquipItem FishingRod", "wait 1");
+            Assert.Contains(Said, Lines("FishLines"));
         }
 
         [Fact]
@@ -283,12 +286,8 @@ namespace Belvinia.Tests
 
     public class TwoDModeTest : HostTest
     {
-        public TwoDModeTest() : base(() =>
-        {
-            Shader.Available.Clear();
-            Directory.CreateDirectory("BepInEx/config");
-            File.WriteAllText("BepInEx/config/belvinia.head.cfg", "[Find]\nRequire find = false\n");
-        }) { }
+        // Default settings: with no 3D head there is nothing to find, so the overlay counts as owned.
+        public TwoDModeTest() : base(() => Shader.Available.Clear()) { }
 
         [Fact]
         public void J04_WithoutShadersThePlaceholderHeadAndBubbleAreDrawn()
@@ -298,6 +297,12 @@ namespace Belvinia.Tests
             Run("wait 2");
             Assert.Equal(3, GUI.LastPass.Count(d => d.kind == "Texture" && d.texture is Texture2D t && t.width == 40 && t.height == 48 || d.kind == "Texture" && d.rect.width > 100 && d.rect.width == d.rect.height));
             Assert.Contains("] No shaders, no body, no problem. a=1", Screen());
+            Hush();
+            Run("key F9");
+            Assert.True(Get<float>("speakDuration") > 0f);
+            Hush();
+            Run("chat belvinia how do I make a bronze sword?", "wait 1");
+            Assert.Contains("Bronze sword", Said);
         }
     }
 }
