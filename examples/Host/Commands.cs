@@ -55,7 +55,7 @@ namespace Host
         static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
         static KeyCode Key(string s) { return (KeyCode)Enum.Parse(typeof(KeyCode), s, true); }
 
-        /// <summary>The live object of that name, active or not.</summary>
+        /// <summary>The active object of that name.</summary>
         public static GameObject Find(string name)
         {
             foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
@@ -92,7 +92,7 @@ namespace Host
             return sb.ToString();
         }
 
-        /// <summary>The object of that name and its components, or the type of that name for statics.</summary>
+        /// <summary>The object of that name and its components, an item the player carries by that prefab name, or the type of that name for statics.</summary>
         static IEnumerable<object> Targets(string name)
         {
             GameObject go = null;
@@ -102,12 +102,18 @@ namespace Host
                 yield return go;
                 foreach (Component c in go.GetComponents<Component>()) yield return c;
             }
+            else if (Carried(name) != null) yield return Carried(name);
             else
             {
                 System.Type t = typeof(Player).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name);
                 if (t == null) throw new ArgumentException("no object or type " + name);
                 yield return t;
             }
+        }
+
+        static ItemDrop.ItemData Carried(string prefab)
+        {
+            return World.player.GetInventory().GetAllItems().Find(i => i.m_dropPrefab != null && i.m_dropPrefab.name == prefab);
         }
 
         static System.Type TypeOf(object target) { return target as System.Type ?? target.GetType(); }
@@ -168,7 +174,7 @@ namespace Host
             if (t == typeof(ItemDrop.ItemData))
             {
                 // An item the player carries by that prefab name, else a new one added to the inventory.
-                ItemDrop.ItemData have = World.player.GetInventory().GetAllItems().Find(i => i.m_dropPrefab != null && i.m_dropPrefab.name == s);
+                ItemDrop.ItemData have = Carried(s);
                 if (have != null) return have;
                 ItemDrop.ItemData data = ObjectDB.instance.GetItemPrefab(s).GetComponent<ItemDrop>().m_itemData.Clone();
                 data.m_dropPrefab = ObjectDB.instance.GetItemPrefab(s);

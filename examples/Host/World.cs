@@ -60,7 +60,10 @@ namespace Host
             Player.m_localPlayer = player;
             player.m_playerName = "Ragnar";
             foreach (Skill k in new[] { Skill.Axes, Skill.Bows, Skill.WoodCutting })
+            {
                 player.m_skills.m_skills.Add(new Skills.Skill { m_info = new Skills.SkillDef { m_skill = k }, m_level = k == Skill.Axes ? 18f : 6f });
+                loc.m_translations["skill_" + k.ToString().ToLower()] = k == Skill.WoodCutting ? "Woodcutting" : k.ToString();
+            }
             GameObject cam = new GameObject("Main Camera");
             cam.tag = "MainCamera";
             cam.AddComponent<Camera>();
@@ -131,12 +134,15 @@ namespace Host
             Weapon("Bow", "Crude bow", Type.Bow, Skill.Bows, pierce: 22f);
             Weapon("SwordBronze", "Bronze sword", Type.OneHandedWeapon, Skill.Swords, slash: 55f);
             Weapon("FishingRod", "Fishing rod", Type.OneHandedWeapon, Skill.Fishing, blunt: 1f);
+            Weapon("Grapple", "Grappling hook", Type.OneHandedWeapon, Skill.None);
+            Item("Cultivator", "Cultivator", Type.Tool, 5f);
             Weapon("ShieldWood", "Wood shield", Type.Shield, Skill.Blocking).m_shared.m_armor = 0f;
             Weapon("HelmetLeather", "Leather helmet", Type.Helmet, Skill.None).m_shared.m_armor = 2f;
             Weapon("ArmorBronzeChest", "Bronze plate cuirass", Type.Chest, Skill.None).m_shared.m_armor = 8f;
 
             CraftingStation bench = Station("piece_workbench", "Workbench", "Wood", 10);
             CraftingStation forge = Station("forge", "Forge", "Stone", 4, "Copper", 6);
+            Station("piece_cauldron", "Cauldron", "Tin", 10);
             Recipe("AxeFlint", bench, "Wood", 4, "Flint", 6);
             Recipe("Club", bench, "Wood", 6);
             Recipe("Bow", bench, "Wood", 10, "LeatherScraps", 8);
@@ -146,6 +152,7 @@ namespace Host
 
             Smelter smelter = Piece("smelter", "Smelter", "Stone", 20).AddComponent<Smelter>();
             smelter.m_name = "$piece_smelter";
+            loc.m_translations["piece_smelter"] = "Smelter";
             Conv(smelter.m_conversion, "CopperOre", "Copper");
             Conv(smelter.m_conversion, "TinOre", "Tin");
             CookingStation cook = Piece("piece_cookingstation", "Cooking station", "Flint", 2).AddComponent<CookingStation>();
@@ -153,6 +160,7 @@ namespace Host
             Conv(cook.m_conversion, "RawMeat", "CookedMeat");
             Fermenter ferm = Piece("fermenter", "Fermenter", "FineWood", 30).AddComponent<Fermenter>();
             ferm.m_name = "$piece_fermenter";
+            loc.m_translations["piece_fermenter"] = "Fermenter";
             Conv(ferm.m_conversion, "MeadBaseTasty", "MeadTasty");
             Piece("piece_beehive", "Beehive", "FineWood", 10).AddComponent<Beehive>().m_honeyItem = Drop("Honey");
             Piece("itemstandh", "Item stand", "FineWood", 1).AddComponent<ItemStand>();
@@ -173,6 +181,7 @@ namespace Host
             Prefab("RaspberryBush").AddComponent<Pickable>().m_itemPrefab = Drop("Raspberry").gameObject;
             Prefab("Pickable_Mushroom").AddComponent<Pickable>().m_itemPrefab = Drop("Mushroom").gameObject;
             Prefab("Pickable_Flint").AddComponent<Pickable>().m_itemPrefab = Drop("Flint").gameObject;
+            Prefab("sapling_carrot").AddComponent<Plant>();
             Drops(Prefab("MineRock_Copper").AddComponent<MineRock5>().m_dropItems, "CopperOre", "Stone");
             Drops(Prefab("MineRock_Tin").AddComponent<MineRock>().m_dropItems, "TinOre");
             Drops(Prefab("Beech1").AddComponent<TreeBase>().m_dropWhenDestroyed, "Wood");
