@@ -97,12 +97,13 @@ namespace Host
         {
             GameObject go = null;
             try { go = Find(name); } catch (ArgumentException) { }
+            ItemDrop.ItemData item = go == null ? Carried(name) : null;
             if (go != null)
             {
                 yield return go;
                 foreach (Component c in go.GetComponents<Component>()) yield return c;
             }
-            else if (Carried(name) != null) yield return Carried(name);
+            else if (item != null) yield return item;
             else
             {
                 System.Type t = typeof(Player).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name);
