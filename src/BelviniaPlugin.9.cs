@@ -253,7 +253,6 @@ public partial class BelviniaPlugin : BaseUnityPlugin
 
     private class Src { public string kind, name; public int score; }
 
-
     private class InvSnap { public int q; public string name; public int maxQ; public bool gear; }
 
     private class BlipState { public int shown; public float start = -99f; }
