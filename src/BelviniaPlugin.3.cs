@@ -21,8 +21,8 @@ public partial class BelviniaPlugin : BaseUnityPlugin
     /// <summary>
     /// Returns true when the template exists, whether built now or on an earlier call. Returns
     /// false when 3D assets, the source item or its ItemDrop are missing, or when anything throws.
-    /// itemPrefab is assigned only as the last step, so every failed call leaves it null and the
-    /// next call tries again.
+    /// itemPrefab is assigned only as the last step, so every failed call leaves it null, destroys
+    /// its holder and the clone in it, and the next call tries again.
     /// </summary>
     public bool BuildItemPrefab(GameObject source)
     {
@@ -91,7 +91,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
             // Item data presentation.
             var drop = go.GetComponent<ItemDrop>();
             // Without ItemDrop the clone can't be set up as an item, so the build reports failure.
-            if (drop == null) return false;
+            if (drop == null) { UnityEngine.Object.Destroy(itemHolder); return false; }
             var shared = drop.m_itemData.m_shared;
             shared.m_name = ItemName;
             shared.m_description = "A talking head, found on the trunk of an oak. While it is in your pack it hangs from your hip and gives advice.";
@@ -116,7 +116,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
             Logger.LogInfo("Belvinia item prefab built");
             return true;
         }
-        catch (Exception e) { Logger.LogWarning("Belvinia item prefab failed: " + e.Message); return false; }
+        catch (Exception e) { UnityEngine.Object.Destroy(itemHolder); Logger.LogWarning("Belvinia item prefab failed: " + e.Message); return false; }
     }
 
     /// <summary>
@@ -338,7 +338,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
             new string[] { "the Mistlands", "seeker", "gjall", "tick", "dvergr", "hare", "queen", "jotun puff", "magecap", "yggdrasil" },
             new string[] { "the Ashlands", "morgen", "charred", "asksvin", "volture", "bonemaw", "fader", "skugg" },
             new string[] { "the Deep North", "krigen", "jotun", "snow", "frost" },
-            new string[] { "the sea", "serpent", "leviathan" }
+            new string[] { "the open sea", "serpent", "leviathan" }
         };
         // Entry 0 of each group is its label. Groups are tried in order and keywords matched as
         // substrings, so the first group with any keyword inside the name wins. For example,

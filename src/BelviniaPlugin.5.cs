@@ -737,6 +737,8 @@ public partial class BelviniaPlugin : BaseUnityPlugin
                 if (Say("idle" + idleStage, Pick(IdleLines[idleStage], nm), 60f)) idleStage++;
             }
         }
+        // Sitting or lying in bed is not idling, so the clock and stages start over on standing.
+        else { idleSince = Time.time; idleStage = 0; }
         // carrying more than the limit
         try
         {

@@ -409,6 +409,8 @@ public partial class BelviniaPlugin : BaseUnityPlugin
                 {
                     if (drops[i] == null) continue;
                     if (!drops[i].gameObject.name.StartsWith(ItemPrefabName)) continue;
+                    // As in ScanHeads, a head carried by any player or inactive is not set down.
+                    if (drops[i].GetComponentInParent<Player>() != null || !drops[i].gameObject.activeInHierarchy) continue;
                     float dSq = (drops[i].transform.position - me).sqrMagnitude;
                     if (dSq < nearestSq) { nearestSq = dSq; best = drops[i].transform; }
                 }

@@ -198,6 +198,9 @@ namespace Belvinia.Tests
         [Fact]
         public void J11_AHeadSetDownSaysGoodbyeAsThePlayerWalksOff()
         {
+            // A head another player carries is not one set down.
+            Run("spawn Player 3 0 3 Sigrid", "spawn BelviniaHead 3 1 3 BelviniaHeadHeld", "set BelviniaHeadHeld parent Sigrid", "wait 1.5");
+            Assert.Null(Get<Transform>("worldHead"));
             Run("spawn BelviniaHead -10 0 -10", "move Ragnar -12 0 -10", "wait 1.5");
             Assert.Contains("BelviniaModel", Run("objects BelviniaModel"));
             NoTips();
