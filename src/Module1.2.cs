@@ -289,14 +289,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies only the original phoneme and both actual-phoneme slots. The comment-argument string
-    /// at offset 16 keeps the target's value.
+    /// Copies the original phoneme, both actual-phoneme slots and, through ppe, the
+    /// comment-argument string at offset 16.
     /// </summary>
     internal unsafe static CPronunciationCommentArg * CPronunciationCommentArg_Assign( CPronunciationCommentArg * pThis, CPronunciationCommentArg * other )
     {
        *(int*)( (byte*)pThis + 4 ) = *(int*)( (byte*)other + 4 );
        *(int*)( (byte*)pThis + 8 ) = *(int*)( (byte*)other + 8 );
        *(int*)( (byte*)pThis + 12 ) = *(int*)( (byte*)other + 12 );
+       ppe( ( ATL.bg* )( (byte*)pThis + 16 ), ( ATL.bg* )( (byte*)other + 16 ) );
        return pThis;
     }
 
@@ -506,7 +507,7 @@ internal partial class Module1
 
     internal unsafe static int CUtteranceGrade_GetTotalWords( CUtteranceGrade * pThis )
     {
-       return *(int*)( (byte*)pThis + 88 );
+       return *(int*)( (byte*)pThis + 28 );
     }
 
     internal unsafe static double CPitchScoreDetails_GetPitchCorrelation( CUtteranceGrade.CPitchScoreDetails * pThis )

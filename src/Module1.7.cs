@@ -62,7 +62,10 @@ partial class Module1
 
         HRGN__* newRegion = CreateRectRgn(0, 0, *((int*)a + 32), *((int*)a + 33));
         *((int*)a + 39) = (int)newRegion;
-        SetWindowRgn(*((int*)a + 8), newRegion, 1);
+        // Once SetWindowRgn takes the region the system owns it, so only a refused one is deleted
+        // below.
+        if (SetWindowRgn(*((int*)a + 8), newRegion, 1) != 0)
+            *((int*)a + 39) = 0;
         *((int*)a + 35) = 1;
         if (*((int*)a + 40) != 0)
         {
