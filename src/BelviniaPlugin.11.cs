@@ -22,8 +22,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
     public static bool MenuOpen, FreeLook;
     public GameObject itemPrefab;
 
-    // Palette cells: horn bone, ring gold, horn tip, rope and rope ends. PHorn and PRing also index
-    // the icosahedron's corners in Ico.
+    // Palette cells: horn bone, ring gold, horn tip, rope and rope ends.
     const int PHorn = 11, PRing = 10, PHornTip = 12, PRope = 13, PRopeDark = 14;
     const float WallUpM = 0.024f, WallInM = 0.05f, StandLiftM = 0.1f, TrunkRadiusM = 0.45f, TexelsPerMeter = 64f;
     const string ItemName = "Belvinia's head", ItemPrefabName = "BelviniaHead";

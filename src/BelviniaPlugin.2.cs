@@ -47,7 +47,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
         float y = 20f;
         float mh = 976f;
         // Backing panel at 0.92 alpha, with a 3-pixel gold strip drawn over its top edge next.
-        GUI.color = new Color(StandLiftM, 0.06f, 0.05f, 0.92f);
+        GUI.color = new Color(0.1f, 0.06f, 0.05f, 0.92f);
         GUI.DrawTexture(new Rect(mx - 12f, y - 10f, mw + 24f, mh), Texture2D.whiteTexture);
         GUI.color = gold;
         GUI.DrawTexture(new Rect(mx - 12f, y - 10f, mw + 24f, 3f), Texture2D.whiteTexture);
@@ -112,13 +112,13 @@ public partial class BelviniaPlugin : BaseUnityPlugin
         y += 40f;
         if (GUI.Button(new Rect(mx, y, mw, 30f), "Close  (" + menuKey.Value + ")", menuBtn)) SetPosMenu(false);
         y += 38f;
-        GUI.Label(new Rect(mx, y, mw, 40f), "Hold the right mouse button to look around and move, then let go to use the sliders.", new GUIStyle(menuLabel) { fontSize = PRope, wordWrap = true });
+        GUI.Label(new Rect(mx, y, mw, 40f), "Hold the right mouse button to look around and move, then let go to use the sliders.", new GUIStyle(menuLabel) { fontSize = 13, wordWrap = true });
 
         // ------ second column: voice and behaviour ------
         float vx = mx + mw + 36f;
         float vy = 20f;
         float vh = 770f;
-        GUI.color = new Color(StandLiftM, 0.06f, 0.05f, 0.92f);
+        GUI.color = new Color(0.1f, 0.06f, 0.05f, 0.92f);
         GUI.DrawTexture(new Rect(vx - 12f, vy - 10f, mw + 24f, vh), Texture2D.whiteTexture);
         GUI.color = gold;
         GUI.DrawTexture(new Rect(vx - 12f, vy - 10f, mw + 24f, 3f), Texture2D.whiteTexture);
@@ -149,7 +149,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
         // that choice.
         int rudeNew = GUI.Toolbar(new Rect(vx, vy + 24f, mw, 28f), rudeCur < 0 ? 2 : rudeCur, rudeChoices, menuBtn);
         if (rudeNew != rudeCur) rudeLevel.Value = rudeChoices[rudeNew];
-        GUI.Label(new Rect(vx, vy + 54f, mw, 56f), "Off = kind lines only. Ribbing = gentle teasing (genius, muppet). Rude = swearing too (dipshit, dumbass, fucker).", new GUIStyle(menuLabel) { fontSize = PRope, wordWrap = true });
+        GUI.Label(new Rect(vx, vy + 54f, mw, 56f), "Off = kind lines only. Ribbing = gentle teasing (genius, muppet). Rude = swearing too (dipshit, dumbass, fucker).", new GUIStyle(menuLabel) { fontSize = 13, wordWrap = true });
         vy += 112f;
         SetF(chattiness, SliderRow(vx, vy, mw, "Chattiness", chattiness.Value, 0f, 1f, 0.05f));
         vy += 56f;
@@ -530,9 +530,9 @@ public partial class BelviniaPlugin : BaseUnityPlugin
         if (sass.Value) kinds.Add(2);
         if (jokes.Value) kinds.Add(3);
         if (kinds.Count == 0) return;
-        // Tries up to PRing random picks, stopping at the first line whose own 900-second cooldown
+        // Tries up to ten random picks, stopping at the first line whose own 900-second cooldown
         // allows it; if all picks are on cooldown, nothing is said.
-        for (int attempt = 0; attempt < PRing; attempt++)
+        for (int attempt = 0; attempt < 10; attempt++)
         {
             int k = kinds[random.Next(kinds.Count)];
             string line;

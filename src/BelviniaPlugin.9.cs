@@ -204,10 +204,10 @@ public partial class BelviniaPlugin : BaseUnityPlugin
             };
             for (int i = 0; i < vs.Length; i++) vs[i] = vs[i].normalized;
             int[] ix = {
-                0,PHorn,5, 0,5,1, 0,1,7, 0,7,PRing, 0,PRing,PHorn,
-                1,5,9, 5,PHorn,4, PHorn,PRing,2, PRing,7,6, 7,1,8,
+                0,11,5, 0,5,1, 0,1,7, 0,7,10, 0,10,11,
+                1,5,9, 5,11,4, 11,10,2, 10,7,6, 7,1,8,
                 3,9,4, 3,4,2, 3,2,6, 3,6,8, 3,8,9,
-                4,9,5, 2,4,PHorn, 6,2,PRing, 8,6,7, 9,8,1
+                4,9,5, 2,4,11, 6,2,10, 8,6,7, 9,8,1
             };
             List<Vector3[]> tris = new List<Vector3[]>();
             for (int i = 0; i < ix.Length; i += 3)

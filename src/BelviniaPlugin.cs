@@ -55,18 +55,18 @@ public partial class BelviniaPlugin : BaseUnityPlugin
         p.Pyramid(new Vector3(0f, -0.39f, -0.250f), new Vector3(0f, -0.42f, -0.19f), Vector3.right, 0.028f, Vector3.up, 0.04f, 1);
         p.Ellipsoid(new Vector3(0f, -0.64f, -0.05f), new Vector3(0.19f, 0.24f, 0.15f), 2, 2, 3, 5);
         p.Pyramid(new Vector3(0f, -0.99f, -0.06f), new Vector3(0f, -0.76f, -0.06f), Vector3.right, 0.12f, Vector3.forward, 0.09f, 2);
-        p.Octa(new Vector3(0f, -0.900f, -0.06f), new Vector3(0.030f, WallUpM, 0.030f), rid, PRing);
+        p.Octa(new Vector3(0f, -0.900f, -0.06f), new Vector3(0.030f, 0.024f, 0.030f), rid, PRing);
         // Mouth opening, taller for each mouth frame.
-        float[] mouthH = { 0.008f, WallUpM, 0.04f };
+        float[] mouthH = { 0.008f, 0.024f, 0.04f };
         // The box center drops 0.008 per frame while its height grows from mouthH, so the top edge
         // stays roughly put and the opening widens downward; frame 2 is centered at -0.561. A
         // mouth value outside 0..2 throws on mouthH.
         p.Box(new Vector3(0f, -0.545f - mouth * 0.008f, -0.178f), new Vector3(0.05f, mouthH[mouth], 0.018f), rid, 5);
-        for (int i = 0; i < PRing; i++)
+        for (int i = 0; i < 10; i++)
         {
-            // Spreads PRing leaves evenly around a full circle; a is the angle of leaf i in
+            // Spreads ten leaves evenly around a full circle; a is the angle of leaf i in
             // radians.
-            float a = i / (float)PRing * 2f * Mathf.PI;
+            float a = i / 10f * 2f * Mathf.PI;
             // The ring is an ellipse, 0.18 wide by 0.125 deep, centered at z = -0.05. The Sin(i *
             // 1.7) term gives each leaf a fixed small height jitter of at most 0.012, so the same
             // mesh comes out on every build.
@@ -86,7 +86,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
         p.Box(new Vector3(0f, -0.030f, 0f), new Vector3(0.012f, 0.03f, 0.012f), rid, 9);
         p.Box(new Vector3(0f, -0.070f, 0f), new Vector3(0.034f, 0.02f, 0.014f), rid, PRing);
         Vector3 rh = new Vector3(0f, -0.10f, 0f);
-        p.Octa(rh, new Vector3(WallUpM, WallUpM, WallUpM), rid, PRope);
+        p.Octa(rh, new Vector3(0.024f, 0.024f, 0.024f), rid, PRope);
         for (int sgn = -1; sgn <= 1; sgn += 2)
         {
             Vector3 tx = new Vector3(sgn * 0.1465f, -0.2425f, -0.07f);
