@@ -1,4 +1,4 @@
-// One test for each job of the design (J1 to J15), run as the host runs the plug-in: a world,
+// One test for each job of the design, run as the host runs the plug-in: a world,
 // the plug-in loaded by the chainloader, frames, and the player's own keys, chat, clicks and
 // world changes.
 using System;
@@ -14,7 +14,7 @@ namespace Belvinia.Tests
     public class JobTests : HostTest
     {
         [Fact]
-        public void J01_LoadLogsWritesEverySettingBuildsTheHeadAndPatches()
+        public void LoadLogsWritesEverySettingBuildsTheHeadAndPatches()
         {
             Assert.Contains("[Info   :Belvinia] Belvinia 1.0.0 loaded (3D head)", log.ToString());
             string cfg = ConfigText;
@@ -25,7 +25,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J02_TheHeadOnAQualifyingOakIsTakenWithThePickupKey()
+        public void TheHeadOnAQualifyingOakIsTakenWithThePickupKey()
         {
             Run("move Ragnar 13 0 20", "wait 4.5");
             Assert.Contains("BelviniaPickup pos (13.55, 1.50, 28.96)", Run("objects BelviniaPickup"));
@@ -46,7 +46,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J03_TheCarriedHeadFollowsTheHipSwingsSpeaksGlowsAndHides()
+        public void TheCarriedHeadFollowsTheHipSwingsSpeaksGlowsAndHides()
         {
             TakeHead();
             Transform head = Commands.Find("BelviniaCompanion").transform, hip = Commands.Find("Hips").transform;
@@ -68,7 +68,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J04_TheBubbleTypesOutAboveTheHeadAndFades()
+        public void TheBubbleTypesOutAboveTheHeadAndFades()
         {
             TakeHead();
             string line = "The well of wisdom is deep, and you are standing in the shallow end.";
@@ -88,7 +88,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J05_TheMenuChangesSettingsLiveAndSavesOnClose()
+        public void TheMenuChangesSettingsLiveAndSavesOnClose()
         {
             Run("key F8");
             string menu = Screen();
@@ -111,7 +111,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J06_TheAskKeySaysAnAmbientLineAndNeverRepeatsOneInItsCooldown()
+        public void TheAskKeySaysAnAmbientLineAndNeverRepeatsOneInItsCooldown()
         {
             TakeHead();
             string[] pools = Lines("GeneralTips").Concat(Lines("Banter")).Concat(Lines("SmartassLines")).Concat(Lines("DadJokes"))
@@ -129,7 +129,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J07_AChatQuestionIsAnsweredFromTheWorldsData()
+        public void AChatQuestionIsAnsweredFromTheWorldsData()
         {
             TakeHead();
             Run("chat belvinia how do I make a bronze sword?", "wait 0.5");
@@ -141,7 +141,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J08_LowHealthIsWarnedAndAFirstBiomeVisitIsRememberedAcrossRuns()
+        public void LowHealthIsWarnedAndAFirstBiomeVisitIsRememberedAcrossRuns()
         {
             TakeHead();
             Hush();
@@ -168,7 +168,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J09_ALongFallGetsARemark()
+        public void ALongFallGetsARemark()
         {
             TakeHead();
             NoTips();
@@ -181,7 +181,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J10_AnAlertedEnemyGetsARemarkAndTheKillALine()
+        public void AnAlertedEnemyGetsARemarkAndTheKillALine()
         {
             TakeHead();
             NoTips();
@@ -196,7 +196,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J11_AHeadSetDownSaysGoodbyeAsThePlayerWalksOff()
+        public void AHeadSetDownSaysGoodbyeAsThePlayerWalksOff()
         {
             // A head another player carries is not one set down.
             Run("spawn Player 3 0 3 Sigrid", "spawn BelviniaHead 3 1 3 BelviniaHeadHeld", "set BelviniaHeadHeld parent Sigrid", "wait 1.5");
@@ -210,7 +210,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J12_AnotherCarriersHeadShowsAtTheirHipAndTheHeadsTradeLines()
+        public void AnotherCarriersHeadShowsAtTheirHipAndTheHeadsTradeLines()
         {
             TakeHead();
             NoTips();
@@ -227,7 +227,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J13_TheHeadItemIsClonedFromTheDeerTrophyAndRegistered()
+        public void TheHeadItemIsClonedFromTheDeerTrophyAndRegistered()
         {
             GameObject item = plugin.itemPrefab;
             Assert.Same(item, ObjectDB.instance.GetItemPrefab("BelviniaHead"));
@@ -242,7 +242,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J14_BlipsPlayWhileALineTypesAndWavFilesReplaceTheChirp()
+        public void BlipsPlayWhileALineTypesAndWavFilesReplaceTheChirp()
         {
             TakeHead();
             Run("sounds");
@@ -276,7 +276,7 @@ namespace Belvinia.Tests
         }
 
         [Fact]
-        public void J15_TheColourSettingsRecolourTheHead()
+        public void TheColourSettingsRecolourTheHead()
         {
             Assert.Equal(Color.white, Get<Material>("litMat").color);
             Run("key F8", "click 551 619", "wait 0.1");
@@ -293,7 +293,7 @@ namespace Belvinia.Tests
         public TwoDModeTest() : base(() => Shader.Available.Clear()) { }
 
         [Fact]
-        public void J04_WithoutShadersThePlaceholderHeadAndBubbleAreDrawn()
+        public void WithoutShadersThePlaceholderHeadAndBubbleAreDrawn()
         {
             Assert.Contains("loaded (2D overlay)", log.ToString());
             Call("Say", "t", "No shaders, no body, no problem.", 0f);
