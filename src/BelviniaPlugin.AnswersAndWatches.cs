@@ -712,9 +712,9 @@ public partial class BelviniaPlugin : BaseUnityPlugin
         if (Time.time < nextIdleScan) return;
         nextIdleScan = Time.time + 2f;
         Vector3 pos = p.transform.position;
-        bool siting = CallB(p, "IsSitting");
-        if (siting && !wasSitting) Say("sit", Pick(SitLines, nm), 300f);
-        wasSitting = siting;
+        bool sitting = CallB(p, "IsSitting");
+        if (sitting && !wasSitting) Say("sit", Pick(SitLines, nm), 300f);
+        wasSitting = sitting;
         // idle: standing in one spot, not sitting and not in bed
         if ((pos - idleAnchor).sqrMagnitude > 4f)
         {
@@ -724,7 +724,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
             idleSince = Time.time;
             idleStage = 0;
         }
-        else if (!siting && !bedNow)
+        else if (!sitting && !bedNow)
         {
             // Stages fire after 75, 180, 420 and 900 seconds of stillness, with one line each from
             // IdleLines by stage, so IdleLines needs four rows. The stage advances only when Say

@@ -517,7 +517,7 @@ public partial class BelviniaPlugin : BaseUnityPlugin
                 TreeBase[] trees = Object.FindObjectsOfType<TreeBase>();
                 float bestSq = 60f * 60f;
                 TreeBase best = null;
-                int oakCount = 0, nearform = 0;
+                int oakCount = 0, nearOaks = 0;
                 string names = "";
                 for (int i = 0; i < trees.Length; i++)
                 {
@@ -531,14 +531,14 @@ public partial class BelviniaPlugin : BaseUnityPlugin
                     Vector3 pos = trees[i].transform.position;
                     // Horizontal distance only, so trees on slopes are not penalised for height.
                     float sq = (new Vector3(pos.x, 0f, pos.z) - new Vector3(me.x, 0f, me.z)).sqrMagnitude;
-                    if (sq < 60f * 60f) nearform++;
+                    if (sq < 60f * 60f) nearOaks++;
                     if (sq < bestSq && OakQualifies(pos, oakChance.Value)) { bestSq = sq; best = trees[i]; }
                 }
                 // Only the first six scans are logged, to keep the log short.
                 if (scanLogs < 6)
                 {
                     scanLogs++;
-                    Logger.LogInfo("Belvinia scan: " + trees.Length + " trees, " + oakCount + " oaks, " + nearform +
+                    Logger.LogInfo("Belvinia scan: " + trees.Length + " trees, " + oakCount + " oaks, " + nearOaks +
                         " within 60 m, spawn " + (best != null) + ". Names: " + names);
                 }
                 if (best != null) SpawnPickup(best.transform);
