@@ -4,7 +4,7 @@ unsafe partial class Module1
     /// Copies bytes 8 through 2491 of source into target. Bytes 0–7 of target keep their own
     /// values. Returns target so calls can chain.
     /// </summary>
-    internal static unsafe CFormantGraderJP* iqj(CFormantGraderJP* target, CFormantGraderJP* source)
+    internal static unsafe CFormantGraderJP* CFormantGraderJP_Assign(CFormantGraderJP* target, CFormantGraderJP* source)
     {
         byte* targetBytes = (byte*)target;
         byte* sourceBytes = (byte*)source;
@@ -36,7 +36,7 @@ unsafe partial class Module1
     /// pqp always runs; the memory is freed only when bit 0 of flags is set. The pointer is
     /// returned either way, so it must not be dereferenced after a freeing call.
     /// </summary>
-    internal static unsafe void* iqk(CFormantGraderJP* grader, uint flags)
+    internal static unsafe void* CFormantGraderJP_DeletingDestructor(CFormantGraderJP* grader, uint flags)
     {
         pqp(grader);
         if ((flags & 1) != 0)
@@ -46,15 +46,15 @@ unsafe partial class Module1
         return grader;
     }
 
-    internal static unsafe CPhStateDurationGraderJP* iqn(CPhStateDurationGraderJP* target, CPhStateDurationGraderJP* source)
+    internal static unsafe CPhStateDurationGraderJP* CPhStateDurationGraderJP_Assign(CPhStateDurationGraderJP* target, CPhStateDurationGraderJP* source)
     {
         return target;
     }
 
     /// <summary>
-    /// Same pattern as iqk, with pqo as the first step.
+    /// Same pattern as CFormantGraderJP_DeletingDestructor, with pqo as the first step.
     /// </summary>
-    internal static unsafe void* iqo(CPhStateDurationGraderJP* grader, uint flags)
+    internal static unsafe void* CPhStateDurationGraderJP_DeletingDestructor(CPhStateDurationGraderJP* grader, uint flags)
     {
         pqo(grader);
         if ((flags & 1) != 0)
@@ -64,26 +64,26 @@ unsafe partial class Module1
         return grader;
     }
 
-    internal static unsafe CFormantGraderJP* iqq(CPronunciationGraderJP* grader)
+    internal static unsafe CFormantGraderJP* CPronunciationGraderJP_GetFormantGrader(CPronunciationGraderJP* grader)
     {
         return (CFormantGraderJP*)((nint)grader + /*0x10*/16);
     }
 
     /// <summary>
-    /// The formant part sits at +16, the same address iqq returns, and the CMoments at +2520. Only
-    /// these two parts are copied.
+    /// The formant part sits at +16, the same address CPronunciationGraderJP_GetFormantGrader
+    /// returns, and the CMoments at +2520. Only these two parts are copied.
     /// </summary>
-    internal static unsafe CPronunciationGraderJP* iqs(CPronunciationGraderJP* target, CPronunciationGraderJP* source)
+    internal static unsafe CPronunciationGraderJP* CPronunciationGraderJP_Assign(CPronunciationGraderJP* target, CPronunciationGraderJP* source)
     {
-        iqj((CFormantGraderJP*)((nint)target + /*0x10*/16), (CFormantGraderJP*)((nint)source + /*0x10*/16));
+        CFormantGraderJP_Assign((CFormantGraderJP*)((nint)target + /*0x10*/16), (CFormantGraderJP*)((nint)source + /*0x10*/16));
         imd((CMoments*)((nint)target + /*0x9d8*/2520), (CMoments*)((nint)source + /*0x9d8*/2520));
         return target;
     }
 
     /// <summary>
-    /// Same pattern as iqk, with pqn.
+    /// Same pattern as CFormantGraderJP_DeletingDestructor, with pqn.
     /// </summary>
-    internal static unsafe void* iqt(CPronunciationGraderJP* grader, uint flags)
+    internal static unsafe void* CPronunciationGraderJP_DeletingDestructor(CPronunciationGraderJP* grader, uint flags)
     {
         pqn(grader);
         if ((flags & 1) != 0)
@@ -118,10 +118,10 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Copies the four doubles at 8–32, then the CPronunciationGraderJP at +40 the same way iqs
-    /// does, then the pitch grader at +19008 and the timing grader at +19104.
+    /// Copies the four doubles at 8–32, then the CPronunciationGraderJP at +40 the same way
+    /// CPronunciationGraderJP_Assign does, then the pitch grader at +19008 and the timing grader at +19104.
     /// </summary>
-    internal static unsafe CGraderJP* ira(CGraderJP* target, CGraderJP* source)
+    internal static unsafe CGraderJP* CGraderJP_Assign(CGraderJP* target, CGraderJP* source)
     {
         *(double*)((nint)target + /*8*/0x8) = *(double*)((nint)source + /*8*/0x8);
         *(double*)((nint)target + /*0x10*/16) = *(double*)((nint)source + /*0x10*/16);
@@ -134,7 +134,7 @@ unsafe partial class Module1
         targetPronunciation = (CPronunciationGraderJP*)((nint)target + /*0x28*/40);
         // The embedded formant part lands at +56 of the CGraderJP and its CMoments at +2560 (40 +
         // 16 and 40 + 2520).
-        iqj((CFormantGraderJP*)((nint)targetPronunciation + /*0x10*/16), (CFormantGraderJP*)((nint)sourcePronunciation + /*0x10*/16));
+        CFormantGraderJP_Assign((CFormantGraderJP*)((nint)targetPronunciation + /*0x10*/16), (CFormantGraderJP*)((nint)sourcePronunciation + /*0x10*/16));
         imd((CMoments*)((nint)targetPronunciation + /*0x9d8*/2520), (CMoments*)((nint)sourcePronunciation + /*0x9d8*/2520));
         ijq((CPitchGrader*)((nint)target + /*0x4a40*/19008), (CPitchGrader*)((nint)source + /*0x4a40*/19008));
         iji((CTimingGrader*)((nint)target + /*0x4aa0*/19104), (CTimingGrader*)((nint)source + /*0x4aa0*/19104));
@@ -142,9 +142,9 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same pattern as iqk, with pqm.
+    /// Same pattern as CFormantGraderJP_DeletingDestructor, with pqm.
     /// </summary>
-    internal static unsafe void* irb(CGraderJP* grader, uint flags)
+    internal static unsafe void* CGraderJP_DeletingDestructor(CGraderJP* grader, uint flags)
     {
         pqm(grader);
         if ((flags & 1) != 0)
@@ -159,12 +159,12 @@ unsafe partial class Module1
         return *(int*)((nint)filter + /*4*/0x4);
     }
 
-    internal static unsafe FILTER* ire(CFilter* filter)
+    internal static unsafe FILTER* CFilter_GetFilter(CFilter* filter)
     {
         return (FILTER*)*(int*)((nint)filter + /*8*/0x8);
     }
 
-    internal static unsafe CFilter* irg(CFilter* target, CFilter* source)
+    internal static unsafe CFilter* CFilter_Assign(CFilter* target, CFilter* source)
     {
         *(int*)((nint)target + /*4*/0x4) = *(int*)((nint)source + /*4*/0x4);
         *(int*)((nint)target + /*8*/0x8) = *(int*)((nint)source + /*8*/0x8);
@@ -172,9 +172,9 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same pattern as iqk, with pql.
+    /// Same pattern as CFormantGraderJP_DeletingDestructor, with pql.
     /// </summary>
-    internal static unsafe void* irh(CFilter* filter, uint flags)
+    internal static unsafe void* CFilter_DeletingDestructor(CFilter* filter, uint flags)
     {
         pql(filter);
         if ((flags & 1) != 0)
@@ -189,7 +189,7 @@ unsafe partial class Module1
         return *(double*)((nint)enhance + /*0x10*/16);
     }
 
-    internal static unsafe CEnhance* irl(CEnhance* target, CEnhance* source)
+    internal static unsafe CEnhance* CEnhance_Assign(CEnhance* target, CEnhance* source)
     {
         *(int*)((nint)target + /*8*/0x8) = *(int*)((nint)source + /*8*/0x8);
         *(double*)((nint)target + /*0x10*/16) = *(double*)((nint)source + /*0x10*/16);
@@ -197,9 +197,9 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same pattern as iqk, with pqk.
+    /// Same pattern as CFormantGraderJP_DeletingDestructor, with pqk.
     /// </summary>
-    internal static unsafe void* irm(CEnhance* enhance, uint flags)
+    internal static unsafe void* CEnhance_DeletingDestructor(CEnhance* enhance, uint flags)
     {
         pqk(enhance);
         if ((flags & 1) != 0)
@@ -209,7 +209,7 @@ unsafe partial class Module1
         return enhance;
     }
 
-    internal static unsafe CVolScale* irp(CVolScale* target, CVolScale* source)
+    internal static unsafe CVolScale* CVolScale_Assign(CVolScale* target, CVolScale* source)
     {
         *(double*)((nint)target + /*8*/0x8) = *(double*)((nint)source + /*8*/0x8);
         *(int*)((nint)target + /*0x10*/16) = *(int*)((nint)source + /*0x10*/16);
@@ -217,9 +217,9 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same pattern as iqk, with pqj.
+    /// Same pattern as CFormantGraderJP_DeletingDestructor, with pqj.
     /// </summary>
-    internal static unsafe void* irq(CVolScale* scale, uint flags)
+    internal static unsafe void* CVolScale_DeletingDestructor(CVolScale* scale, uint flags)
     {
         pqj(scale);
         if ((flags & 1) != 0)
@@ -229,15 +229,15 @@ unsafe partial class Module1
         return scale;
     }
 
-    internal static unsafe CDiagnosis* irt(CDiagnosis* target, CDiagnosis* source)
+    internal static unsafe CDiagnosis* CDiagnosis_Assign(CDiagnosis* target, CDiagnosis* source)
     {
         return target;
     }
 
     /// <summary>
-    /// Same pattern as iqk, with pqi.
+    /// Same pattern as CFormantGraderJP_DeletingDestructor, with pqi.
     /// </summary>
-    internal static unsafe void* iru(CDiagnosis* diagnosis, uint flags)
+    internal static unsafe void* CDiagnosis_DeletingDestructor(CDiagnosis* diagnosis, uint flags)
     {
         pqi(diagnosis);
         if ((flags & 1) != 0)
@@ -335,34 +335,34 @@ unsafe partial class Module1
     /// Pointers are stored as 4-byte ints here and in the setters below, so these offsets only hold
     /// in a 32-bit process.
     /// </summary>
-    internal static unsafe void isq(CSendScoresFunc* func, CFlashSender* Sender)
+    internal static unsafe void CSendScoresFunc_SetSender(CSendScoresFunc* func, CFlashSender* Sender)
     {
-        *(int*)((nint)func + /*0x388*/904) = (int)(void*)Sender;
+        *(int*)((nint)func + /*0x388*/904) = (int)Sender;
     }
 
-    internal static unsafe void isr(CSendScoresFunc* func, CLCStatic* pstaticAll)
+    internal static unsafe void CSendScoresFunc_SetStaticAll(CSendScoresFunc* func, CLCStatic* pstaticAll)
     {
-        *(int*)((nint)func + /*0x39c*/924) = (int)(void*)pstaticAll;
+        *(int*)((nint)func + /*0x39c*/924) = (int)pstaticAll;
     }
 
-    internal static unsafe void iss(CSendScoresFunc* func, CLCStatic* pstaticPronunciation)
+    internal static unsafe void CSendScoresFunc_SetStaticPronunciation(CSendScoresFunc* func, CLCStatic* pstaticPronunciation)
     {
-        *(int*)((nint)func + /*0x398*/920) = (int)(void*)pstaticPronunciation;
+        *(int*)((nint)func + /*0x398*/920) = (int)pstaticPronunciation;
     }
 
-    internal static unsafe void ist(CSendScoresFunc* func, CLCStatic* pstaticPitch)
+    internal static unsafe void CSendScoresFunc_SetStaticPitch(CSendScoresFunc* func, CLCStatic* pstaticPitch)
     {
-        *(int*)((nint)func + /*0x394*/916) = (int)(void*)pstaticPitch;
+        *(int*)((nint)func + /*0x394*/916) = (int)pstaticPitch;
     }
 
-    internal static unsafe void isu(CSendScoresFunc* func, CLCStatic* pstaticTiming)
+    internal static unsafe void CSendScoresFunc_SetStaticTiming(CSendScoresFunc* func, CLCStatic* pstaticTiming)
     {
-        *(int*)((nint)func + /*0x390*/912) = (int)(void*)pstaticTiming;
+        *(int*)((nint)func + /*0x390*/912) = (int)pstaticTiming;
     }
 
-    internal static unsafe void isv(CSendScoresFunc* func, CLCStatic* pstaticIntensity)
+    internal static unsafe void CSendScoresFunc_SetStaticIntensity(CSendScoresFunc* func, CLCStatic* pstaticIntensity)
     {
-        *(int*)((nint)func + /*0x38c*/908) = (int)(void*)pstaticIntensity;
+        *(int*)((nint)func + /*0x38c*/908) = (int)pstaticIntensity;
     }
 
     internal static unsafe int isw(CSendScoresFunc* func)
@@ -370,122 +370,124 @@ unsafe partial class Module1
         return *(int*)((nint)func + /*0x3bc*/956);
     }
 
-    internal static unsafe void isy(CSendScoresFunc* func, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bDBug)
+    internal static unsafe void CSendScoresFunc_SetDebug(CSendScoresFunc* func, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bDBug)
     {
         *(bool*)((nint)func + /*0x3b9*/953) = bDBug;
     }
 
-    internal static unsafe void isz(CSendScoresFunc* func, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bSaveUserWav)
+    internal static unsafe void CSendScoresFunc_SetSaveUserWav(CSendScoresFunc* func, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bSaveUserWav)
     {
         *(bool*)((nint)func + 0x4) = bSaveUserWav;
     }
 
-    internal static unsafe void ita(CFlashHandler* handler, CDictionary* Dict)
+    internal static unsafe void CFlashHandler_SetDictionary(CFlashHandler* handler, CDictionary* Dict)
     {
-        *(int*)((nint)handler + /*0x670*/1648) = (int)(void*)Dict;
+        *(int*)((nint)handler + /*0x670*/1648) = (int)Dict;
     }
 
-    internal static unsafe void itb(CFlashHandler* handler, CPhonemeDB* Phon)
+    internal static unsafe void CFlashHandler_SetPhonemeDB(CFlashHandler* handler, CPhonemeDB* Phon)
     {
-        *(int*)((nint)handler + /*0x674*/1652) = (int)(void*)Phon;
+        *(int*)((nint)handler + /*0x674*/1652) = (int)Phon;
     }
 
-    internal static unsafe void itc(CFlashHandler* handler, CFileManager* FileM)
+    internal static unsafe void CFlashHandler_SetFileManager(CFlashHandler* handler, CFileManager* FileM)
     {
-        *(int*)((nint)handler + /*8*/0x8) = (int)(void*)FileM;
+        *(int*)((nint)handler + /*8*/0x8) = (int)FileM;
     }
 
-    internal static unsafe void itd(CFlashHandler* handler, CWebManager* WebM)
+    internal static unsafe void CFlashHandler_SetWebManager(CFlashHandler* handler, CWebManager* WebM)
     {
-        *(int*)((nint)handler + /*0xc*/12) = (int)(void*)WebM;
-    }
-
-    /// <summary>
-    /// Sender is stored twice: at 1656 for the handler, and at 920, which is isq's slot on the
-    /// embedded CSendScoresFunc (16 + 904). This setter keeps both in step.
-    /// </summary>
-    internal static unsafe void ite(CFlashHandler* handler, CFlashSender* Sender)
-    {
-        *(int*)((nint)handler + /*0x678*/1656) = (int)(void*)Sender;
-        *(int*)((nint)handler + /*0x398*/920) = (int)(void*)Sender;
-    }
-
-    internal static unsafe void itf(CFlashHandler* handler, CFlashOwvPool* OwvPool)
-    {
-        *(int*)((nint)handler + /*0x67c*/1660) = (int)(void*)OwvPool;
-    }
-
-    internal static unsafe void itg(CFlashHandler* handler, CFlashRCSet* CandidateSet)
-    {
-        *(int*)((nint)handler + /*0x680*/1664) = (int)(void*)CandidateSet;
-    }
-
-    internal static unsafe void ith(CFlashHandler* handler, CFlashRecProgress* FlashRecProgress)
-    {
-        *(int*)((nint)handler + /*0x684*/1668) = (int)(void*)FlashRecProgress;
+        *(int*)((nint)handler + /*0xc*/12) = (int)WebM;
     }
 
     /// <summary>
-    /// Writes the slot isr writes on the embedded CSendScoresFunc (940 = 16 + 924). itj–itm
-    /// likewise match iss–isv (936, 932, 928, 924).
+    /// Sender is stored twice: at 1656 for the handler, and at 920, which is the slot
+    /// CSendScoresFunc_SetSender writes on the embedded CSendScoresFunc (16 + 904). This setter
+    /// keeps both in step.
     /// </summary>
-    internal static unsafe void iti(CFlashHandler* handler, CLCStatic* pstaticAll)
+    internal static unsafe void CFlashHandler_SetSender(CFlashHandler* handler, CFlashSender* Sender)
     {
-        *(int*)((nint)handler + /*0x3ac*/940) = (int)(void*)pstaticAll;
+        *(int*)((nint)handler + /*0x678*/1656) = (int)Sender;
+        *(int*)((nint)handler + /*0x398*/920) = (int)Sender;
     }
 
-    internal static unsafe void itj(CFlashHandler* handler, CLCStatic* pstaticPronunciation)
+    internal static unsafe void CFlashHandler_SetOwvPool(CFlashHandler* handler, CFlashOwvPool* OwvPool)
     {
-        *(int*)((nint)handler + /*0x3a8*/936) = (int)(void*)pstaticPronunciation;
+        *(int*)((nint)handler + /*0x67c*/1660) = (int)OwvPool;
     }
 
-    internal static unsafe void itk(CFlashHandler* handler, CLCStatic* pstaticPitch)
+    internal static unsafe void CFlashHandler_SetCandidateSet(CFlashHandler* handler, CFlashRCSet* CandidateSet)
     {
-        *(int*)((nint)handler + /*0x3a4*/932) = (int)(void*)pstaticPitch;
+        *(int*)((nint)handler + /*0x680*/1664) = (int)CandidateSet;
     }
 
-    internal static unsafe void itl(CFlashHandler* handler, CLCStatic* pstaticTiming)
+    internal static unsafe void CFlashHandler_SetFlashRecProgress(CFlashHandler* handler, CFlashRecProgress* FlashRecProgress)
     {
-        *(int*)((nint)handler + /*0x3a0*/928) = (int)(void*)pstaticTiming;
+        *(int*)((nint)handler + /*0x684*/1668) = (int)FlashRecProgress;
     }
 
-    internal static unsafe void itm(CFlashHandler* handler, CLCStatic* pstaticIntensity)
+    /// <summary>
+    /// Writes the slot CSendScoresFunc_SetStaticAll writes on the embedded CSendScoresFunc (940 =
+    /// 16 + 924). The Pronunciation, Pitch, Timing and Intensity setters below likewise match
+    /// those of CSendScoresFunc (936, 932, 928, 924).
+    /// </summary>
+    internal static unsafe void CFlashHandler_SetStaticAll(CFlashHandler* handler, CLCStatic* pstaticAll)
     {
-        *(int*)((nint)handler + /*0x39c*/924) = (int)(void*)pstaticIntensity;
+        *(int*)((nint)handler + /*0x3ac*/940) = (int)pstaticAll;
+    }
+
+    internal static unsafe void CFlashHandler_SetStaticPronunciation(CFlashHandler* handler, CLCStatic* pstaticPronunciation)
+    {
+        *(int*)((nint)handler + /*0x3a8*/936) = (int)pstaticPronunciation;
+    }
+
+    internal static unsafe void CFlashHandler_SetStaticPitch(CFlashHandler* handler, CLCStatic* pstaticPitch)
+    {
+        *(int*)((nint)handler + /*0x3a4*/932) = (int)pstaticPitch;
+    }
+
+    internal static unsafe void CFlashHandler_SetStaticTiming(CFlashHandler* handler, CLCStatic* pstaticTiming)
+    {
+        *(int*)((nint)handler + /*0x3a0*/928) = (int)pstaticTiming;
+    }
+
+    internal static unsafe void CFlashHandler_SetStaticIntensity(CFlashHandler* handler, CLCStatic* pstaticIntensity)
+    {
+        *(int*)((nint)handler + /*0x39c*/924) = (int)pstaticIntensity;
     }
 
     /// <summary>
     /// The CSendScoresFunc handed to lbp sits at +16 inside the handler. Several handler setters
     /// write its fields directly, at handler offset = 16 + field offset.
     /// </summary>
-    internal static unsafe void itn(CFlashHandler* handler, CLCStatic* pstaticAll, CLCStatic* pstaticPronunciation, CLCStatic* pstaticPitch, CLCStatic* pstaticTiming, CLCStatic* pstaticIntensity)
+    internal static unsafe void CFlashHandler_SetStatics(CFlashHandler* handler, CLCStatic* pstaticAll, CLCStatic* pstaticPronunciation, CLCStatic* pstaticPitch, CLCStatic* pstaticTiming, CLCStatic* pstaticIntensity)
     {
         lbp((CSendScoresFunc*)((nint)handler + /*0x10*/16), pstaticAll, pstaticPronunciation, pstaticPitch, pstaticTiming, pstaticIntensity);
     }
 
-    internal static unsafe void ito(CFlashHandler* handler, CButton* pbtnAll, CButton* pbtnPronunciation, CButton* pbtnPitch, CButton* pbtnTiming, CButton* pbtnIntensity)
+    internal static unsafe void CFlashHandler_SetButtons(CFlashHandler* handler, CButton* pbtnAll, CButton* pbtnPronunciation, CButton* pbtnPitch, CButton* pbtnTiming, CButton* pbtnIntensity)
     {
         lbq((CSendScoresFunc*)((nint)handler + /*0x10*/16), pbtnAll, pbtnPronunciation, pbtnPitch, pbtnTiming, pbtnIntensity);
     }
 
-    internal static unsafe void itp(CFlashHandler* handler, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bAutoRec)
+    internal static unsafe void CFlashHandler_SetAutoRec(CFlashHandler* handler, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bAutoRec)
     {
         *(bool*)((nint)handler + /*0x64c*/1612) = bAutoRec;
     }
 
-    internal static unsafe void itq(CFlashHandler* handler, CRTEndPointDetection* pRTEP)
+    internal static unsafe void CFlashHandler_SetRTEndPointDetection(CFlashHandler* handler, CRTEndPointDetection* pRTEP)
     {
-        *(int*)((nint)handler + /*0x5ec*/1516) = (int)(void*)pRTEP;
+        *(int*)((nint)handler + /*0x5ec*/1516) = (int)pRTEP;
     }
 
-    internal static unsafe void itr(CFlashHandler* handler, CRTMultiUttAlignment* pRTMUA)
+    internal static unsafe void CFlashHandler_SetRTMultiUttAlignment(CFlashHandler* handler, CRTMultiUttAlignment* pRTMUA)
     {
-        *(int*)((nint)handler + /*0x5f0*/1520) = (int)(void*)pRTMUA;
+        *(int*)((nint)handler + /*0x5f0*/1520) = (int)pRTMUA;
     }
 
-    internal static unsafe void its(CFlashHandler* handler, CAutoRecordingAlignment* pAutoRecordingAlignment)
+    internal static unsafe void CFlashHandler_SetAutoRecordingAlignment(CFlashHandler* handler, CAutoRecordingAlignment* pAutoRecordingAlignment)
     {
-        *(int*)((nint)handler + /*0x5f4*/1524) = (int)(void*)pAutoRecordingAlignment;
+        *(int*)((nint)handler + /*0x5f4*/1524) = (int)pAutoRecordingAlignment;
     }
 
     /// <summary>
@@ -497,10 +499,10 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Sets the flag both at 969, which is isy's slot on the embedded CSendScoresFunc (16 + 953),
-    /// and at 1554.
+    /// Sets the flag both at 969, which is the slot CSendScoresFunc_SetDebug writes on the
+    /// embedded CSendScoresFunc (16 + 953), and at 1554.
     /// </summary>
-    internal static unsafe void itu(CFlashHandler* handler, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bDBug)
+    internal static unsafe void CFlashHandler_SetDebug(CFlashHandler* handler, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bDBug)
     {
         *(bool*)((nint)handler + /*0x3c9*/969) = bDBug;
         *(bool*)((nint)handler + /*0x60a*/1546 + 0x8) = bDBug;
@@ -509,20 +511,20 @@ unsafe partial class Module1
     /// <summary>
     /// Each call stores the list box and also sets the byte at 1736 to 1, even when list is null.
     /// </summary>
-    internal static unsafe void itx(CFlashHandler* handler, CListBox* list)
+    internal static unsafe void CFlashHandler_SetListBox(CFlashHandler* handler, CListBox* list)
     {
-        *(int*)((nint)handler + /*0x49c*/1180) = (int)(void*)list;
+        *(int*)((nint)handler + /*0x49c*/1180) = (int)list;
         *(sbyte*)((nint)handler + /*0x6b8*/1720 + 0x10) = 1;
     }
 
-    internal static unsafe void ity(CFlashHandler* handler, int nAverageValue)
+    internal static unsafe void CFlashHandler_SetAverageValue(CFlashHandler* handler, int nAverageValue)
     {
         *(int*)((nint)handler + /*0x650*/1616) = nAverageValue;
     }
 
-    internal static unsafe void itz(CFlashHandler* handler, CLanguageOption* LanguageOption)
+    internal static unsafe void CFlashHandler_SetLanguageOption(CFlashHandler* handler, CLanguageOption* LanguageOption)
     {
-        *(int*)((nint)handler + /*0x4a0*/1184) = (int)(void*)LanguageOption;
+        *(int*)((nint)handler + /*0x4a0*/1184) = (int)LanguageOption;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -531,9 +533,9 @@ unsafe partial class Module1
         return *(bool*)((nint)handler + /*0x60a*/1546 + 0x6);
     }
 
-    internal static unsafe void iud(CFlashHandler* handler, CFlashQue* pFlashQue)
+    internal static unsafe void CFlashHandler_SetFlashQue(CFlashHandler* handler, CFlashQue* pFlashQue)
     {
-        *(int*)((nint)handler + /*0x5cc*/1484) = (int)(void*)pFlashQue;
+        *(int*)((nint)handler + /*0x5cc*/1484) = (int)pFlashQue;
     }
 
     /// <summary>
@@ -555,10 +557,10 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Sets the flag at 1248 and at 20, which is isz's slot on the embedded CSendScoresFunc (16 +
-    /// 4).
+    /// Sets the flag at 1248 and at 20, which is the slot CSendScoresFunc_SetSaveUserWav writes
+    /// on the embedded CSendScoresFunc (16 + 4).
     /// </summary>
-    internal static unsafe void iuf(CFlashHandler* handler, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bSaveUserWav)
+    internal static unsafe void CFlashHandler_SetSaveUserWav(CFlashHandler* handler, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bSaveUserWav)
     {
         *(bool*)((nint)handler + /*0x4e0*/1248) = bSaveUserWav;
         *(bool*)((nint)handler + /*0x14*/20) = bSaveUserWav;
@@ -607,12 +609,12 @@ unsafe partial class Module1
     /// <summary>
     /// Binds control ID 1048 to the window member at +164 so MFC dialog data exchange reaches it.
     /// </summary>
-    internal static unsafe void iun(CAllDlg* dialog, CDataExchange* pDX)
+    internal static unsafe void CAllDlg_DoDataExchange(CAllDlg* dialog, CDataExchange* pDX)
     {
         DDX_Control(pDX, /*0x418*/1048, (CWnd*)((nint)dialog + /*0xa4*/164));
     }
 
-    internal static unsafe AFX_MSGMAP* iuo(CAllDlg* dialog)
+    internal static unsafe AFX_MSGMAP* CAllDlg_GetMessageMap(CAllDlg* dialog)
     {
         return iup();
     }
@@ -663,7 +665,7 @@ unsafe partial class Module1
     /// True exactly when pqa returns zero.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ivb(ATL.bg* str1, sbyte* psz2)
+    internal static unsafe bool bg_Equals(ATL.bg* str1, sbyte* psz2)
     {
         return pqa(str1, psz2) == 0;
     }
@@ -673,7 +675,7 @@ unsafe partial class Module1
     /// enough. Start, end and limit sit at +12, +16 and +20, so count is (end - start) / 12.
     /// Assigning an object to itself changes nothing.
     /// </summary>
-    internal static unsafe std.ez* ivf(
+    internal static unsafe std.ez* Vector_Assign(
         std.ez* vector,
         std.ez* _Right
         )
@@ -722,20 +724,20 @@ unsafe partial class Module1
                     {
                         int copyStart = *(int*)((nint)_Right + 12);
                         CToneSegmentRange* copyEnd = (CToneSegmentRange*)(count * 12 + copyStart);
-                        jdn(copyStart, (int)(void*)copyEnd, start);
-                        *(int*)((nint)vector + 16) = jdo(vector, (int)(void*)copyEnd, *(int*)((nint)_Right + 16), *(int*)((nint)vector + 16));
+                        jdn(copyStart, (int)copyEnd, start);
+                        *(int*)((nint)vector + 16) = jdo(vector, (int)copyEnd, *(int*)((nint)_Right + 16), *(int*)((nint)vector + 16));
                     }
                     else
                     {
-                        // The source is larger than capacity. The old buffer is freed before iwf
-                        // allocates exactly rightCount elements. iwf returns false only for zero,
-                        // which cannot reach here because rightCount is nonzero.
+                        // The source is larger than capacity. The old buffer is freed before
+                        // Vector_Allocate allocates exactly rightCount elements. It returns false
+                        // only for zero, which cannot reach here because rightCount is nonzero.
                         if (start != 0)
                         {
                             delete(start);
                         }
                         uint required = (uint)((*(int*)((nint)_Right + 16) - *(int*)((nint)_Right + 12)) / 12);
-                        if (iwf(vector, required))
+                        if (Vector_Allocate(vector, required))
                         {
                             *(int*)((nint)vector + 16) = jdo(vector, *(int*)((nint)_Right + 12), *(int*)((nint)_Right + 16), *(int*)((nint)vector + 12));
                         }
@@ -749,7 +751,7 @@ unsafe partial class Module1
     /// <summary>
     /// Capacity in elements is (limit - start) / 12, and 0 when no buffer is held.
     /// </summary>
-    internal static unsafe uint ivh(std.ez* vector)
+    internal static unsafe uint Vector_GetCapacity(std.ez* vector)
     {
         int start = *(int*)((nint)vector + 12);
         int capacity;
@@ -766,10 +768,10 @@ unsafe partial class Module1
 
     /// <summary>
     /// Builds a two-word result: word 0 copies vector's first word, and word 1 is the start
-    /// pointer. A start above end goes to _invalid_parameter_noinfo. The overload at 667 does the
+    /// pointer. A start above end goes to _invalid_parameter_noinfo. The std.dy overload does the
     /// same.
     /// </summary>
-    internal static unsafe std.dz* ivi(
+    internal static unsafe std.dz* Vector_Begin(
         std.ez* vector,
         std.dz* result
         )
@@ -781,11 +783,11 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
         *(int*)result = *(int*)vector;
-        *(int*)((nint)result + 4) = (int)(void*)ptr;
+        *(int*)((nint)result + 4) = (int)ptr;
         return result;
     }
 
-    internal static unsafe std.dy* ivi(std.ez* vector, std.dy* result)
+    internal static unsafe std.dy* Vector_Begin(std.ez* vector, std.dy* result)
     {
         CToneSegmentRange* ptr = (CToneSegmentRange*)*(int*)((nint)vector + 12);
         *(int*)result = 0;
@@ -794,15 +796,15 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
         *(int*)result = *(int*)vector;
-        *(int*)((nint)result + 4) = (int)(void*)ptr;
+        *(int*)((nint)result + 4) = (int)ptr;
         return result;
     }
 
     /// <summary>
-    /// Same two-word result, but with the end pointer; the check is again start ≤ end. The overload
-    /// at 696 does the same.
+    /// Same two-word result, but with the end pointer; the check is again start ≤ end. The std.dy
+    /// overload does the same.
     /// </summary>
-    internal static unsafe std.dz* ivj(
+    internal static unsafe std.dz* Vector_End(
         std.ez* vector,
         std.dz* result
         )
@@ -814,11 +816,11 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
         *(int*)result = *(int*)vector;
-        *(int*)((nint)result + 4) = (int)(void*)ptr;
+        *(int*)((nint)result + 4) = (int)ptr;
         return result;
     }
 
-    internal static unsafe std.dy* ivj(
+    internal static unsafe std.dy* Vector_End(
         std.ez* vector,
         std.dy* result
         )
@@ -830,34 +832,34 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
         *(int*)result = *(int*)vector;
-        *(int*)((nint)result + 4) = (int)(void*)ptr;
+        *(int*)((nint)result + 4) = (int)ptr;
         return result;
     }
 
     /// <summary>
     /// Count of 12-byte elements; for example, end 36 bytes past start gives 3.
     /// </summary>
-    internal static unsafe uint ivo(std.ez* vector)
+    internal static unsafe uint Vector_GetSize(std.ez* vector)
     {
         return (uint)((*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12)) / 12);
     }
 
     /// <summary>
-    /// This is the same 357913941 bound that iwf checks against, the largest multiple-of-12 size
-    /// that fits in 32 bits.
+    /// This is the same 357913941 bound that Vector_Allocate checks against, the largest
+    /// multiple-of-12 size that fits in 32 bits.
     /// </summary>
-    internal static unsafe uint ivp(std.ez* vector)
+    internal static unsafe uint Vector_GetMaxSize(std.ez* vector)
     {
         return 357913941u;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ivq(std.ez* vector)
+    internal static unsafe bool Vector_IsEmpty(std.ez* vector)
     {
         return (*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12)) / 12 == 0;
     }
 
-    internal static unsafe std.fa* ivr(
+    internal static unsafe std.fa* Vector_GetAllocator(
         std.ez* vector,
         std.fa* allocator
         )
@@ -869,7 +871,7 @@ unsafe partial class Module1
     /// A _Pos at or past count goes to _invalid_parameter_noinfo. The address is start + _Pos * 12,
     /// so index 2 is start + 24. qnp does the same.
     /// </summary>
-    internal static unsafe CToneSegmentRange* ivt(
+    internal static unsafe CToneSegmentRange* Vector_GetAt(
         std.ez* vector,
         uint _Pos
         )
@@ -897,7 +899,7 @@ unsafe partial class Module1
     /// Drops the last element by moving end back 12 bytes. When empty, the contents are left
     /// unchanged.
     /// </summary>
-    internal static unsafe void ivx(std.ez* vector)
+    internal static unsafe void Vector_PopBack(std.ez* vector)
     {
         int end = *(int*)((nint)vector + 16);
         if ((end - *(int*)((nint)vector + 12)) / 12 != 0)
@@ -915,7 +917,7 @@ unsafe partial class Module1
         iwe(vector, _Count, _Val);
     }
 
-    internal static unsafe void ivz(
+    internal static unsafe void Vector_Insert(
         std.ez* vector,
         std.dy _Where,
         uint _Count,
@@ -930,7 +932,7 @@ unsafe partial class Module1
     /// request leaves start, end and limit at zero and returns false.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool iwf(
+    internal static unsafe bool Vector_Allocate(
         std.ez* vector,
         uint _Capacity
         )
@@ -952,8 +954,8 @@ unsafe partial class Module1
         // The allocator at +8 of vector supplies the memory. End starts equal to start, and the
         // limit is start + _Capacity * 12; for example, 4 elements give start + 48.
         ptr = ixw((std.fa*)((nint)vector + 8), _Capacity);
-        *(int*)((nint)vector + 12) = (int)(void*)ptr;
-        *(int*)((nint)vector + 16) = (int)(void*)ptr;
+        *(int*)((nint)vector + 12) = (int)ptr;
+        *(int*)((nint)vector + 16) = (int)ptr;
         *(int*)((nint)vector + 20) = (int)((int)_Capacity * 12 + (nint)ptr);
         return true;
     }
@@ -970,7 +972,7 @@ unsafe partial class Module1
     /// Frees the buffer if one is held and zeroes all three words, so afterwards the count and
     /// capacity read 0.
     /// </summary>
-    internal static unsafe void iwh(std.ez* vector)
+    internal static unsafe void Vector_FreeBuffer(std.ez* vector)
     {
         uint start = (uint)(*(int*)((nint)vector + 12));
         if (start != 0u)
@@ -987,7 +989,7 @@ unsafe partial class Module1
     /// container's first word. A null allocation stores null. The finally frees the block only if
     /// the step that sets constructed did not finish.
     /// </summary>
-    internal static unsafe std.ey* iaa(
+    internal static unsafe std.ey* ContainerBase_Construct(
         std.ey* container,
         std.fa* _Al
         )
@@ -1021,9 +1023,9 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same steps as iaa.
+    /// Same steps as the std.ey overload of ContainerBase_Construct above.
     /// </summary>
-    internal static unsafe std.ex* iwn(
+    internal static unsafe std.ex* ContainerBase_Construct(
         std.ex* container,
         std.fa* _Al
         )
@@ -1057,10 +1059,10 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same steps as iaa; _Right is not read.
+    /// Same steps as the std.ey overload above; _Right is not read.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.ex* iwn(std.ex* container, std.ex* _Right)
+    internal static unsafe std.ex* ContainerBase_Construct(std.ex* container, std.ex* _Right)
     {
         void* ptr = @new(0x4u);
         std._Aux_cont* proxy;
@@ -1090,7 +1092,7 @@ unsafe partial class Module1
         return container;
     }
 
-    internal static unsafe std.ex* iwo(
+    internal static unsafe std.ex* ContainerBase_Assign(
         std.ex* container,
         std.ex* _Right
         )
@@ -1099,14 +1101,14 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Frees the block held in container's first word, as stored by iwn.
+    /// Frees the block held in container's first word, as stored by ContainerBase_Construct.
     /// </summary>
-    internal static unsafe void iwp(std.ex* container)
+    internal static unsafe void ContainerBase_Destruct(std.ex* container)
     {
         delete(*(int*)container);
     }
 
-    internal static unsafe std.fa* iwq(std.fa* allocator)
+    internal static unsafe std.fa* Allocator_Construct(std.fa* allocator)
     {
         return allocator;
     }
