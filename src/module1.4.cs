@@ -3,7 +3,7 @@ internal partial class Module1 {
     /// Copies offsets 8 to 88 only, leaving a's first 8 bytes unchanged. That gives six doubles and
     /// then nine ints.
     /// </summary>
-    internal static unsafe CPitchGrader* ijq(CPitchGrader* a, CPitchGrader* b) {
+    internal static unsafe CPitchGrader* CPitchGrader_Assign(CPitchGrader* a, CPitchGrader* b) {
         *(double*)((nint)a + 8) = *(double*)((nint)b + 8);
         *(double*)((nint)a + 16) = *(double*)((nint)b + 16);
         *(double*)((nint)a + 24) = *(double*)((nint)b + 24);
@@ -26,7 +26,7 @@ internal partial class Module1 {
     /// Runs the destructor prd. When bit 0 of b is set, the memory is also freed, and the returned
     /// pointer must not be used afterwards. Every "(a, uint b)" routine below follows this rule.
     /// </summary>
-    internal static unsafe void* ijr(CPitchGrader* a, uint b) {
+    internal static unsafe void* CPitchGrader_DeletingDestructor(CPitchGrader* a, uint b) {
         prd(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -39,27 +39,28 @@ internal partial class Module1 {
     /// when copying.
     /// </summary>
     internal static unsafe int ijt(VocabErrorDetect* a) {
-        return *(int*)((ulong)a + (ulong)0L);
+        return *(int*)a;
     }
 
-    internal static unsafe VocabErrorDetect* iju(VocabErrorDetect* a) {
+    internal static unsafe VocabErrorDetect* VocabErrorDetect_Construct(VocabErrorDetect* a) {
         ixf((std.gl*)((nint)a + 8));
         return a;
     }
 
     /// <summary>
-    /// Differs from ijw only in copying the container at +8 with ixf instead of ixh.
+    /// Differs from VocabErrorDetect_Assign only in copying the container at +8 with ixf instead
+    /// of ixh.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe VocabErrorDetect* iju(VocabErrorDetect* a, VocabErrorDetect* b) {
-        *(int*)((ulong)a + (ulong)0L) = *(int*)((ulong)b + (ulong)0L);
+    internal static unsafe VocabErrorDetect* VocabErrorDetect_Construct(VocabErrorDetect* a, VocabErrorDetect* b) {
+        *(int*)a = *(int*)b;
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         ixf((std.gl*)((nint)a + 8), (std.gl*)((nint)b + 8));
         return a;
     }
 
-    internal static unsafe VocabErrorDetect* ijw(VocabErrorDetect* a, VocabErrorDetect* b) {
-        *(int*)((ulong)a + (ulong)0L) = *(int*)((ulong)b + (ulong)0L);
+    internal static unsafe VocabErrorDetect* VocabErrorDetect_Assign(VocabErrorDetect* a, VocabErrorDetect* b) {
+        *(int*)a = *(int*)b;
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         ixh((std.gl*)((nint)a + 8), (std.gl*)((nint)b + 8));
         return a;
@@ -68,7 +69,7 @@ internal partial class Module1 {
     /// <summary>
     /// Each penalty-table copy below skips offset 0 and copies the four ints at 4 to 16.
     /// </summary>
-    internal static unsafe CTimingPercentDiffPenaltyTable* ijz(CTimingPercentDiffPenaltyTable* a, CTimingPercentDiffPenaltyTable* b) {
+    internal static unsafe CTimingPercentDiffPenaltyTable* CTimingPercentDiffPenaltyTable_Assign(CTimingPercentDiffPenaltyTable* a, CTimingPercentDiffPenaltyTable* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(int*)((nint)a + 8) = *(int*)((nint)b + 8);
         *(int*)((nint)a + 12) = *(int*)((nint)b + 12);
@@ -76,7 +77,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe fh* ike(fh* a, fh* b) {
+    internal static unsafe fh* fh_Assign(fh* a, fh* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(int*)((nint)a + 8) = *(int*)((nint)b + 8);
         *(int*)((nint)a + 12) = *(int*)((nint)b + 12);
@@ -84,7 +85,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CTimingPausePenaltyTable* iki(CTimingPausePenaltyTable* a, CTimingPausePenaltyTable* b) {
+    internal static unsafe CTimingPausePenaltyTable* CTimingPausePenaltyTable_Assign(CTimingPausePenaltyTable* a, CTimingPausePenaltyTable* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(int*)((nint)a + 8) = *(int*)((nint)b + 8);
         *(int*)((nint)a + 12) = *(int*)((nint)b + 12);
@@ -92,7 +93,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CTimingPausePenaltyTable2* ikn(CTimingPausePenaltyTable2* a, CTimingPausePenaltyTable2* b) {
+    internal static unsafe CTimingPausePenaltyTable2* CTimingPausePenaltyTable2_Assign(CTimingPausePenaltyTable2* a, CTimingPausePenaltyTable2* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(int*)((nint)a + 8) = *(int*)((nint)b + 8);
         *(int*)((nint)a + 12) = *(int*)((nint)b + 12);
@@ -100,7 +101,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CIntensityPercentDiffPenaltyTable* iks(CIntensityPercentDiffPenaltyTable* a, CIntensityPercentDiffPenaltyTable* b) {
+    internal static unsafe CIntensityPercentDiffPenaltyTable* CIntensityPercentDiffPenaltyTable_Assign(CIntensityPercentDiffPenaltyTable* a, CIntensityPercentDiffPenaltyTable* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(int*)((nint)a + 8) = *(int*)((nint)b + 8);
         *(int*)((nint)a + 12) = *(int*)((nint)b + 12);
@@ -108,7 +109,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CPitchPercentDiffPenaltyTable* ikx(CPitchPercentDiffPenaltyTable* a, CPitchPercentDiffPenaltyTable* b) {
+    internal static unsafe CPitchPercentDiffPenaltyTable* CPitchPercentDiffPenaltyTable_Assign(CPitchPercentDiffPenaltyTable* a, CPitchPercentDiffPenaltyTable* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(int*)((nint)a + 8) = *(int*)((nint)b + 8);
         *(int*)((nint)a + 12) = *(int*)((nint)b + 12);
@@ -121,7 +122,7 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Reads offset 2104, the fourth of the doubles ilj copies, not the second.
+    /// Reads offset 2104, the fourth of the doubles CGrader_Assign copies, not the second.
     /// </summary>
     internal static unsafe double ilb(CGrader* a) {
         return *(double*)((nint)a + 2104);
@@ -135,19 +136,19 @@ internal partial class Module1 {
         return *(double*)((nint)a + 2096);
     }
 
-    internal static unsafe CPronunciationGrader* ile(CGrader* a) {
+    internal static unsafe CPronunciationGrader* CGrader_GetPronunciationGrader(CGrader* a) {
         return (CPronunciationGrader*)((nint)a + 8);
     }
 
-    internal static unsafe CPitchGrader* ilf(CGrader* a) {
+    internal static unsafe CPitchGrader* CGrader_GetPitchGrader(CGrader* a) {
         return (CPitchGrader*)((nint)a + 2216);
     }
 
-    internal static unsafe CTimingGrader* ilg(CGrader* a) {
+    internal static unsafe CTimingGrader* CGrader_GetTimingGrader(CGrader* a) {
         return (CTimingGrader*)((nint)a + 2312);
     }
 
-    internal static unsafe CIntensityGrader* ilh(CGrader* a) {
+    internal static unsafe CIntensityGrader* CGrader_GetIntensityGrader(CGrader* a) {
         return (CIntensityGrader*)((nint)a + 3160);
     }
 
@@ -156,7 +157,7 @@ internal partial class Module1 {
     /// bytes +4 to +16 only, like the penalty-table copies, and the block at 2192 follows the same
     /// pattern. The intensity grader at 3160 has no copy of its own here.
     /// </summary>
-    internal static unsafe CGrader* ilj(CGrader* a, CGrader* b) {
+    internal static unsafe CGrader* CGrader_Assign(CGrader* a, CGrader* b) {
         iit((CPronunciationGrader*)((nint)a + 8), (CPronunciationGrader*)((nint)b + 8));
         *(double*)((nint)a + 2080) = *(double*)((nint)b + 2080);
         *(double*)((nint)a + 2088) = *(double*)((nint)b + 2088);
@@ -182,13 +183,13 @@ internal partial class Module1 {
         *(int*)((nint)a + 2192 + 8) = *(int*)((nint)b + 2192 + 8);
         *(int*)((nint)a + 2192 + 12) = *(int*)((nint)b + 2192 + 12);
         *(int*)((nint)a + 2192 + 16) = *(int*)((nint)b + 2192 + 16);
-        ijq((CPitchGrader*)((nint)a + 2216), (CPitchGrader*)((nint)b + 2216));
+        CPitchGrader_Assign((CPitchGrader*)((nint)a + 2216), (CPitchGrader*)((nint)b + 2216));
         iji((CTimingGrader*)((nint)a + 2312), (CTimingGrader*)((nint)b + 2312));
-        // Same steps as ijw, including the copy of the first int and the use of ixh for the
-        // container at +8.
+        // Same steps as VocabErrorDetect_Assign, including the copy of the first int and the use of
+        // ixh for the container at +8.
         VocabErrorDetect* target = (VocabErrorDetect*)((nint)a + 3164);
-        VocabErrorDetect* source = (VocabErrorDetect*)((nint)((ulong)b + 3164));
-        *(int*)((ulong)target + (ulong)0L) = *(int*)((ulong)source + (ulong)0L);
+        VocabErrorDetect* source = (VocabErrorDetect*)((nint)b + 3164);
+        *(int*)target = *(int*)source;
         *(int*)((nint)target + 4) = *(int*)((nint)source + 4);
         ixh((std.gl*)((nint)target + 8), (std.gl*)((nint)source + 8));
         // Two std.ef members at 3196 and 3228 come last and are copied after all the grader parts.
@@ -197,7 +198,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe void* ilk(CGrader* a, uint b) {
+    internal static unsafe void* CGrader_DeletingDestructor(CGrader* a, uint b) {
         prc(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -206,13 +207,15 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Copies nothing, so a keeps all of its own state. The same holds for ilv, inh, inl and iqf.
+    /// Copies nothing, so a keeps all of its own state. The same holds for
+    /// CPhStateDurationGraderTW_Assign, CMatchPitchWithTone_Assign, CPitchGraderTW_Assign and
+    /// CLogProbRatioGraderJP_Assign.
     /// </summary>
-    internal static unsafe CLogProbRatioGraderTW* iln(CLogProbRatioGraderTW* a, CLogProbRatioGraderTW* b) {
+    internal static unsafe CLogProbRatioGraderTW* CLogProbRatioGraderTW_Assign(CLogProbRatioGraderTW* a, CLogProbRatioGraderTW* b) {
         return a;
     }
 
-    internal static unsafe void* ilo(CLogProbRatioGraderTW* a, uint b) {
+    internal static unsafe void* CLogProbRatioGraderTW_DeletingDestructor(CLogProbRatioGraderTW* a, uint b) {
         prb(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -226,7 +229,7 @@ internal partial class Module1 {
     /// tables of 32 rows of 10 doubles (2560 bytes each: 9288, 11848, 14408, 16968), then another
     /// 320 bytes at 19528, and one int at 19848.
     /// </summary>
-    internal static unsafe CFormantGraderTW* ilr(CFormantGraderTW* a, CFormantGraderTW* b) {
+    internal static unsafe CFormantGraderTW* CFormantGraderTW_Assign(CFormantGraderTW* a, CFormantGraderTW* b) {
         CFormantGraderTW* target;
         CFormantGraderTW* source;
         uint count;
@@ -393,7 +396,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe void* ils(CFormantGraderTW* a, uint b) {
+    internal static unsafe void* CFormantGraderTW_DeletingDestructor(CFormantGraderTW* a, uint b) {
         pra(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -401,11 +404,11 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CPhStateDurationGraderTW* ilv(CPhStateDurationGraderTW* a, CPhStateDurationGraderTW* b) {
+    internal static unsafe CPhStateDurationGraderTW* CPhStateDurationGraderTW_Assign(CPhStateDurationGraderTW* a, CPhStateDurationGraderTW* b) {
         return a;
     }
 
-    internal static unsafe void* ilw(CPhStateDurationGraderTW* a, uint b) {
+    internal static unsafe void* CPhStateDurationGraderTW_DeletingDestructor(CPhStateDurationGraderTW* a, uint b) {
         pqz(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -429,7 +432,7 @@ internal partial class Module1 {
         return *(double*)((nint)a + 16416);
     }
 
-    internal static unsafe void* ime(CMoments* a, uint b) {
+    internal static unsafe void* CMoments_DeletingDestructor(CMoments* a, uint b) {
         pqy(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -437,17 +440,17 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CFormantGraderTW* img(CPronunciationGraderTW* a) {
+    internal static unsafe CFormantGraderTW* CPronunciationGraderTW_GetFormantGrader(CPronunciationGraderTW* a) {
         return (CFormantGraderTW*)((nint)a + 16);
     }
 
-    internal static unsafe CPronunciationGraderTW* imi(CPronunciationGraderTW* a, CPronunciationGraderTW* b) {
-        ilr((CFormantGraderTW*)((nint)a + 16), (CFormantGraderTW*)((nint)b + 16));
+    internal static unsafe CPronunciationGraderTW* CPronunciationGraderTW_Assign(CPronunciationGraderTW* a, CPronunciationGraderTW* b) {
+        CFormantGraderTW_Assign((CFormantGraderTW*)((nint)a + 16), (CFormantGraderTW*)((nint)b + 16));
         imd((CMoments*)((nint)a + 19880), (CMoments*)((nint)b + 19880));
         return a;
     }
 
-    internal static unsafe void* imj(CPronunciationGraderTW* a, uint b) {
+    internal static unsafe void* CPronunciationGraderTW_DeletingDestructor(CPronunciationGraderTW* a, uint b) {
         pqx(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -475,12 +478,12 @@ internal partial class Module1 {
         pqw(a, 25, 35, 55, 65);
     }
 
-    internal static unsafe CPitchLevelInspector* imr(CPitchLevelInspector* a, CPitchLevelInspector* b) {
+    internal static unsafe CPitchLevelInspector* CPitchLevelInspector_Assign(CPitchLevelInspector* a, CPitchLevelInspector* b) {
         iwx((std.gk*)((nint)a + 4), (std.gk*)((nint)b + 4));
         return a;
     }
 
-    internal static unsafe void* ims(CPitchLevelInspector* a, uint b) {
+    internal static unsafe void* CPitchLevelInspector_DeletingDestructor(CPitchLevelInspector* a, uint b) {
         pqv(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -489,18 +492,17 @@ internal partial class Module1 {
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool imu(CNeighborSyllableToneInfo* a) {
+    internal static unsafe bool CNeighborSyllableToneInfo_IsToneInformationNull(CNeighborSyllableToneInfo* a) {
         // A zero pointer at +4 means no tone information is attached.
-        bool b = *(int*)((nint)a + 4) == 0;
-        return b;
+        return *(int*)((nint)a + 4) == 0;
     }
 
-    internal static unsafe CToneInformation* imv(CNeighborSyllableToneInfo* a) {
+    internal static unsafe CToneInformation* CNeighborSyllableToneInfo_GetToneInformation(CNeighborSyllableToneInfo* a) {
         // The pointer is kept in 4 bytes, so this cast relies on 32-bit pointers.
         return (CToneInformation*)*(int*)((nint)a + 4);
     }
 
-    internal static unsafe void imw(CNeighborSyllableToneInfo* a, CToneInformation* p) {
+    internal static unsafe void CNeighborSyllableToneInfo_SetToneInformation(CNeighborSyllableToneInfo* a, CToneInformation* p) {
         *(int*)((nint)a + 4) = (int)p;
     }
 
@@ -523,14 +525,14 @@ internal partial class Module1 {
     /// <summary>
     /// The tone pointer is copied as is, so both records refer to the same CToneInformation.
     /// </summary>
-    internal static unsafe CNeighborSyllableToneInfo* inc(CNeighborSyllableToneInfo* a, CNeighborSyllableToneInfo* b) {
+    internal static unsafe CNeighborSyllableToneInfo* CNeighborSyllableToneInfo_Assign(CNeighborSyllableToneInfo* a, CNeighborSyllableToneInfo* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(int*)((nint)a + 8) = *(int*)((nint)b + 8);
         *(int*)((nint)a + 12) = *(int*)((nint)b + 12);
         return a;
     }
 
-    internal static unsafe void* ind(CNeighborSyllableToneInfo* a, uint b) {
+    internal static unsafe void* CNeighborSyllableToneInfo_DeletingDestructor(CNeighborSyllableToneInfo* a, uint b) {
         pqu(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -538,15 +540,15 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CMatchPitchWithTone* inh(CMatchPitchWithTone* a, CMatchPitchWithTone* b) {
+    internal static unsafe CMatchPitchWithTone* CMatchPitchWithTone_Assign(CMatchPitchWithTone* a, CMatchPitchWithTone* b) {
         return a;
     }
 
-    internal static unsafe CPitchGraderTW* inl(CPitchGraderTW* a, CPitchGraderTW* b) {
+    internal static unsafe CPitchGraderTW* CPitchGraderTW_Assign(CPitchGraderTW* a, CPitchGraderTW* b) {
         return a;
     }
 
-    internal static unsafe void* inm(CPitchGraderTW* a, uint b) {
+    internal static unsafe void* CPitchGraderTW_DeletingDestructor(CPitchGraderTW* a, uint b) {
         pqt(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -573,23 +575,23 @@ internal partial class Module1 {
         return *(double*)((nint)a + 24);
     }
 
-    internal static unsafe CGraderTW* inu(CGraderTW* a, CGraderTW* b) {
+    internal static unsafe CGraderTW* CGraderTW_Assign(CGraderTW* a, CGraderTW* b) {
         *(double*)((nint)a + 8) = *(double*)((nint)b + 8);
         *(double*)((nint)a + 16) = *(double*)((nint)b + 16);
         *(double*)((nint)a + 24) = *(double*)((nint)b + 24);
         *(double*)((nint)a + 32) = *(double*)((nint)b + 32);
         // The pronunciation grader sits at 40, so its formant part is at 40 + 16 = 56 and its
-        // moments at 40 + 19880 = 19920. This matches imi's steps, and the first 16 bytes of the
-        // pronunciation grader are not copied.
+        // moments at 40 + 19880 = 19920. This matches CPronunciationGraderTW_Assign's steps, and the
+        // first 16 bytes of the pronunciation grader are not copied.
         CPronunciationGraderTW* pronunciation = (CPronunciationGraderTW*)((nint)a + 40);
-        ilr((CFormantGraderTW*)((nint)pronunciation + 16), (CFormantGraderTW*)((nint)((ulong)b + 56)));
-        imd((CMoments*)((nint)pronunciation + 19880), (CMoments*)((nint)((ulong)b + 19920)));
+        CFormantGraderTW_Assign((CFormantGraderTW*)((nint)pronunciation + 16), (CFormantGraderTW*)((nint)b + 56));
+        imd((CMoments*)((nint)pronunciation + 19880), (CMoments*)((nint)b + 19920));
         // The timing grader lives at 36376, after the whole pronunciation grader.
         iji((CTimingGrader*)((nint)a + 36376), (CTimingGrader*)((nint)b + 36376));
         return a;
     }
 
-    internal static unsafe void* inv(CGraderTW* a, uint b) {
+    internal static unsafe void* CGraderTW_DeletingDestructor(CGraderTW* a, uint b) {
         pqs(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -601,7 +603,7 @@ internal partial class Module1 {
     /// The phoneme-set copies share one shape: an int at 4, a ushort at 8, and two strings at 12
     /// and 16.
     /// </summary>
-    internal static unsafe CPhonemeSetKK* inz(CPhonemeSetKK* a, CPhonemeSetKK* b) {
+    internal static unsafe CPhonemeSetKK* CPhonemeSetKK_Assign(CPhonemeSetKK* a, CPhonemeSetKK* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(ushort*)((nint)a + 8) = *(ushort*)((nint)b + 8);
         ppe((ATL.bg*)((nint)a + 12), (ATL.bg*)((nint)b + 12));
@@ -609,7 +611,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CPhonemeSetDJ* ioe(CPhonemeSetDJ* a, CPhonemeSetDJ* b) {
+    internal static unsafe CPhonemeSetDJ* CPhonemeSetDJ_Assign(CPhonemeSetDJ* a, CPhonemeSetDJ* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(ushort*)((nint)a + 8) = *(ushort*)((nint)b + 8);
         ppe((ATL.bg*)((nint)a + 12), (ATL.bg*)((nint)b + 12));
@@ -617,7 +619,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CPhonemeSetLEP4* ioi(CPhonemeSetLEP4* a, CPhonemeSetLEP4* b) {
+    internal static unsafe CPhonemeSetLEP4* CPhonemeSetLEP4_Assign(CPhonemeSetLEP4* a, CPhonemeSetLEP4* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(ushort*)((nint)a + 8) = *(ushort*)((nint)b + 8);
         ppe((ATL.bg*)((nint)a + 12), (ATL.bg*)((nint)b + 12));
@@ -625,7 +627,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe void* ioj(CPhonemeSetLEP4* a, uint b) {
+    internal static unsafe void* CPhonemeSetLEP4_DeletingDestructor(CPhonemeSetLEP4* a, uint b) {
         pqr(a);
         if ((b & 1U) != 0U) {
             delete(a);
@@ -633,7 +635,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe CPhonemeSetLCP* ion(CPhonemeSetLCP* a, CPhonemeSetLCP* b) {
+    internal static unsafe CPhonemeSetLCP* CPhonemeSetLCP_Assign(CPhonemeSetLCP* a, CPhonemeSetLCP* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(ushort*)((nint)a + 8) = *(ushort*)((nint)b + 8);
         ppe((ATL.bg*)((nint)a + 12), (ATL.bg*)((nint)b + 12));
@@ -645,97 +647,97 @@ internal partial class Module1 {
     /// The BPMF and Pinyin sets carry only the int and the ushort; they have no strings at 12 and
     /// 16.
     /// </summary>
-    internal static unsafe CPhonemeSetBPMF* iot(CPhonemeSetBPMF* a, CPhonemeSetBPMF* b) {
+    internal static unsafe CPhonemeSetBPMF* CPhonemeSetBPMF_Assign(CPhonemeSetBPMF* a, CPhonemeSetBPMF* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(ushort*)((nint)a + 8) = *(ushort*)((nint)b + 8);
         return a;
     }
 
-    internal static unsafe CPhonemeSetPinyin* ioy(CPhonemeSetPinyin* a, CPhonemeSetPinyin* b) {
+    internal static unsafe CPhonemeSetPinyin* CPhonemeSetPinyin_Assign(CPhonemeSetPinyin* a, CPhonemeSetPinyin* b) {
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         *(ushort*)((nint)a + 8) = *(ushort*)((nint)b + 8);
         return a;
     }
 
-    internal static unsafe CAccent* ipb(CAccent* a) {
+    internal static unsafe CAccent* CAccent_Construct(CAccent* a) {
         ppg((ATL.bg*)a);
         return a;
     }
 
     /// <summary>
     /// The CAccent is one string at offset 0, so it is released the same way CTeacherDB releases
-    /// its string in ipz.
+    /// its string in CTeacherDB_Destruct.
     /// </summary>
-    internal static unsafe void ipc(CAccent* a) {
+    internal static unsafe void CAccent_Destruct(CAccent* a) {
         ppn((ATL.bg*)a);
     }
 
-    internal static unsafe ATL.bg* ipd(CAccent* a) {
+    internal static unsafe ATL.bg* CAccent_GetName(CAccent* a) {
         return (ATL.bg*)a;
     }
 
-    internal static unsafe void ipe(CAccent* a, sbyte* Name) {
+    internal static unsafe void CAccent_SetName(CAccent* a, sbyte* Name) {
         ppe((ATL.bg*)a, Name);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe CAccent* ipb(CAccent* a, CAccent* b) {
+    internal static unsafe CAccent* CAccent_Construct(CAccent* a, CAccent* b) {
         // The +4 and -4 cancel, so ppg receives b itself.
         ppg((ATL.bg*)a, (ATL.bg*)((nint)((ulong)b + 4) - 4));
         return a;
     }
 
-    internal static unsafe CAccent* ipf(CAccent* a, CAccent* b) {
+    internal static unsafe CAccent* CAccent_Assign(CAccent* a, CAccent* b) {
         ppe((ATL.bg*)a, (ATL.bg*)b);
         return a;
     }
 
-    internal static unsafe ATL.bg* ipg(CTeacher* a) {
+    internal static unsafe ATL.bg* CTeacher_GetTid(CTeacher* a) {
         return (ATL.bg*)a;
     }
 
-    internal static unsafe ATL.bg* iph(CTeacher* a) {
+    internal static unsafe ATL.bg* CTeacher_GetName(CTeacher* a) {
         return (ATL.bg*)((nint)a + 4);
     }
 
     /// <summary>
     /// The gender is held as a raw int at +12; any int value cast here is returned unchecked.
     /// </summary>
-    internal static unsafe GenderType ipi(CTeacher* a) {
+    internal static unsafe GenderType CTeacher_GetGender(CTeacher* a) {
         return (GenderType)(*(int*)((nint)a + 12));
     }
 
-    internal static unsafe CAccent* ipj(CTeacher* a) {
+    internal static unsafe CAccent* CTeacher_GetAccent(CTeacher* a) {
         return (CAccent*)*(int*)((nint)a + 28);
     }
 
-    internal static unsafe int ipk(CTeacher* a) {
+    internal static unsafe int CTeacher_GetYear(CTeacher* a) {
         return *(int*)((nint)a + 8);
     }
 
-    internal static unsafe ATL.bg* ipl(CTeacher* a) {
+    internal static unsafe ATL.bg* CTeacher_GetURL(CTeacher* a) {
         return (ATL.bg*)((nint)a + 16);
     }
 
-    internal static unsafe ATL.bg* ipm(CTeacher* a) {
+    internal static unsafe ATL.bg* CTeacher_GetNotes(CTeacher* a) {
         return (ATL.bg*)((nint)a + 20);
     }
 
-    internal static unsafe ATL.bg* ipn(CTeacher* a) {
+    internal static unsafe ATL.bg* CTeacher_GetPlace(CTeacher* a) {
         return (ATL.bg*)((nint)a + 24);
     }
 
-    internal static unsafe void ipo(CTeacher* a, ATL.bg* strTid) {
+    internal static unsafe void CTeacher_SetTid(CTeacher* a, ATL.bg* strTid) {
         ppe((ATL.bg*)a, strTid);
         // pps runs after the assignment, so it acts on the new id.
         pps((ATL.bg*)a);
     }
 
-    internal static unsafe void ipp(CTeacher* a, sbyte* NewName) {
+    internal static unsafe void CTeacher_SetName(CTeacher* a, sbyte* NewName) {
         ppe((ATL.bg*)((nint)a + 4), NewName);
     }
 
-    internal static unsafe void ipq(CTeacher* a, GenderType NewGender) {
+    internal static unsafe void CTeacher_SetGender(CTeacher* a, GenderType NewGender) {
         *(int*)((nint)a + 12) = (int)NewGender;
     }
 
@@ -743,23 +745,23 @@ internal partial class Module1 {
     /// Stores the accent pointer in a 4-byte slot as given; the CAccent itself is not copied. This
     /// relies on 32-bit pointers.
     /// </summary>
-    internal static unsafe void ipr(CTeacher* a, CAccent* NewAccent) {
+    internal static unsafe void CTeacher_SetAccent(CTeacher* a, CAccent* NewAccent) {
         *(int*)((nint)a + 28) = (int)NewAccent;
     }
 
-    internal static unsafe void ips(CTeacher* a, int Year) {
+    internal static unsafe void CTeacher_SetYear(CTeacher* a, int Year) {
         *(int*)((nint)a + 8) = Year;
     }
 
-    internal static unsafe void ipt(CTeacher* a, sbyte* NewURL) {
+    internal static unsafe void CTeacher_SetURL(CTeacher* a, sbyte* NewURL) {
         ppe((ATL.bg*)((nint)a + 16), NewURL);
     }
 
-    internal static unsafe void ipu(CTeacher* a, sbyte* NewNotes) {
+    internal static unsafe void CTeacher_SetNotes(CTeacher* a, sbyte* NewNotes) {
         ppe((ATL.bg*)((nint)a + 20), NewNotes);
     }
 
-    internal static unsafe void ipv(CTeacher* a, sbyte* NewPlace) {
+    internal static unsafe void CTeacher_SetPlace(CTeacher* a, sbyte* NewPlace) {
         ppe((ATL.bg*)((nint)a + 24), NewPlace);
     }
 
@@ -767,7 +769,7 @@ internal partial class Module1 {
     /// Copies the accent only as a pointer, so both teachers point at the same CAccent afterwards.
     /// The five strings are each assigned through ppe.
     /// </summary>
-    internal static unsafe CTeacher* ipx(CTeacher* a, CTeacher* b) {
+    internal static unsafe CTeacher* CTeacher_Assign(CTeacher* a, CTeacher* b) {
         ppe((ATL.bg*)a, (ATL.bg*)b);
         ppe((ATL.bg*)((nint)a + 4), (ATL.bg*)((nint)b + 4));
         *(int*)((nint)a + 8) = *(int*)((nint)b + 8);
@@ -779,12 +781,12 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe void ipz(CTeacherDB* a) {
+    internal static unsafe void CTeacherDB_Destruct(CTeacherDB* a) {
         ppn((ATL.bg*)a);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool iqa(CTeacherDB* a) {
+    internal static unsafe bool CTeacherDB_IsEmpty(CTeacherDB* a) {
         // Empty means the count at +4 is zero, whatever the string at 0 holds.
         return *(int*)((nint)a + 4) == 0;
     }
@@ -793,7 +795,7 @@ internal partial class Module1 {
         return (ATL.bg*)a;
     }
 
-    internal static unsafe uint iqc(CTeacherDB* a) {
+    internal static unsafe uint CTeacherDB_GetCount(CTeacherDB* a) {
         // The stored int is reinterpreted as unsigned, so a negative count would read as a large
         // value.
         return (uint)(*(int*)((nint)a + 4));
@@ -802,17 +804,17 @@ internal partial class Module1 {
     /// <summary>
     /// The string is copied before the count, and both come from b.
     /// </summary>
-    internal static unsafe CTeacherDB* iqd(CTeacherDB* a, CTeacherDB* b) {
+    internal static unsafe CTeacherDB* CTeacherDB_Assign(CTeacherDB* a, CTeacherDB* b) {
         ppe((ATL.bg*)a, (ATL.bg*)b);
         *(int*)((nint)a + 4) = *(int*)((nint)b + 4);
         return a;
     }
 
-    internal static unsafe CLogProbRatioGraderJP* iqf(CLogProbRatioGraderJP* a, CLogProbRatioGraderJP* b) {
+    internal static unsafe CLogProbRatioGraderJP* CLogProbRatioGraderJP_Assign(CLogProbRatioGraderJP* a, CLogProbRatioGraderJP* b) {
         return a;
     }
 
-    internal static unsafe void* iqg(CLogProbRatioGraderJP* a, uint b) {
+    internal static unsafe void* CLogProbRatioGraderJP_DeletingDestructor(CLogProbRatioGraderJP* a, uint b) {
         pqq(a);
         if ((b & 1U) != 0U) {
             delete(a);
