@@ -4,22 +4,22 @@ using boost.asio;
 
 partial class Module1
 {
-	internal static unsafe void olz(void* p, uint s, boost.asio.zh.timer_handler* h)
+	internal static unsafe void DeallocateHandlerMemory(void* p, uint s, boost.asio.zh.timer_handler* h)
 	{
 		qho(p, s, h);
 	}
 
-	internal static unsafe void oma(boost.asio.ip.ahb* a)
+	internal static unsafe void ahb_Destruct(boost.asio.ip.ahb* a)
 	{
 		omh((boost.asio.ahe*)a);
 	}
 
-	internal static unsafe void omb(boost.asio.ip.ahc* a)
+	internal static unsafe void ahc_Destruct(boost.asio.ip.ahc* a)
 	{
 		omc((boost.ahd*)a);
 	}
 
-	internal static unsafe boost.asio.ip.ahb* omf(boost.asio.ip.ahb* a, boost.asio.io_service* io_service)
+	internal static unsafe boost.asio.ip.ahb* ahb_Construct(boost.asio.ip.ahb* a, boost.asio.io_service* io_service)
 	{
 		onm((boost.asio.ahe*)a, io_service);
 		return a;
@@ -35,7 +35,7 @@ partial class Module1
 		return (void*)((nint)a + 16);
 	}
 
-	internal static unsafe boost.asio.ip.ahf* omn(boost.asio.ip.ahc* a)
+	internal static unsafe boost.asio.ip.ahf* ahc_Dereference(boost.asio.ip.ahc* a)
 	{
 		std.ahl* b = *(int*)a;
 		uint c = (uint)(*(int*)((nint)a + 8));
@@ -55,10 +55,10 @@ partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool omp(boost.asio.ip.ahc* a, boost.asio.ip.ahc* b)
+	internal static unsafe bool ahc_NotEquals(boost.asio.ip.ahc* a, boost.asio.ip.ahc* b)
 	{
-		// Negation of onq: true when the iterators differ.
-		return (byte)(!onq(a, b) ? 1 : 0) != 0;
+		// Negation of ahc_Equals: true when the iterators differ.
+		return !ahc_Equals(a, b);
 	}
 
 	internal static unsafe boost.asio.zh.io_handler* omr(boost.asio.zh.io_handler* v, int unused)
@@ -66,13 +66,13 @@ partial class Module1
 		return v;
 	}
 
-	internal static unsafe boost.detail.acg* oms(boost.detail.acg* a, boost.asio.zh.io_handler* v)
+	internal static unsafe boost.detail.acg* acg_Construct(boost.detail.acg* a, boost.asio.zh.io_handler* v)
 	{
 		*(int*)a = v;
 		return a;
 	}
 
-	internal static unsafe boost.asio.zh.io_handler* omt(boost.detail.acg* a)
+	internal static unsafe boost.asio.zh.io_handler* acg_GetValue(boost.detail.acg* a)
 	{
 		return *(int*)a;
 	}
@@ -82,35 +82,35 @@ partial class Module1
 		return v;
 	}
 
-	internal static unsafe boost.detail.ahh* omv(boost.detail.ahh* a, boost.asio.zh.timer_handler* v)
+	internal static unsafe boost.detail.ahh* ahh_Construct(boost.detail.ahh* a, boost.asio.zh.timer_handler* v)
 	{
 		*(int*)a = v;
 		return a;
 	}
 
-	internal static unsafe boost.asio.zh.timer_handler* omw(boost.detail.ahh* a)
+	internal static unsafe boost.asio.zh.timer_handler* ahh_GetValue(boost.detail.ahh* a)
 	{
 		return *(int*)a;
 	}
 
-	internal static unsafe void omz(boost.asio.detail.aab* a)
+	internal static unsafe void aab_Destruct(boost.asio.detail.aab* a)
 	{
 		// The critical section is embedded at offset 16.
 		DeleteCriticalSection((_RTL_CRITICAL_SECTION*)((nint)a + 16));
 	}
 
-	internal static unsafe void one(boost.asio.detail.win_iocp_socket_service_base* a)
+	internal static unsafe void win_iocp_socket_service_base_Destruct(boost.asio.detail.win_iocp_socket_service_base* a)
 	{
 		DeleteCriticalSection((_RTL_CRITICAL_SECTION*)((nint)a + 16));
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool onq(boost.asio.ip.ahc* a, boost.asio.ip.ahc* other)
+	internal static unsafe bool ahc_Equals(boost.asio.ip.ahc* a, boost.asio.ip.ahc* other)
 	{
 		uint b = (uint)(*(int*)a);
 		// Two iterators with no container compare equal. Otherwise they need the same container
 		// and the same index at +8.
-		if ((byte)((b == 0) ? 1 : 0) != 0 && (byte)((*(int*)other == 0) ? 1 : 0) != 0)
+		if (b == 0 && *(int*)other == 0)
 		{
 			return true;
 		}
@@ -118,7 +118,7 @@ partial class Module1
 		{
 			return false;
 		}
-		return (byte)((*(int*)((nint)a + 8) == *(int*)((nint)other + 8)) ? 1 : 0) != 0;
+		return *(int*)((nint)a + 8) == *(int*)((nint)other + 8);
 	}
 
 	internal static unsafe boost.asio.ip.ahf* onr(boost.asio.ip.ahc* a)
@@ -132,7 +132,7 @@ partial class Module1
 		return (int)(c * 84U) + *(int*)((nint)b + 12);
 	}
 
-	internal static unsafe boost.ahd* ons(boost.ahd* a)
+	internal static unsafe boost.ahd* ahd_Construct(boost.ahd* a)
 	{
 		*(int*)a = 0;
 		*(int*)((nint)a + 4) = 0;
@@ -150,21 +150,21 @@ partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool ooa(boost.ahd* a)
+	internal static unsafe bool ahd_IsNull(boost.ahd* a)
 	{
-		return (byte)((*(int*)a == 0) ? 1 : 0) != 0;
+		return *(int*)a == 0;
 	}
 
-	internal static unsafe uint oob(std.ahl* a)
+	internal static unsafe uint ahl_Size(std.ahl* a)
 	{
 		// Elements are 84 bytes. The count is (end at +16 minus begin at +12) / 84, so begin 1000
 		// and end 1252 give 3.
 		return (uint)((*(int*)((nint)a + 16) - *(int*)((nint)a + 12)) / 84);
 	}
 
-	internal static unsafe boost.asio.ip.ahf* ooc(std.ahl* a, uint _Pos)
+	internal static unsafe boost.asio.ip.ahf* ahl_GetAt(std.ahl* a, uint _Pos)
 	{
-		// Same bounds rule as omn: _Pos must be below (end - begin) / 84.
+		// Same bounds rule as ahc_Dereference: _Pos must be below (end - begin) / 84.
 		if (_Pos >= (uint)((*(int*)((nint)a + 16) - *(int*)((nint)a + 12)) / 84))
 		{
 			_invalid_parameter_noinfo();
@@ -172,12 +172,12 @@ partial class Module1
 		return (int)(_Pos * 84U) + *(int*)((nint)a + 12);
 	}
 
-	internal static unsafe addrinfo* ood(boost.asio.ip.agv* a)
+	internal static unsafe addrinfo* agv_GetAddrInfo(boost.asio.ip.agv* a)
 	{
 		return (addrinfo*)a;
 	}
 
-	internal static unsafe void ooh(boost.ahd* a, boost.ahd* other)
+	internal static unsafe void ahd_Swap(boost.ahd* a, boost.ahd* other)
 	{
 		// The first field is swapped only when the two objects are distinct.
 		if ((nint)a != (nint)other)
@@ -193,17 +193,17 @@ partial class Module1
 		*(int*)((nint)a + 4) = a2;
 	}
 
-	internal static unsafe sockaddr* ooj(boost.asio.ip.agq* a)
+	internal static unsafe sockaddr* agq_GetSockaddr(boost.asio.ip.agq* a)
 	{
 		return (sockaddr*)a;
 	}
 
-	internal static unsafe void ooo(std.ahp* a)
+	internal static unsafe void ahp_Destruct(std.ahp* a)
 	{
 		delete(*(int*)a);
 	}
 
-	internal static unsafe uint oop(std.ahl* a)
+	internal static unsafe uint ahl_Capacity(std.ahl* a)
 	{
 		uint num = (uint)(*(int*)((nint)a + 12));
 		int num2;
@@ -220,11 +220,11 @@ partial class Module1
 		return (uint)num2;
 	}
 
-	internal static unsafe std.ahq* ooq(std.ahl* a, std.ahq* b)
+	internal static unsafe std.ahq* ahl_End(std.ahl* a, std.ahq* b)
 	{
 		boost.asio.ip.ahf* p = *(int*)((nint)a + 16);
 		*(int*)b = 0;
-		// Same ordering check as oox, made before the end iterator is built.
+		// Same ordering check as ahl_Begin, made before the end iterator is built.
 		if ((uint)(*(int*)((nint)a + 12)) > (nuint)(nint)p)
 		{
 			_invalid_parameter_noinfo();
@@ -235,7 +235,7 @@ partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool oos(std.ahl* a, uint _Capacity)
+	internal static unsafe bool ahl_Buy(std.ahl* a, uint _Capacity)
 	{
 		*(int*)((nint)a + 12) = 0;
 		*(int*)((nint)a + 16) = 0;
@@ -257,7 +257,7 @@ partial class Module1
 		return true;
 	}
 
-	internal static unsafe std.ahp* oou(std.ahp* a, std.ahm* _Al)
+	internal static unsafe std.ahp* ahp_Construct(std.ahp* a, std.ahm* _Al)
 	{
 		// The 4-byte block stores a back pointer to a. A failed allocation stores null in a
 		// instead.
@@ -289,23 +289,23 @@ partial class Module1
 		return a;
 	}
 
-	internal static unsafe void oov(std.ahr* a)
+	internal static unsafe void ahr_Destruct(std.ahr* a)
 	{
 		delete(*(int*)a);
 	}
 
-	internal static unsafe std.ahm* oow(std.ahm* a)
+	internal static unsafe std.ahm* ahm_Construct(std.ahm* a)
 	{
 		return a;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe std.ahm* oow(std.ahm* a, std.ahm* b)
+	internal static unsafe std.ahm* ahm_Construct(std.ahm* a, std.ahm* b)
 	{
 		return a;
 	}
 
-	internal static unsafe std.ahq* oox(std.ahl* a, std.ahq* b)
+	internal static unsafe std.ahq* ahl_Begin(std.ahl* a, std.ahq* b)
 	{
 		boost.asio.ip.ahf* p = *(int*)((nint)a + 12);
 		*(int*)b = 0;
@@ -319,12 +319,12 @@ partial class Module1
 		return b;
 	}
 
-	internal static unsafe uint ooy(std.ahl* a)
+	internal static unsafe uint ahl_MaxSize(std.ahl* a)
 	{
 		return 51130563U;
 	}
 
-	internal static unsafe std.ahr* opb(std.ahr* a, std.ahm* _Al)
+	internal static unsafe std.ahr* ahr_Construct(std.ahr* a, std.ahm* _Al)
 	{
 		void* ptr = @new(4U);
 		std._Aux_cont* ptr2 = (std._Aux_cont*)ptr;
@@ -354,7 +354,7 @@ partial class Module1
 		return a;
 	}
 
-	internal static unsafe std.ahq* opd(std.ahq* a, boost.asio.ip.ahf* _Ptr, std._Container_base_aux* _Pvector)
+	internal static unsafe std.ahq* ahq_Construct(std.ahq* a, boost.asio.ip.ahf* _Ptr, std._Container_base_aux* _Pvector)
 	{
 		*(int*)a = 0;
 		// The pointer may equal the end pointer, because one past the last element is a valid
@@ -368,7 +368,7 @@ partial class Module1
 		return a;
 	}
 
-	internal static unsafe int opf(std.agn* a, std.agn* _Right)
+	internal static unsafe int agn_Difference(std.agn* a, std.agn* _Right)
 	{
 		uint num = (uint)(*(int*)a);
 		int num2;
@@ -382,35 +382,35 @@ partial class Module1
 		}
 		// Both iterators must belong to the same container, and the left one must have one. The
 		// distance is the pointer difference in 84-byte steps.
-		if ((byte)((num2 != 0 && (int)num == *(int*)_Right) ? 1 : 0) == 0)
+		if (!(num2 != 0 && (int)num == *(int*)_Right))
 		{
 			_invalid_parameter_noinfo();
 		}
 		return (*(int*)((nint)a + 4) - *(int*)((nint)_Right + 4)) / 84;
 	}
 
-	internal static unsafe void opg(std.ahl* a, boost.asio.ip.ahf* _First, boost.asio.ip.ahf* _Last)
+	internal static unsafe void ahl_DestroyRange(std.ahl* a, boost.asio.ip.ahf* _First, boost.asio.ip.ahf* _Last)
 	{
 		oqi(_First, _Last, (std.ahm*)((nint)a + 8));
 	}
 
-	internal static unsafe void oph(std.ahm* a, boost.asio.ip.ahf* _Ptr, uint unused)
+	internal static unsafe void ahm_Deallocate(std.ahm* a, boost.asio.ip.ahf* _Ptr, uint unused)
 	{
 		delete((void*)_Ptr);
 	}
 
-	internal static unsafe uint opi(std.ahm* a)
+	internal static unsafe uint ahm_MaxSize(std.ahm* a)
 	{
 		return 51130563U;
 	}
 
-	internal static unsafe std.ahq* opj(std.ahq* a, int _Off)
+	internal static unsafe std.ahq* ahq_Advance(std.ahq* a, int _Off)
 	{
 		opn((std.agn*)a, _Off);
 		return a;
 	}
 
-	internal static unsafe std.agn* opk(std.agn* a, boost.asio.ip.ahf* _Ptr, std._Container_base_aux* _Pvector)
+	internal static unsafe std.agn* agn_Construct(std.agn* a, boost.asio.ip.ahf* _Ptr, std._Container_base_aux* _Pvector)
 	{
 		*(int*)a = 0;
 		if ((_Pvector == null) || ((uint)(*(int*)((nint)_Pvector + 12)) > (nuint)(nint)_Ptr) || ((nuint)(nint)_Ptr > (uint)(*(int*)((nint)_Pvector + 16))))
@@ -422,24 +422,24 @@ partial class Module1
 		return a;
 	}
 
-	internal static unsafe std.ahs* opl(std.ahs* a)
+	internal static unsafe std.ahs* ahs_Construct(std.ahs* a)
 	{
 		*(int*)a = 0;
 		return a;
 	}
 
-	internal static unsafe std.aht* opm(std.aht* a)
+	internal static unsafe std.aht* aht_Construct(std.aht* a)
 	{
 		*(int*)a = 0;
 		return a;
 	}
 
-	internal static unsafe boost.detail.sp_any_pointer* opo(boost.detail.sp_any_pointer* a, boost.xo* b)
+	internal static unsafe boost.detail.sp_any_pointer* sp_any_pointer_Construct(boost.detail.sp_any_pointer* a, boost.xo* b)
 	{
 		return a;
 	}
 
-	internal static unsafe boost.detail.sp_any_pointer* opp(boost.detail.sp_any_pointer* a, void* b)
+	internal static unsafe boost.detail.sp_any_pointer* sp_any_pointer_Construct(boost.detail.sp_any_pointer* a, void* b)
 	{
 		return a;
 	}
@@ -453,18 +453,18 @@ partial class Module1
 		nla(a, (boost.asio.detail.timer_queue_base*)queue);
 	}
 
-	internal static unsafe boost.asio.ip.agy* opy(boost.asio.io_service* ios)
+	internal static unsafe boost.asio.ip.agy* UseService(boost.asio.io_service* ios)
 	{
 		return oqz(*(int*)((nint)ios + 4));
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool opz(boost.ahd* a, boost.ahd* b)
+	internal static unsafe bool ahd_NotEquals(boost.ahd* a, boost.ahd* b)
 	{
-		return (byte)((*(int*)a != *(int*)b) ? 1 : 0) != 0;
+		return *(int*)a != *(int*)b;
 	}
 
-	internal static unsafe void oqb(std.ahl** _Left, std.ahl** _Right)
+	internal static unsafe void Swap(std.ahl** _Left, std.ahl** _Right)
 	{
 		// The exchange is skipped when both arguments are the same slot.
 		if ((nint)_Left != (nint)_Right)
@@ -475,16 +475,16 @@ partial class Module1
 		}
 	}
 
-	internal static unsafe std.hp* oqg(std.hp* a, std.ahm* b)
+	internal static unsafe std.hp* hp_Construct(std.hp* a, std.ahm* b)
 	{
 		return a;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool oqj(boost.asio.zy* a)
+	internal static unsafe bool zy_IsOpen(boost.asio.zy* a)
 	{
 		// True unless the field at +4 is -1.
-		return (byte)((*(int*)((nint)a + 4) != -1) ? 1 : 0) != 0;
+		return *(int*)((nint)a + 4) != -1;
 	}
 
 	internal static unsafe void oqn(boost.asio.detail.aha* a)
@@ -497,21 +497,21 @@ partial class Module1
 		return *(int*)a;
 	}
 
-	internal static unsafe boost.asio.aaa* qnw(boost.asio.zz* a)
+	internal static unsafe boost.asio.aaa* zz_GetService(boost.asio.zz* a)
 	{
 		return *(int*)a;
 	}
 
-	internal static unsafe boost.asio.detail.aab.implementation_type* qnx(boost.asio.zz* a)
+	internal static unsafe boost.asio.detail.aab.implementation_type* zz_GetImplementation(boost.asio.zz* a)
 	{
 		return (boost.asio.detail.aab.implementation_type*)((nint)a + 4);
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool oqq(boost.asio.aaa* a, boost.asio.detail.aab.implementation_type* impl)
+	internal static unsafe bool aaa_IsOpen(boost.asio.aaa* a, boost.asio.detail.aab.implementation_type* impl)
 	{
 		// True unless the value at impl is -1.
-		return (byte)((*(int*)impl != -1) ? 1 : 0) != 0;
+		return *(int*)impl != -1;
 	}
 
 	internal static unsafe void oqy()
@@ -519,22 +519,22 @@ partial class Module1
 		_atexit_m((delegate*<void>)(&orj));
 	}
 
-	internal static unsafe std._Nonscalar_ptr_iterator_tag orb(boost.asio.ip.ahf** a, boost.asio.ip.ahf** b)
+	internal static unsafe std._Nonscalar_ptr_iterator_tag GetPtrCategory(boost.asio.ip.ahf** a, boost.asio.ip.ahf** b)
 	{
 		return default(std._Nonscalar_ptr_iterator_tag);
 	}
 
-	internal static unsafe boost.asio.ip.ahf* ore(boost.asio.ip.ahf** _It)
+	internal static unsafe boost.asio.ip.ahf* GetCheckedBase(boost.asio.ip.ahf** _It)
 	{
 		return *(int*)_It;
 	}
 
-	internal static unsafe std.random_access_iterator_tag* org(std.random_access_iterator_tag* a, boost.asio.ip.ahf** b, boost.asio.ip.ahf** c)
+	internal static unsafe std.random_access_iterator_tag* GetIteratorCategory(std.random_access_iterator_tag* a, boost.asio.ip.ahf** b, boost.asio.ip.ahf** c)
 	{
 		return a;
 	}
 
-	internal static unsafe std._Undefined_move_tag orh(boost.asio.ip.ahf** a)
+	internal static unsafe std._Undefined_move_tag GetMoveCategory(boost.asio.ip.ahf** a)
 	{
 		return default(std._Undefined_move_tag);
 	}
@@ -552,7 +552,7 @@ partial class Module1
 	{
 	}
 
-	internal static unsafe void orn(std.ahm* a, boost.asio.ip.ahf* _Ptr, boost.asio.ip.ahf* _Val)
+	internal static unsafe void ahm_ConstructElement(std.ahm* a, boost.asio.ip.ahf* _Ptr, boost.asio.ip.ahf* _Val)
 	{
 		osa(_Ptr, _Val);
 	}
@@ -566,7 +566,7 @@ partial class Module1
 		return a;
 	}
 
-	internal static unsafe boost.asio.io_service.service* orw(boost.asio.io_service* owner)
+	internal static unsafe boost.asio.io_service.service* CreateService(boost.asio.io_service* owner)
 	{
 		boost.asio.ip.agy* ptr = (boost.asio.ip.agy*)@new(64U);
 		// If ose throws, flag stays false and the 64-byte block is freed in the finally. A null
@@ -596,7 +596,7 @@ partial class Module1
 		return (boost.asio.io_service.service*)ptr2;
 	}
 
-	internal static unsafe boost.asio.ip.ahf* ore(boost.asio.ip.ahf** _It, std._Unchanged_checked_iterator_base_type_tag tag)
+	internal static unsafe boost.asio.ip.ahf* GetCheckedBase(boost.asio.ip.ahf** _It, std._Unchanged_checked_iterator_base_type_tag tag)
 	{
 		return *(int*)_It;
 	}
@@ -606,11 +606,11 @@ partial class Module1
 		return (sockaddr*)a;
 	}
 
-	internal static unsafe uint osd(boost.asio.ip.agq* a)
+	internal static unsafe uint agq_GetSize(boost.asio.ip.agq* a)
 	{
 		int num;
 		// An address family of 2 gives a length of 16 bytes. Every other family gets 28.
-		if ((byte)((*(ushort*)a == 2) ? 1 : 0) == 0)
+		if (*(ushort*)a != 2)
 		{
 			num = 28;
 		}
@@ -654,7 +654,7 @@ partial class Module1
 		}
 	}
 
-	internal static unsafe void osl(boost.asio.detail.ahk* a)
+	internal static unsafe void ahk_Destruct(boost.asio.detail.ahk* a)
 	{
 		nrf((boost.asio.detail.resolver_service_base*)a);
 	}
@@ -663,7 +663,7 @@ partial class Module1
 	{
 	}
 
-	internal static unsafe boost.asio.detail.ahk* osp(boost.asio.detail.ahk* a, boost.asio.io_service* io_service)
+	internal static unsafe boost.asio.detail.ahk* ahk_Construct(boost.asio.detail.ahk* a, boost.asio.io_service* io_service)
 	{
 		nre((boost.asio.detail.resolver_service_base*)a, io_service);
 		return a;
@@ -697,7 +697,7 @@ partial class Module1
 		}
 	}
 
-	internal static unsafe void* osv(boost.asio.detail.ahz* a, uint b)
+	internal static unsafe void* ahz_DeletingDestructor(boost.asio.detail.ahz* a, uint b)
 	{
 		// Only bit 0 of the flags frees the object. The pointer is returned either way.
 		if ((b & 1) != 0)
@@ -707,7 +707,7 @@ partial class Module1
 		return (void*)a;
 	}
 
-	internal static unsafe void* osw(boost.asio.detail.aia* a, uint b)
+	internal static unsafe void* aia_DeletingDestructor(boost.asio.detail.aia* a, uint b)
 	{
 		if ((b & 1) != 0)
 		{
@@ -729,32 +729,32 @@ partial class Module1
 		return v;
 	}
 
-	internal static unsafe void* ota(uint s, boost.asio.detail.ahv* h)
+	internal static unsafe void* AllocateHandlerMemory(uint s, boost.asio.detail.ahv* h)
 	{
 		return qhn(s, (boost.asio.zh.io_handler*)h);
 	}
 
-	internal static unsafe boost.detail.sp_any_pointer* otc(boost.detail.sp_any_pointer* a, boost.ahd* b)
+	internal static unsafe boost.detail.sp_any_pointer* sp_any_pointer_Construct(boost.detail.sp_any_pointer* a, boost.ahd* b)
 	{
 		return a;
 	}
 
-	internal static unsafe boost.detail.sp_any_pointer* otd(boost.detail.sp_any_pointer* a, std.ahl* b)
+	internal static unsafe boost.detail.sp_any_pointer* sp_any_pointer_Construct(boost.detail.sp_any_pointer* a, std.ahl* b)
 	{
 		return a;
 	}
 
-	internal static unsafe void otg(boost.asio.detail.ahv* function, boost.asio.detail.ahv* context)
+	internal static unsafe void InvokeHandler(boost.asio.detail.ahv* function, boost.asio.detail.ahv* context)
 	{
 		qir(function, (boost.asio.zh.io_handler*)context);
 	}
 
-	internal static unsafe void oth(void* p, uint s, boost.asio.detail.ahv* h)
+	internal static unsafe void DeallocateHandlerMemory(void* p, uint s, boost.asio.detail.ahv* h)
 	{
 		qho(p, s, (boost.asio.zh.io_handler*)h);
 	}
 
-	internal static unsafe void oti(boost.asio.detail.ahv* function, boost.asio.zh.io_handler* context)
+	internal static unsafe void InvokeHandler(boost.asio.detail.ahv* function, boost.asio.zh.io_handler* context)
 	{
 		qir(function, context);
 	}
@@ -764,18 +764,18 @@ partial class Module1
 		return v;
 	}
 
-	internal static unsafe boost.detail.aid* otk(boost.detail.aid* a, boost.asio.detail.ahv* v)
+	internal static unsafe boost.detail.aid* aid_Construct(boost.detail.aid* a, boost.asio.detail.ahv* v)
 	{
 		*(int*)a = v;
 		return a;
 	}
 
-	internal static unsafe boost.asio.detail.ahv* otl(boost.detail.aid* a)
+	internal static unsafe boost.asio.detail.ahv* aid_GetValue(boost.detail.aid* a)
 	{
 		return *(int*)a;
 	}
 
-	internal static unsafe void otn(boost.detail.aie* a)
+	internal static unsafe void aie_Dispose(boost.detail.aie* a)
 	{
 		// The member at +12 may be null. It is destroyed and freed only when present.
 		std.ahl* ptr = *(int*)((nint)a + 12);
@@ -786,7 +786,7 @@ partial class Module1
 		}
 	}
 
-	internal static unsafe void* oto(boost.detail.aie* a, type_info* b)
+	internal static unsafe void* aie_GetDeleter(boost.detail.aie* a, type_info* b)
 	{
 		return null;
 	}
@@ -796,12 +796,12 @@ partial class Module1
 		return null;
 	}
 
-	internal static unsafe void* ots(uint size, boost.asio.detail.ahv* this_handler)
+	internal static unsafe void* AsioHandlerAllocate(uint size, boost.asio.detail.ahv* this_handler)
 	{
 		return qhn(size, (boost.asio.zh.io_handler*)this_handler);
 	}
 
-	internal static unsafe void ott(std.ahl* x)
+	internal static unsafe void CheckedDelete(std.ahl* x)
 	{
 		// A null pointer is ignored.
 		if (x != null)
@@ -811,17 +811,17 @@ partial class Module1
 		}
 	}
 
-	internal static unsafe void otv(boost.asio.detail.ahv* function, boost.asio.detail.ahv* this_handler)
+	internal static unsafe void AsioHandlerInvoke(boost.asio.detail.ahv* function, boost.asio.detail.ahv* this_handler)
 	{
 		qir(function, (boost.asio.zh.io_handler*)this_handler);
 	}
 
-	internal static unsafe void otw(void* pointer, uint size, boost.asio.detail.ahv* this_handler)
+	internal static unsafe void AsioHandlerDeallocate(void* pointer, uint size, boost.asio.detail.ahv* this_handler)
 	{
 		qho(pointer, size, (boost.asio.zh.io_handler*)this_handler);
 	}
 
-	internal static unsafe void* otx(std.ahl* a, uint b)
+	internal static unsafe void* ahl_DeletingDestructor(std.ahl* a, uint b)
 	{
 		// oty always runs. Freeing the memory depends on bit 0 of the flags.
 		oty(a);
@@ -836,7 +836,7 @@ partial class Module1
 	/// The element range is torn down before its storage is freed. All three pointers are then
 	/// zeroed, so a later capacity or size query sees an empty vector.
 	/// </summary>
-	internal static unsafe void oua(std.ahl* a)
+	internal static unsafe void ahl_Tidy(std.ahl* a)
 	{
 		uint num = (uint)(*(int*)((nint)a + 12));
 		if (num != 0)
@@ -849,14 +849,14 @@ partial class Module1
 		*(int*)((nint)a + 20) = 0;
 	}
 
-	internal static unsafe tm* oub(long* _Time)
+	internal static unsafe tm* GmTime(long* _Time)
 	{
 		return _gmtime64(_Time);
 	}
 
-	internal static unsafe void oue(CServerDlg* a, CDataExchange* pDX)
+	internal static unsafe void CServerDlg_DoDataExchange(CServerDlg* a, CDataExchange* pDX)
 	{
-		// Each member offset is bound to the dialog item with that ID. ouh and oul rely on the
+		// Each member offset is bound to the dialog item with that ID. CServerDlg_OnInitDialog and oul rely on the
 		// same offsets, 932 and 1016.
 		DDX_Control(pDX, 1061, (CWnd*)((nint)a + 932));
 		DDX_Control(pDX, 1028, (CWnd*)((nint)a + 1016));
@@ -865,12 +865,12 @@ partial class Module1
 		DDX_Control(pDX, 1053, (CWnd*)((nint)a + 188));
 	}
 
-	internal static unsafe AFX_MSGMAP* ouf(CServerDlg* a)
+	internal static unsafe AFX_MSGMAP* CServerDlg_GetMessageMap(CServerDlg* a)
 	{
 		return oug();
 	}
 
-	internal static unsafe int ouh(CServerDlg* a)
+	internal static unsafe int CServerDlg_OnInitDialog(CServerDlg* a)
 	{
 		ppd((CDialog*)a);
 		*(int*)((nint)a + 172) = 20;
@@ -906,34 +906,34 @@ partial class Module1
 		qiz((CDialog*)a);
 	}
 
-	internal static unsafe AFX_MSGMAP* ouq(CStaticTrans* a)
+	internal static unsafe AFX_MSGMAP* CStaticTrans_GetMessageMap(CStaticTrans* a)
 	{
 		return our();
 	}
 
-	internal static unsafe void ouv(CWnd* a, tagRECT* lpRect, int bErase)
+	internal static unsafe void CWnd_InvalidateRect(CWnd* a, tagRECT* lpRect, int bErase)
 	{
 		// The window handle is read from offset 32.
 		InvalidateRect(*(int*)((nint)a + 32), lpRect, bErase);
 	}
 
-	internal static unsafe void lyy(CRect* a, int x, int y)
+	internal static unsafe void CRect_DeflateRect(CRect* a, int x, int y)
 	{
 		InflateRect((tagRECT*)a, -x, -y);
 	}
 
-	internal static unsafe int ouw(ATL.CComCriticalSection* a)
+	internal static unsafe int CComCriticalSection_Term(ATL.CComCriticalSection* a)
 	{
 		DeleteCriticalSection((_RTL_CRITICAL_SECTION*)a);
 		return 0;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CComBSTR* kxy(ATL.CComBSTR* a, ATL.CComBSTR* src)
+	internal static unsafe ATL.CComBSTR* CComBSTR_CopyConstruct(ATL.CComBSTR* a, ATL.CComBSTR* src)
 	{
 		char* ptr;
 		uint num = (uint)(*(int*)src);
-		if ((byte)((num == 0) ? 1 : 0) != 0)
+		if (num == 0)
 		{
 			ptr = null;
 		}
@@ -948,17 +948,17 @@ partial class Module1
 		*(int*)a = (int)ptr;
 		// A non-null source that produced a null copy means the allocation failed, and an error is
 		// raised.
-		if ((byte)((*(int*)src != 0) ? 1 : 0) != 0 && (byte)((ptr == null) ? 1 : 0) != 0)
+		if (*(int*)src != 0 && ptr == null)
 		{
 			kyq(-2147024882);
 		}
 		return a;
 	}
 
-	internal static unsafe char* ova(ATL.CComBSTR* a)
+	internal static unsafe char* CComBSTR_Copy(ATL.CComBSTR* a)
 	{
 		uint num = (uint)(*(int*)a);
-		if ((byte)((num == 0) ? 1 : 0) != 0)
+		if (num == 0)
 		{
 			return null;
 		}
@@ -972,7 +972,7 @@ partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CComVariant* owh(ATL.CComVariant* a, ATL.CComVariant* varSrc)
+	internal static unsafe ATL.CComVariant* CComVariant_CopyConstruct(ATL.CComVariant* a, ATL.CComVariant* varSrc)
 	{
 		*(short*)a = 0;
 		int num = VariantCopy((tagVARIANT*)a, (tagVARIANT*)varSrc);
@@ -987,12 +987,12 @@ partial class Module1
 		return a;
 	}
 
-	internal static unsafe int owi(ATL.CComVariant* a, tagVARIANT* pSrc)
+	internal static unsafe int CComVariant_Copy(ATL.CComVariant* a, tagVARIANT* pSrc)
 	{
 		return VariantCopy((tagVARIANT*)a, pSrc);
 	}
 
-	internal static unsafe void owj(ATL.CComVariant* a, tagVARIANT* pSrc)
+	internal static unsafe void CComVariant_InternalCopy(ATL.CComVariant* a, tagVARIANT* pSrc)
 	{
 		int num = VariantCopy((tagVARIANT*)a, pSrc);
 		if (num < 0)
@@ -1004,7 +1004,7 @@ partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CFileTimeSpan* owk(ATL.CFileTimeSpan* a, ATL.CFileTimeSpan* span)
+	internal static unsafe ATL.CFileTimeSpan* CFileTimeSpan_CopyConstruct(ATL.CFileTimeSpan* a, ATL.CFileTimeSpan* span)
 	{
 		*(long*)a = *(long*)span;
 		return a;
@@ -1016,20 +1016,20 @@ partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe CArchive* owl(CArchive* a, CArchive* arSrc)
+	internal static unsafe CArchive* CArchive_CopyConstruct(CArchive* a, CArchive* arSrc)
 	{
 		ppg((ATL.bg*)((nint)a + 20));
 		return a;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe CDumpContext* owm(CDumpContext* a, CDumpContext* dcSrc)
+	internal static unsafe CDumpContext* CDumpContext_CopyConstruct(CDumpContext* a, CDumpContext* dcSrc)
 	{
 		return a;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CHandle* owp(ATL.CHandle* a, ATL.CHandle* h)
+	internal static unsafe ATL.CHandle* CHandle_CopyConstruct(ATL.CHandle* a, ATL.CHandle* h)
 	{
 		// Ownership moves: the source handle is zeroed so only a holds it.
 		void* ptr = (void*)(*(int*)h);
@@ -1038,12 +1038,12 @@ partial class Module1
 		return a;
 	}
 
-	internal static unsafe void owq(ATL.CHandle* a, void* h)
+	internal static unsafe void CHandle_Attach(ATL.CHandle* a, void* h)
 	{
 		*(int*)a = (int)h;
 	}
 
-	internal static unsafe void* owr(ATL.CHandle* a)
+	internal static unsafe void* CHandle_Detach(ATL.CHandle* a)
 	{
 		// Detaches the handle, leaving a at zero. The caller now owns the returned value.
 		int num = *(int*)a;
@@ -1051,7 +1051,7 @@ partial class Module1
 		return (void*)num;
 	}
 
-	internal static unsafe ATL.CAtlReleaseManagedClassFactories* owt(ATL.CAtlReleaseManagedClassFactories* a)
+	internal static unsafe ATL.CAtlReleaseManagedClassFactories* CAtlReleaseManagedClassFactories_Construct(ATL.CAtlReleaseManagedClassFactories* a)
 	{
 		return a;
 	}
@@ -1062,7 +1062,7 @@ partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CRegKey* owx(ATL.CRegKey* a, ATL.CRegKey* key)
+	internal static unsafe ATL.CRegKey* CRegKey_CopyConstruct(ATL.CRegKey* a, ATL.CRegKey* key)
 	{
 		// The key moves to a and the source is emptied. The +4 field is reset on both sides.
 		HKEY__* ptr = *(int*)key;
@@ -1073,7 +1073,7 @@ partial class Module1
 		return a;
 	}
 
-	internal static unsafe HKEY__* owy(ATL.CRegKey* a)
+	internal static unsafe HKEY__* CRegKey_Detach(ATL.CRegKey* a)
 	{
 		int num = *(int*)a;
 		*(int*)a = 0;
@@ -1081,14 +1081,14 @@ partial class Module1
 		return num;
 	}
 
-	internal static unsafe void owz(ATL.CRegKey* a, HKEY__* hKey)
+	internal static unsafe void CRegKey_Attach(ATL.CRegKey* a, HKEY__* hKey)
 	{
 		*(int*)a = hKey;
 		*(int*)((nint)a + 4) = 0;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe _variant_t* kwz(_variant_t* a, _variant_t* varSrc)
+	internal static unsafe _variant_t* _variant_t_Construct(_variant_t* a, _variant_t* varSrc)
 	{
 		// The destination is initialized before the copy for the same reason. A negative result is
 		// raised through _com_issue_error.
@@ -1101,22 +1101,22 @@ partial class Module1
 		return a;
 	}
 
-	internal static unsafe AFX_MSGMAP* oxr(CStreamRichEditCtrl* a)
+	internal static unsafe AFX_MSGMAP* CStreamRichEditCtrl_GetMessageMap(CStreamRichEditCtrl* a)
 	{
 		return oxs();
 	}
 
-	internal static unsafe int oxv(CRichEditCtrl* a, int nFormat, _editstream* es)
+	internal static unsafe int CRichEditCtrl_StreamIn(CRichEditCtrl* a, int nFormat, _editstream* es)
 	{
 		return SendMessageA(*(int*)((nint)a + 32), 1097U, (uint)nFormat, es);
 	}
 
-	internal static unsafe int oxw(CRichEditCtrl* a, int nFormat, _editstream* es)
+	internal static unsafe int CRichEditCtrl_StreamOut(CRichEditCtrl* a, int nFormat, _editstream* es)
 	{
 		return SendMessageA(*(int*)((nint)a + 32), 1098U, (uint)nFormat, es);
 	}
 
-	internal static unsafe void oyd(CTimingDlg* a, CDataExchange* pDX)
+	internal static unsafe void CTimingDlg_DoDataExchange(CTimingDlg* a, CDataExchange* pDX)
 	{
 		// The offsets 516, 432 and 164 are bound to items 1061, 1062 and 1064.
 		DDX_Control(pDX, 1061, (CWnd*)((nint)a + 516));
@@ -1124,7 +1124,7 @@ partial class Module1
 		DDX_Control(pDX, 1064, (CWnd*)((nint)a + 164));
 	}
 
-	internal static unsafe AFX_MSGMAP* oye(CTimingDlg* a)
+	internal static unsafe AFX_MSGMAP* CTimingDlg_GetMessageMap(CTimingDlg* a)
 	{
 		return oyf();
 	}
