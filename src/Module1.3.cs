@@ -6,31 +6,31 @@ internal partial class Module1
 	/// Pointers in these records sit in 4-byte int slots, so every offset in this file assumes a
 	/// 32-bit process.
 	/// </summary>
-	internal static unsafe void iax(CToneSegmentInformation* a, double f)
+	internal static unsafe void CToneSegmentInformation_SetF0Max(CToneSegmentInformation* a, double f)
 	{
 		*(double*)((nint)a + 8 * 8) = f;
 	}
 
-	internal static unsafe void iay(CToneSegmentInformation* a, double f)
+	internal static unsafe void CToneSegmentInformation_SetF0Min(CToneSegmentInformation* a, double f)
 	{
 		*(double*)((nint)a + 9 * 8) = f;
 	}
 
-	internal static unsafe void iaz(CToneSegmentInformation* a, double f)
+	internal static unsafe void CToneSegmentInformation_SetSpan(CToneSegmentInformation* a, double f)
 	{
 		*(double*)((nint)a + 10 * 8) = f;
 	}
 
-	internal static unsafe void* iba(CToneSegmentInformation* a, uint b)
+	internal static unsafe void* CToneSegmentInformation_DeletingDestructor(CToneSegmentInformation* a, uint b)
 	{
 		// After prt, the storage is freed only when bit 0 of b is set; with b = 0 the memory stays
 		// with its owner. The same pointer is returned in both cases.
 		prt(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
 	internal static unsafe uint ibc(CToneInformation* a)
@@ -70,14 +70,14 @@ internal partial class Module1
 		*(int*)((nint)a + 16) = (int)n;
 	}
 
-	internal static unsafe int ibj(CToneInformation* a)
+	internal static unsafe int CToneInformation_GetToneSegmentCount(CToneInformation* a)
 	{
 		// Segments are 88 bytes each, and the count is the byte span between the words at 40+16
 		// and 40+12; a span of 264 bytes gives 3 segments.
 		return (*(int*)((nint)a + 40 + 16) - *(int*)((nint)a + 40 + 12)) / 88;
 	}
 
-	internal static unsafe CToneSegmentInformation* ibk(CToneInformation* a, int i)
+	internal static unsafe CToneSegmentInformation* CToneInformation_GetToneSegment(CToneInformation* a, int i)
 	{
 		// The unsigned comparison also sends a negative i to _invalid_parameter_noinfo, so one
 		// test covers both ends of the range.
@@ -85,27 +85,27 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		// Same stride as ibj: element i starts i * 88 bytes past the word at 40+12, so element 2
-		// is 176 bytes in.
+		// Same stride as CToneInformation_GetToneSegmentCount: element i starts i * 88 bytes past
+		// the word at 40+12, so element 2 is 176 bytes in.
 		return (CToneSegmentInformation*)(i * 88 + *(int*)((nint)a + 40 + 12));
 	}
 
-	internal static unsafe CToneSegmentInformation* qmu(CToneInformation* a, int i)
+	internal static unsafe CToneSegmentInformation* CToneInformation_GetToneSegmentConst(CToneInformation* a, int i)
 	{
 		if ((uint)i >= (uint)((*(int*)((nint)a + 40 + 16) - *(int*)((nint)a + 40 + 12)) / 88))
 		{
 			_invalid_parameter_noinfo();
 		}
-		// Identical to ibk, including the range check.
+		// Identical to CToneInformation_GetToneSegment, including the range check.
 		return (CToneSegmentInformation*)(i * 88 + *(int*)((nint)a + 40 + 12));
 	}
 
-	internal static unsafe std.fd* ibl(CToneInformation* a)
+	internal static unsafe std.fd* CToneInformation_GetToneSegments(CToneInformation* a)
 	{
 		return (std.fd*)((nint)a + 40);
 	}
 
-	internal static unsafe std.fd* qmv(CToneInformation* a)
+	internal static unsafe std.fd* CToneInformation_GetToneSegmentsConst(CToneInformation* a)
 	{
 		return (std.fd*)((nint)a + 40);
 	}
@@ -140,77 +140,77 @@ internal partial class Module1
 		*(int*)((nint)a + 64) = n;
 	}
 
-	internal static unsafe CMatchPitchWithTone0Info* ibs(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone0Info* CToneInformation_GetMatchPitchWithTone0Info(CToneInformation* a)
 	{
 		// The tone match records are embedded at fixed offsets 72, 176, 336, 440 and 600, so
 		// moving one shifts every later accessor.
 		return (CMatchPitchWithTone0Info*)((nint)a + 72);
 	}
 
-	internal static unsafe CMatchPitchWithTone1Info* ibt(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone1Info* CToneInformation_GetMatchPitchWithTone1Info(CToneInformation* a)
 	{
 		return (CMatchPitchWithTone1Info*)((nint)a + 176);
 	}
 
-	internal static unsafe CMatchPitchWithTone2Info* ibu(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone2Info* CToneInformation_GetMatchPitchWithTone2Info(CToneInformation* a)
 	{
 		return (CMatchPitchWithTone2Info*)((nint)a + 336);
 	}
 
-	internal static unsafe CMatchPitchWithTone3Info* ibv(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone3Info* CToneInformation_GetMatchPitchWithTone3Info(CToneInformation* a)
 	{
 		return (CMatchPitchWithTone3Info*)((nint)a + 440);
 	}
 
-	internal static unsafe CMatchPitchWithTone4Info* ibw(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone4Info* CToneInformation_GetMatchPitchWithTone4Info(CToneInformation* a)
 	{
 		return (CMatchPitchWithTone4Info*)((nint)a + 600);
 	}
 
-	internal static unsafe CMatchPitchWithTone0Info* qmw(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone0Info* CToneInformation_GetMatchPitchWithTone0InfoConst(CToneInformation* a)
 	{
-		// Returns the same address as ibs; the q-prefixed accessors mirror their counterparts
-		// exactly.
+		// Returns the same address as CToneInformation_GetMatchPitchWithTone0Info; the Const
+		// accessors mirror their counterparts exactly.
 		return (CMatchPitchWithTone0Info*)((nint)a + 72);
 	}
 
-	internal static unsafe CMatchPitchWithTone1Info* qmx(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone1Info* CToneInformation_GetMatchPitchWithTone1InfoConst(CToneInformation* a)
 	{
 		return (CMatchPitchWithTone1Info*)((nint)a + 176);
 	}
 
-	internal static unsafe CMatchPitchWithTone2Info* qmy(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone2Info* CToneInformation_GetMatchPitchWithTone2InfoConst(CToneInformation* a)
 	{
 		return (CMatchPitchWithTone2Info*)((nint)a + 336);
 	}
 
-	internal static unsafe CMatchPitchWithTone3Info* qmz(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone3Info* CToneInformation_GetMatchPitchWithTone3InfoConst(CToneInformation* a)
 	{
 		return (CMatchPitchWithTone3Info*)((nint)a + 440);
 	}
 
-	internal static unsafe CMatchPitchWithTone4Info* qna(CToneInformation* a)
+	internal static unsafe CMatchPitchWithTone4Info* CToneInformation_GetMatchPitchWithTone4InfoConst(CToneInformation* a)
 	{
 		return (CMatchPitchWithTone4Info*)((nint)a + 600);
 	}
 
-	internal static unsafe CToneRecog* iby(CToneRecog* a, CToneRecog* b)
+	internal static unsafe CToneRecog* CToneRecog_Assign(CToneRecog* a, CToneRecog* b)
 	{
 		*(int*)((nint)a + 4) = *(int*)((nint)b + 4);
 		return a;
 	}
 
-	internal static unsafe void* ibz(CToneRecog* a, uint b)
+	internal static unsafe void* CToneRecog_DeletingDestructor(CToneRecog* a, uint b)
 	{
 		prs(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
-	internal static unsafe CWord* icb(CWordAlignInfo* a)
+	internal static unsafe CWord* CWordAlignInfo_GetWord(CWordAlignInfo* a)
 	{
 		return (CWord*)(*(int*)a);
 	}
@@ -231,7 +231,7 @@ internal partial class Module1
 		return *(int*)((nint)a + 8);
 	}
 
-	internal static unsafe void icg(CWordAlignInfo* a, CWord* pWord)
+	internal static unsafe void CWordAlignInfo_SetWord(CWordAlignInfo* a, CWord* pWord)
 	{
 		*(int*)a = (int)pWord;
 	}
@@ -315,14 +315,14 @@ internal partial class Module1
 		return (uint)(*(int*)((nint)a + 4));
 	}
 
-	internal static unsafe CWordAlignInfo* icy(CWordAlignInfoArray* a, uint i)
+	internal static unsafe CWordAlignInfo* CWordAlignInfoArray_GetWordAlignInfo(CWordAlignInfoArray* a, uint i)
 	{
 		// Alignment records are 80 bytes apart, from the pointer at offset 0; i is not checked
 		// against the count at 4.
 		return (CWordAlignInfo*)((int)(i * 80u) + *(int*)a);
 	}
 
-	internal static unsafe CWordAlignInfo* qnf(CWordAlignInfoArray* a, uint i)
+	internal static unsafe CWordAlignInfo* CWordAlignInfoArray_GetWordAlignInfoConst(CWordAlignInfoArray* a, uint i)
 	{
 		return (CWordAlignInfo*)((int)(i * 80u) + *(int*)a);
 	}
@@ -412,7 +412,7 @@ internal partial class Module1
 		return *(int*)((nint)a + 40);
 	}
 
-	internal static unsafe ACCENT* idq(CIntonation* a)
+	internal static unsafe ACCENT* CIntonation_GetAccents(CIntonation* a)
 	{
 		return (ACCENT*)(*(int*)((nint)a + 44));
 	}
@@ -432,7 +432,7 @@ internal partial class Module1
 		return (float*)(*(int*)((nint)a + 56));
 	}
 
-	internal static unsafe PHRASE* idu(CIntonation* a)
+	internal static unsafe PHRASE* CIntonation_GetPhrases(CIntonation* a)
 	{
 		return (PHRASE*)(*(int*)((nint)a + 60));
 	}
@@ -483,7 +483,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe CUttViterbiSummary* ied(CUttViterbiSummary* a, CUttViterbiSummary* s)
+	internal static unsafe CUttViterbiSummary* CUttViterbiSummary_Assign(CUttViterbiSummary* a, CUttViterbiSummary* s)
 	{
 		return a;
 	}
@@ -493,7 +493,7 @@ internal partial class Module1
 		return (uint)(*(int*)((nint)a + 8));
 	}
 
-	internal static unsafe uint ief(CUttViterbiSummary* a)
+	internal static unsafe uint CUttViterbiSummary_GetNumWords(CUttViterbiSummary* a)
 	{
 		return (uint)(*(int*)((nint)a + 24));
 	}
@@ -503,17 +503,17 @@ internal partial class Module1
 		return *(double*)((nint)a + 16);
 	}
 
-	internal static unsafe CUttViterbiSummary.CFrameViterbiSummary* iei(CUttViterbiSummary* a)
+	internal static unsafe CUttViterbiSummary.CFrameViterbiSummary* CUttViterbiSummary_GetFrameSummaries(CUttViterbiSummary* a)
 	{
 		return (CUttViterbiSummary.CFrameViterbiSummary*)(*(int*)((nint)a + 32));
 	}
 
-	internal static unsafe CUttViterbiSummary.CFrameViterbiSummary* qng(CUttViterbiSummary* a)
+	internal static unsafe CUttViterbiSummary.CFrameViterbiSummary* CUttViterbiSummary_GetFrameSummariesConst(CUttViterbiSummary* a)
 	{
 		return (CUttViterbiSummary.CFrameViterbiSummary*)(*(int*)((nint)a + 32));
 	}
 
-	internal static unsafe CUttViterbiSummary.CFrameViterbiSummary* iej(CUttViterbiSummary* a, uint i)
+	internal static unsafe CUttViterbiSummary.CFrameViterbiSummary* CUttViterbiSummary_GetFrameSummary(CUttViterbiSummary* a, uint i)
 	{
 		// Frames are 48 bytes apart, from the pointer at 32.
 		return (CUttViterbiSummary.CFrameViterbiSummary*)((int)(i * 48u) + *(int*)((nint)a + 32));
@@ -526,7 +526,7 @@ internal partial class Module1
 		if (nWords > 0u)
 		{
 			// Average per word: a total of 120.0 over 4 words gives 30.0.
-			b = *(double*)((nint)a + 16) / (double)nWords;
+			b = *(double*)((nint)a + 16) / nWords;
 		}
 		else
 		{
@@ -537,7 +537,7 @@ internal partial class Module1
 		return b;
 	}
 
-	internal static unsafe CUttViterbiSummary.CWordViterbiSummary* iel(CUttViterbiSummary* a, uint i)
+	internal static unsafe CUttViterbiSummary.CWordViterbiSummary* CUttViterbiSummary_GetWordSummary(CUttViterbiSummary* a, uint i)
 	{
 		// Word summaries are 24 bytes apart, from the pointer at 28; i is not range-checked.
 		return (CUttViterbiSummary.CWordViterbiSummary*)((int)(i * 24u) + *(int*)((nint)a + 28));
@@ -558,12 +558,12 @@ internal partial class Module1
 		*(double*)((nint)a + 16) = f;
 	}
 
-	internal static unsafe CUttViterbiSummary.CWordViterbiSummary* qni(CUttViterbiSummary* a, uint i)
+	internal static unsafe CUttViterbiSummary.CWordViterbiSummary* CUttViterbiSummary_GetWordSummaryConst(CUttViterbiSummary* a, uint i)
 	{
 		return (CUttViterbiSummary.CWordViterbiSummary*)((int)(i * 24u) + *(int*)((nint)a + 28));
 	}
 
-	internal static unsafe CUttViterbiSummary.CFrameViterbiSummary* qnh(CUttViterbiSummary* a, uint i)
+	internal static unsafe CUttViterbiSummary.CFrameViterbiSummary* CUttViterbiSummary_GetFrameSummaryConst(CUttViterbiSummary* a, uint i)
 	{
 		return (CUttViterbiSummary.CFrameViterbiSummary*)((int)(i * 48u) + *(int*)((nint)a + 32));
 	}
@@ -578,23 +578,23 @@ internal partial class Module1
 		*(double*)((nint)a + 48) = f;
 	}
 
-	internal static unsafe void* ier(CUttViterbiSummary* a, uint b)
+	internal static unsafe void* CUttViterbiSummary_DeletingDestructor(CUttViterbiSummary* a, uint b)
 	{
 		prp(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
-	internal static unsafe void ieu(break_point* a)
+	internal static unsafe void break_point_Destruct(break_point* a)
 	{
 		// Only the member at 16 is passed to ppn; the four leading ints need no teardown.
 		ppn((ATL.bg*)((nint)a + 16));
 	}
 
-	internal static unsafe break_point* iet(break_point* a, break_point* b)
+	internal static unsafe break_point* break_point_CopyConstruct(break_point* a, break_point* b)
 	{
 		*(int*)a = *(int*)b;
 		*(int*)((nint)a + 4) = *(int*)((nint)b + 4);
@@ -606,13 +606,13 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe break_point* iev(break_point* a, break_point* b)
+	internal static unsafe break_point* break_point_Assign(break_point* a, break_point* b)
 	{
 		*(int*)a = *(int*)b;
 		*(int*)((nint)a + 4) = *(int*)((nint)b + 4);
 		*(int*)((nint)a + 8) = *(int*)((nint)b + 8);
 		*(int*)((nint)a + 12) = *(int*)((nint)b + 12);
-		// Same as iet except that the member at 16 goes through ppe.
+		// Same as break_point_CopyConstruct except that the member at 16 goes through ppe.
 		ppe((ATL.bg*)((nint)a + 16), (ATL.bg*)((nint)b + 16));
 		return a;
 	}
@@ -632,43 +632,43 @@ internal partial class Module1
 		return (uint)(*(int*)((nint)a + 52));
 	}
 
-	internal static unsafe CWaveFrame* ifa(CUtterance* a, uint i)
+	internal static unsafe CWaveFrame* CUtterance_GetWaveFrame(CUtterance* a, uint i)
 	{
 		// Wave frames are 88 bytes apart, from the pointer at 64; i is not range-checked.
 		return (CWaveFrame*)((int)(i * 88u) + *(int*)((nint)a + 64));
 	}
 
-	internal static unsafe CWaveFrame* qnj(CUtterance* a, uint i)
+	internal static unsafe CWaveFrame* CUtterance_GetWaveFrameConst(CUtterance* a, uint i)
 	{
 		return (CWaveFrame*)((int)(i * 88u) + *(int*)((nint)a + 64));
 	}
 
-	internal static unsafe CWaveFrame* ifb(CUtterance* a)
+	internal static unsafe CWaveFrame* CUtterance_GetWaveFrames(CUtterance* a)
 	{
 		return (CWaveFrame*)(*(int*)((nint)a + 64));
 	}
 
-	internal static unsafe CWaveFrameDef* ife(CUtterance* a)
+	internal static unsafe CWaveFrameDef* CUtterance_GetWaveFrameDef(CUtterance* a)
 	{
 		return (CWaveFrameDef*)((nint)a + 32);
 	}
 
-	internal static unsafe CPhonemeLabeling* iff(CUtterance* a)
+	internal static unsafe CPhonemeLabeling* CUtterance_GetPhonemeLabeling(CUtterance* a)
 	{
 		return (CPhonemeLabeling*)((nint)a + 96);
 	}
 
-	internal static unsafe CWaveFrameDef* qnk(CUtterance* a)
+	internal static unsafe CWaveFrameDef* CUtterance_GetWaveFrameDefConst(CUtterance* a)
 	{
 		return (CWaveFrameDef*)((nint)a + 32);
 	}
 
-	internal static unsafe CPhonemeLabeling* qnl(CUtterance* a)
+	internal static unsafe CPhonemeLabeling* CUtterance_GetPhonemeLabelingConst(CUtterance* a)
 	{
 		return (CPhonemeLabeling*)((nint)a + 96);
 	}
 
-	internal static unsafe CDictionary* ifg(CUtterance* a)
+	internal static unsafe CDictionary* CUtterance_GetDictionary(CUtterance* a)
 	{
 		return (CDictionary*)(*(int*)((nint)a + 232));
 	}
@@ -676,22 +676,22 @@ internal partial class Module1
 	/// <summary>
 	/// Only the pointer is stored; the dictionary itself is not copied.
 	/// </summary>
-	internal static unsafe void ifh(CUtterance* a, CDictionary* Dict)
+	internal static unsafe void CUtterance_SetDictionary(CUtterance* a, CDictionary* Dict)
 	{
 		*(int*)((nint)a + 232) = (int)Dict;
 	}
 
-	internal static unsafe CPhonemeDB* ifi(CUtterance* a)
+	internal static unsafe CPhonemeDB* CUtterance_GetPhonemeDB(CUtterance* a)
 	{
 		return (CPhonemeDB*)(*(int*)((nint)a + 236));
 	}
 
-	internal static unsafe CWordAlignInfoArray* ifj(CUtterance* a)
+	internal static unsafe CWordAlignInfoArray* CUtterance_GetWordAlignInfoArray(CUtterance* a)
 	{
 		return (CWordAlignInfoArray*)((nint)a + 344);
 	}
 
-	internal static unsafe CWordAlignInfoArray* qnm(CUtterance* a)
+	internal static unsafe CWordAlignInfoArray* CUtterance_GetWordAlignInfoArrayConst(CUtterance* a)
 	{
 		return (CWordAlignInfoArray*)((nint)a + 344);
 	}
@@ -726,12 +726,12 @@ internal partial class Module1
 		return (uint)(*(int*)((nint)a + 92));
 	}
 
-	internal static unsafe CUttViterbiSummary* ifq(CUtterance* a)
+	internal static unsafe CUttViterbiSummary* CUtterance_GetViterbiSummary(CUtterance* a)
 	{
 		return (CUttViterbiSummary*)((nint)a + 376);
 	}
 
-	internal static unsafe CUttViterbiSummary* qnn(CUtterance* a)
+	internal static unsafe CUttViterbiSummary* CUtterance_GetViterbiSummaryConst(CUtterance* a)
 	{
 		return (CUttViterbiSummary*)((nint)a + 376);
 	}
@@ -739,7 +739,7 @@ internal partial class Module1
 	/// <summary>
 	/// Only the pointer is stored; the phoneme database is not copied.
 	/// </summary>
-	internal static unsafe void ifr(CUtterance* a, CPhonemeDB* PhonemeDB)
+	internal static unsafe void CUtterance_SetPhonemeDB(CUtterance* a, CPhonemeDB* PhonemeDB)
 	{
 		*(int*)((nint)a + 236) = (int)PhonemeDB;
 	}
@@ -813,7 +813,7 @@ internal partial class Module1
 		return *(int*)((nint)a + 372);
 	}
 
-	internal static unsafe CIntonation* igf(CUtterance* a)
+	internal static unsafe CIntonation* CUtterance_GetIntonation(CUtterance* a)
 	{
 		return (CIntonation*)((nint)a + 240);
 	}
@@ -828,7 +828,7 @@ internal partial class Module1
 		return (uint)(*(int*)((nint)a + 552));
 	}
 
-	internal static unsafe CWordsLookedup* igi(CUtterance* a)
+	internal static unsafe CWordsLookedup* CUtterance_GetWordsLookedup(CUtterance* a)
 	{
 		return (CWordsLookedup*)((nint)a + 116);
 	}
@@ -848,14 +848,14 @@ internal partial class Module1
 		return 8;
 	}
 
-	internal static unsafe void* ign(CUtterance* a, uint b)
+	internal static unsafe void* CUtterance_DeletingDestructor(CUtterance* a, uint b)
 	{
 		prn(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
 	internal static unsafe bool IsLongUtterance(uint nNumPhonemes, CPhonemeSet* pPhonemeSet)
@@ -882,7 +882,7 @@ internal partial class Module1
 		return nNumPhonemes >= threshold;
 	}
 
-	internal static unsafe CWaveFrameDef* igs(CUttPhonemeLabeling* a)
+	internal static unsafe CWaveFrameDef* CUttPhonemeLabeling_GetWaveFrameDef(CUttPhonemeLabeling* a)
 	{
 		return (CWaveFrameDef*)((nint)a + 20);
 	}
@@ -902,17 +902,17 @@ internal partial class Module1
 		return (uint)(*(int*)((nint)a + 48));
 	}
 
-	internal static unsafe void igw(CUttPhonemeLabeling* a, sbyte* szComment)
+	internal static unsafe void CUttPhonemeLabeling_SetComment(CUttPhonemeLabeling* a, sbyte* szComment)
 	{
 		ppe((ATL.bg*)((nint)a + 12), szComment);
 	}
 
-	internal static unsafe void igx(CUttPhonemeLabeling* a, sbyte* szSentence)
+	internal static unsafe void CUttPhonemeLabeling_SetSentence(CUttPhonemeLabeling* a, sbyte* szSentence)
 	{
 		ppe((ATL.bg*)((nint)a + 16), szSentence);
 	}
 
-	internal static unsafe void igy(CUttPhonemeLabeling* a, CWaveFrameDef* Def)
+	internal static unsafe void CUttPhonemeLabeling_SetWaveFrameDef(CUttPhonemeLabeling* a, CWaveFrameDef* Def)
 	{
 		// The frame definition embedded at 20 is filled through pso, not by keeping Def's pointer.
 		pso((CWaveFrameDef*)((nint)a + 20), Def);
@@ -933,7 +933,7 @@ internal partial class Module1
 		*(int*)((nint)a + 48) = (int)nVersion;
 	}
 
-	internal static unsafe CUttPhonemeLabeling* ihe(CUttPhonemeLabeling* a, CUttPhonemeLabeling* b)
+	internal static unsafe CUttPhonemeLabeling* CUttPhonemeLabeling_Assign(CUttPhonemeLabeling* a, CUttPhonemeLabeling* b)
 	{
 		// Members at 4, 12 and 16 are assigned through ppe and the frame definition through pso;
 		// only the plain ints are copied directly.
@@ -948,17 +948,17 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void* ihf(CUttPhonemeLabeling* a, uint b)
+	internal static unsafe void* CUttPhonemeLabeling_DeletingDestructor(CUttPhonemeLabeling* a, uint b)
 	{
 		prm(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
-	internal static unsafe CGraderBase* ihj(CGraderBase* a, CGraderBase* b)
+	internal static unsafe CGraderBase* CGraderBase_Assign(CGraderBase* a, CGraderBase* b)
 	{
 		return a;
 	}
@@ -972,52 +972,52 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe CCorrelationGrader* ihs(CCorrelationGrader* a, CCorrelationGrader* b)
+	internal static unsafe CCorrelationGrader* CCorrelationGrader_Assign(CCorrelationGrader* a, CCorrelationGrader* b)
 	{
 		return a;
 	}
 
-	internal static unsafe void* iht(CCorrelationGrader* a, uint b)
+	internal static unsafe void* CCorrelationGrader_DeletingDestructor(CCorrelationGrader* a, uint b)
 	{
 		prl(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
-	internal static unsafe CPhStateDurationGrader* ihw(CPhStateDurationGrader* a, CPhStateDurationGrader* b)
+	internal static unsafe CPhStateDurationGrader* CPhStateDurationGrader_Assign(CPhStateDurationGrader* a, CPhStateDurationGrader* b)
 	{
 		return a;
 	}
 
-	internal static unsafe void* ihx(CPhStateDurationGrader* a, uint b)
+	internal static unsafe void* CPhStateDurationGrader_DeletingDestructor(CPhStateDurationGrader* a, uint b)
 	{
 		prk(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
-	internal static unsafe CLogProbRatioGrader* iia(CLogProbRatioGrader* a, CLogProbRatioGrader* b)
+	internal static unsafe CLogProbRatioGrader* CLogProbRatioGrader_Assign(CLogProbRatioGrader* a, CLogProbRatioGrader* b)
 	{
 		return a;
 	}
 
-	internal static unsafe void* iib(CLogProbRatioGrader* a, uint b)
+	internal static unsafe void* CLogProbRatioGrader_DeletingDestructor(CLogProbRatioGrader* a, uint b)
 	{
 		prj(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
-	internal static unsafe ff* iif(ff* a, ff* b)
+	internal static unsafe ff* ff_Assign(ff* a, ff* b)
 	{
 		*(int*)((nint)a + 4) = *(int*)((nint)b + 4);
 		*(int*)((nint)a + 8) = *(int*)((nint)b + 8);
@@ -1026,7 +1026,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe CPlosiveConsonantPenaltyTable* iij(CPlosiveConsonantPenaltyTable* a, CPlosiveConsonantPenaltyTable* b)
+	internal static unsafe CPlosiveConsonantPenaltyTable* CPlosiveConsonantPenaltyTable_Assign(CPlosiveConsonantPenaltyTable* a, CPlosiveConsonantPenaltyTable* b)
 	{
 		*(int*)((nint)a + 4) = *(int*)((nint)b + 4);
 		*(int*)((nint)a + 8) = *(int*)((nint)b + 8);
@@ -1035,7 +1035,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe CFormantGrader* iim(CPronunciationGrader* a)
+	internal static unsafe CFormantGrader* CPronunciationGrader_GetFormantGrader(CPronunciationGrader* a)
 	{
 		return (CFormantGrader*)((nint)a + 304);
 	}
@@ -1065,23 +1065,23 @@ internal partial class Module1
 		return *(int*)((nint)a + 2052);
 	}
 
-	internal static unsafe void* iiu(CPronunciationGrader* a, uint b)
+	internal static unsafe void* CPronunciationGrader_DeletingDestructor(CPronunciationGrader* a, uint b)
 	{
 		prg(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
-	internal static unsafe std.fg* iiw(std.fg* a, std.fg* b)
+	internal static unsafe std.fg* fg_CopyConstruct(std.fg* a, std.fg* b)
 	{
 		ixc((std.ef*)a, (std.ef*)b);
 		return a;
 	}
 
-	internal static unsafe std.fg* iiy(std.fg* a, std.fg* b)
+	internal static unsafe std.fg* fg_Assign(std.fg* a, std.fg* b)
 	{
 		ixe((std.ef*)a, (std.ef*)b);
 		return a;
@@ -1120,7 +1120,7 @@ internal partial class Module1
 		return (uint)(*(int*)((nint)a + 836));
 	}
 
-	internal static unsafe CTimingGrader.CSyllableRhythmData* ijf(CTimingGrader* a, int i)
+	internal static unsafe CTimingGrader.CSyllableRhythmData* CTimingGrader_GetSyllableRhythmData(CTimingGrader* a, int i)
 	{
 		// Syllable records are 24 bytes apart, starting at the pointer stored at 840; i is not
 		// checked against the count at 836.
@@ -1132,7 +1132,7 @@ internal partial class Module1
 		return *(int*)((nint)a + 32);
 	}
 
-	internal static unsafe CTimingGrader* iji(CTimingGrader* a, CTimingGrader* b)
+	internal static unsafe CTimingGrader* CTimingGrader_Assign(CTimingGrader* a, CTimingGrader* b)
 	{
 		*(int*)((nint)a + 8) = *(int*)((nint)b + 8);
 		*(double*)((nint)a + 16) = *(double*)((nint)b + 16);
@@ -1162,28 +1162,28 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void* ijj(CTimingGrader* a, uint b)
+	internal static unsafe void* CTimingGrader_DeletingDestructor(CTimingGrader* a, uint b)
 	{
 		prf(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
-	internal static unsafe CIntensityGrader* ijm(CIntensityGrader* a, CIntensityGrader* b)
+	internal static unsafe CIntensityGrader* CIntensityGrader_Assign(CIntensityGrader* a, CIntensityGrader* b)
 	{
 		return a;
 	}
 
-	internal static unsafe void* ijn(CIntensityGrader* a, uint b)
+	internal static unsafe void* CIntensityGrader_DeletingDestructor(CIntensityGrader* a, uint b)
 	{
 		pre(a);
 		if ((b & 1u) != 0u)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 }
