@@ -17,7 +17,7 @@ internal partial class Module1
     /// Only offsets 4 through 19 are copied. The word at offset 0 keeps the target's own value, and
     /// the source is not changed.
     /// </summary>
-    internal static unsafe CLCComm* hgq(CLCComm* self, CLCComm* source)
+    internal static unsafe CLCComm* CLCComm_Assign(CLCComm* self, CLCComm* source)
     {
         *(int*)&((byte*)self)[4] = *(int*)&((byte*)source)[4];
         *(int*)((byte*)self + 8) = *(int*)((byte*)source + 8);
@@ -30,7 +30,7 @@ internal partial class Module1
     /// Bit 0 of flags asks for the memory to be freed after ppr runs. The pointer is returned
     /// either way, and when that bit was set it must not be used again.
     /// </summary>
-    internal static unsafe void* hgr(CLCComm* self, uint flags)
+    internal static unsafe void* CLCComm_DeletingDestructor(CLCComm* self, uint flags)
     {
         ppr(self);
         if ((flags & 1u) != 0u)
@@ -61,9 +61,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same pattern as hgr: ppp always runs, and the free happens only when bit 0 is set.
+    /// Same pattern as CLCComm_DeletingDestructor: ppp always runs, and the free happens only when bit 0 is set.
     /// </summary>
-    internal static unsafe void* hgz(CLLabsSkin* self, uint flags)
+    internal static unsafe void* CLLabsSkin_DeletingDestructor(CLLabsSkin* self, uint flags)
     {
         ppp(self);
         if ((flags & 1u) != 0u)
@@ -73,7 +73,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void* hhd(CLCFileDialog* self, uint flags)
+    internal static unsafe void* CLCFileDialog_DeletingDestructor(CLCFileDialog* self, uint flags)
     {
         ppo(self);
         if ((flags & 1u) != 0u)
@@ -93,33 +93,33 @@ internal partial class Module1
         ppf((CDialog*)self);
     }
 
-    internal static unsafe void hhm(CAboutMyETDlg* self, CDataExchange* pDX)
+    internal static unsafe void CAboutMyETDlg_DoDataExchange(CAboutMyETDlg* self, CDataExchange* pDX)
     {
         // Binds control IDs 1 and 1144 to the member controls at offsets 196 and 280.
         DDX_Control(pDX, 1, (CWnd*)((byte*)self + 196));
         DDX_Control(pDX, 1144, (CWnd*)((byte*)self + 280));
     }
 
-    internal static unsafe AFX_MSGMAP* hhn(CAboutMyETDlg* self)
+    internal static unsafe AFX_MSGMAP* CAboutMyETDlg_GetMessageMap(CAboutMyETDlg* self)
     {
         return hho();
     }
 
-    internal static unsafe int hhs(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
+    internal static unsafe int CDialog_Create(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
     {
         // The template ID is narrowed to 16 bits before the ushort overload is called, so 0x10001
         // would arrive as 1.
-        return hhs(self, (ushort)nIDTemplate, pParentWnd);
+        return CDialog_Create(self, (ushort)nIDTemplate, pParentWnd);
     }
 
-    internal static unsafe int hhv(CFont* self, int nHeight, int nWidth, int nEscapement, int nOrientation, int nWeight, byte bItalic, byte bUnderline, byte cStrikeOut, byte nCharSet, byte nOutPrecision, byte nClipPrecision, byte nQuality, byte nPitchAndFamily, sbyte* lpszFacename)
+    internal static unsafe int CFont_CreateFont(CFont* self, int nHeight, int nWidth, int nEscapement, int nOrientation, int nWeight, byte bItalic, byte bUnderline, byte cStrikeOut, byte nCharSet, byte nOutPrecision, byte nClipPrecision, byte nQuality, byte nPitchAndFamily, sbyte* lpszFacename)
     {
         // CreateFontA takes an ANSI face name, so lpszFacename must be a narrow, zero-terminated
         // string. The new handle goes straight to pov, and pov's result is returned.
         return pov((CGdiObject*)self, (void*)CreateFontA(nHeight, nWidth, nEscapement, nOrientation, nWeight, bItalic, bUnderline, cStrikeOut, nCharSet, nOutPrecision, nClipPrecision, nQuality, nPitchAndFamily, lpszFacename));
     }
 
-    internal static unsafe CObject* hhw(CObject* self)
+    internal static unsafe CObject* CObject_Construct(CObject* self)
     {
         return self;
     }
@@ -128,20 +128,20 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe int hie(CWnd* self, CDC* pDC)
+    internal static unsafe int CWnd_ReleaseDC(CWnd* self, CDC* pDC)
     {
         // Releases the DC handle at offset 4 of pDC against the window handle at offset 32. Pair
-        // each call with hif on the same window, since GetDC and ReleaseDC must match.
+        // each call with CWnd_GetDC on the same window, since GetDC and ReleaseDC must match.
         return ReleaseDC(*(int*)((byte*)self + 32), *(int*)((byte*)pDC + 4));
     }
 
-    internal static unsafe CDC* hif(CWnd* self)
+    internal static unsafe CDC* CWnd_GetDC(CWnd* self)
     {
-        // Every DC obtained here must be given back through hie.
+        // Every DC obtained here must be given back through CWnd_ReleaseDC.
         return poz(GetDC(*(int*)((byte*)self + 32)));
     }
 
-    internal static unsafe void hij(CObject* self, CArchive* ar)
+    internal static unsafe void CObject_Serialize(CObject* self, CArchive* ar)
     {
     }
 
@@ -149,26 +149,26 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void hil(CObject* self, CDumpContext* dc)
+    internal static unsafe void CObject_Dump(CObject* self, CDumpContext* dc)
     {
     }
 
-    internal static unsafe void him(CWnd* self, CDataExchange* pDX)
+    internal static unsafe void CWnd_DoDataExchange(CWnd* self, CDataExchange* pDX)
     {
     }
 
-    internal static unsafe void hin(CWnd* self)
+    internal static unsafe void CWnd_DisableWindow(CWnd* self)
     {
-        // An argument of 0 disables input to the window; hio passes 1 to enable it again.
+        // An argument of 0 disables input to the window; CWnd_EnableWindow passes 1 to enable it again.
         EnableWindow(*(int*)((byte*)self + 32), 0);
     }
 
-    internal static unsafe void hio(CWnd* self)
+    internal static unsafe void CWnd_EnableWindow(CWnd* self)
     {
         EnableWindow(*(int*)((byte*)self + 32), 1);
     }
 
-    internal static unsafe CRect* hiq(CRect* self)
+    internal static unsafe CRect* CRect_Construct(CRect* self)
     {
         return self;
     }
@@ -180,29 +180,29 @@ internal partial class Module1
         return (void*)*(int*)((byte*)self + 152);
     }
 
-    internal static unsafe CBelviniaDlg* hit(CBelviniaApp* self)
+    internal static unsafe CBelviniaDlg* CBelviniaApp_GetBelviniaDlg(CBelviniaApp* self)
     {
         return (CBelviniaDlg*)*(int*)((byte*)self + 824);
     }
 
-    internal static unsafe std._Aux_cont* hiv(std._Aux_cont* self, std._Container_base_aux* _Pcont)
+    internal static unsafe std._Aux_cont* _Aux_cont_Construct(std._Aux_cont* self, std._Container_base_aux* _Pcont)
     {
         *(int*)self = (int)_Pcont;
         return self;
     }
 
-    internal static unsafe std._Container_base_aux* hiw(std._Aux_cont* self)
+    internal static unsafe std._Container_base_aux* _Aux_cont_GetContainer(std._Aux_cont* self)
     {
         return (std._Container_base_aux*)*(int*)self;
     }
 
-    internal static unsafe std._Container_base_aux* hix(std._Container_base_aux* self)
+    internal static unsafe std._Container_base_aux* _Container_base_aux_Construct(std._Container_base_aux* self)
     {
         return self;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std._Container_base_aux* hix(std._Container_base_aux* self, std._Container_base_aux* source)
+    internal static unsafe std._Container_base_aux* _Container_base_aux_Construct(std._Container_base_aux* self, std._Container_base_aux* source)
     {
         return self;
     }
@@ -211,7 +211,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe std._Iterator_base_aux* hja(std._Iterator_base_aux* self)
+    internal static unsafe std._Iterator_base_aux* _Iterator_base_aux_Construct(std._Iterator_base_aux* self)
     {
         *(int*)self = 0;
         return self;
@@ -219,111 +219,111 @@ internal partial class Module1
 
     /// <summary>
     /// Copies the word the container holds, not the container's address. Iterators taken from the
-    /// same container therefore compare equal in hjd.
+    /// same container therefore compare equal in _Iterator_base_aux_SameContainer.
     /// </summary>
-    internal static unsafe void hjb(std._Iterator_base_aux* self, std._Container_base_aux* _Pcont)
+    internal static unsafe void _Iterator_base_aux_SetContainer(std._Iterator_base_aux* self, std._Container_base_aux* _Pcont)
     {
         *(int*)self = *(int*)_Pcont;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool hjd(std._Iterator_base_aux* self, std._Iterator_base_aux* _Other)
+    internal static unsafe bool _Iterator_base_aux_SameContainer(std._Iterator_base_aux* self, std._Iterator_base_aux* _Other)
     {
         return *((uint*)self) == *((uint*)_Other);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool hje(std._Iterator_base_aux* self)
+    internal static unsafe bool _Iterator_base_aux_HasContainer(std._Iterator_base_aux* self)
     {
-        // Zero is the unbound state set by hja; any other value counts as bound.
+        // Zero is the unbound state set by _Iterator_base_aux_Construct; any other value counts as bound.
         return *((uint*)self) != 0;
     }
 
-    internal static unsafe sbyte* hjk(std.logic_error* self)
+    internal static unsafe sbyte* logic_error_what(std.logic_error* self)
     {
         return ppw((std.el*)(12 + (byte*)self));
     }
 
-    internal static unsafe sbyte* hjw(std.runtime_error* self)
+    internal static unsafe sbyte* runtime_error_what(std.runtime_error* self)
     {
         return ppw((std.el*)(12 + (byte*)self));
     }
 
-    internal static unsafe void hka(CGuardedBufferVectorIterator.CCharPointer* self, byte* p)
+    internal static unsafe void CCharPointer_SetPointer(CGuardedBufferVectorIterator.CCharPointer* self, byte* p)
     {
         *(int*)((byte*)self + 8) = (int)p;
     }
 
-    internal static unsafe byte* hkb(CGuardedBufferVectorIterator.CCharPointer* self)
+    internal static unsafe byte* CCharPointer_GetPointer(CGuardedBufferVectorIterator.CCharPointer* self)
     {
         return (byte*)(*(int*)((byte*)self + 8));
     }
 
-    internal static unsafe void hkd(CGuardedBufferVectorIterator.CCharPointer* self)
+    internal static unsafe void CCharPointer_Increment(CGuardedBufferVectorIterator.CCharPointer* self)
     {
         *(int*)((byte*)self + 8) = *(int*)((byte*)self + 8) + 1;
     }
 
-    internal static unsafe void hke(CGuardedBufferVectorIterator.CCharPointer* self)
+    internal static unsafe void CCharPointer_Decrement(CGuardedBufferVectorIterator.CCharPointer* self)
     {
         *(int*)((byte*)self + 8) = *(int*)((byte*)self + 8) + -1;
     }
 
-    internal static unsafe int hkf(CGuardedBufferVectorIterator.CCharPointer* self, byte* p)
+    internal static unsafe int CCharPointer_Distance(CGuardedBufferVectorIterator.CCharPointer* self, byte* p)
     {
         // The distance is in bytes, which for this 1-byte step equals the element count. It is
         // negative when the stored pointer lies below p.
         return (int)(*(int*)((byte*)self + 8) - (nint)p);
     }
 
-    internal static unsafe int hkg(CGuardedBufferVectorIterator.CCharPointer* self)
+    internal static unsafe int CCharPointer_GetElementSize(CGuardedBufferVectorIterator.CCharPointer* self)
     {
-        // The element size matches the one-byte step used by hkd and hke.
+        // The element size matches the one-byte step used by CCharPointer_Increment and CCharPointer_Decrement.
         return 1;
     }
 
-    internal static unsafe void hki(CGuardedBufferVectorIterator.CShortPointer* self, byte* p)
+    internal static unsafe void CShortPointer_SetPointer(CGuardedBufferVectorIterator.CShortPointer* self, byte* p)
     {
         *(int*)((byte*)self + 8) = (int)p;
     }
 
-    internal static unsafe byte* hkj(CGuardedBufferVectorIterator.CShortPointer* self)
+    internal static unsafe byte* CShortPointer_GetPointer(CGuardedBufferVectorIterator.CShortPointer* self)
     {
         return (byte*)(*(int*)((byte*)self + 8));
     }
 
     /// <summary>
-    /// Steps forward two bytes, one 16-bit element; hkm steps back by the same amount.
+    /// Steps forward two bytes, one 16-bit element; CShortPointer_Decrement steps back by the same amount.
     /// </summary>
-    internal static unsafe void hkl(CGuardedBufferVectorIterator.CShortPointer* self)
+    internal static unsafe void CShortPointer_Increment(CGuardedBufferVectorIterator.CShortPointer* self)
     {
         *(int*)((byte*)self + 8) = *(int*)((byte*)self + 8) + 2;
     }
 
-    internal static unsafe void hkm(CGuardedBufferVectorIterator.CShortPointer* self)
+    internal static unsafe void CShortPointer_Decrement(CGuardedBufferVectorIterator.CShortPointer* self)
     {
         *(int*)((byte*)self + 8) = *(int*)((byte*)self + 8) + -2;
     }
 
-    internal static unsafe int hkn(CGuardedBufferVectorIterator.CShortPointer* self, byte* p)
+    internal static unsafe int CShortPointer_Distance(CGuardedBufferVectorIterator.CShortPointer* self, byte* p)
     {
         // The byte distance is halved into 16-bit steps. The shift on a signed value keeps the
         // sign, so 10 bytes gives 5 and -6 bytes gives -3.
         return (int)(*(int*)((byte*)self + 8) - (nint)p >> 1);
     }
 
-    internal static unsafe int hko(CGuardedBufferVectorIterator.CShortPointer* self)
+    internal static unsafe int CShortPointer_GetElementSize(CGuardedBufferVectorIterator.CShortPointer* self)
     {
-        // The element size matches the two-byte step used by hkl and hkm.
+        // The element size matches the two-byte step used by CShortPointer_Increment and CShortPointer_Decrement.
         return 2;
     }
 
-    internal static unsafe CLLabsEngine* hkt(CLLabsEngine* self, CLLabsEngine* source)
+    internal static unsafe CLLabsEngine* CLLabsEngine_Assign(CLLabsEngine* self, CLLabsEngine* source)
     {
         return self;
     }
 
-    internal static unsafe CPhonemeSet.PhonemeSetType hkw(CPhonemeSet* self)
+    internal static unsafe CPhonemeSet.PhonemeSetType CPhonemeSet_GetType(CPhonemeSet* self)
     {
         return *(CPhonemeSet.PhonemeSetType*)((byte*)self + 4);
     }
@@ -331,7 +331,7 @@ internal partial class Module1
     /// <summary>
     /// Only the type at offset 4 is copied. Offset 0 keeps the target's own value.
     /// </summary>
-    internal static unsafe CPhonemeSet* hlb(CPhonemeSet* self, CPhonemeSet* source)
+    internal static unsafe CPhonemeSet* CPhonemeSet_Assign(CPhonemeSet* self, CPhonemeSet* source)
     {
         *(int*)((byte*)self + 4) = *(int*)((byte*)source + 4);
         return self;
@@ -342,7 +342,7 @@ internal partial class Module1
         return hle(ptt(szInputPhoneType));
     }
 
-    internal static unsafe CPhonemeSetConversionOp.PS_OpType hlg(CPhonemeSetConversionOp* self)
+    internal static unsafe CPhonemeSetConversionOp.PS_OpType CPhonemeSetConversionOp_GetOpType(CPhonemeSetConversionOp* self)
     {
         return *(CPhonemeSetConversionOp.PS_OpType*)((byte*)self + 4);
     }
@@ -362,18 +362,18 @@ internal partial class Module1
         pts(self, CPhonemeSetConversionOp.PS_OpType.PSOpType_NOOP, 0u, 0u);
     }
 
-    internal static unsafe void hlk(CPhonemeSetConversionOp* self, uint n)
+    internal static unsafe void CPhonemeSetConversionOp_SetNoop(CPhonemeSetConversionOp* self, uint n)
     {
         // A no-op step whose consumed and produced counts are both n. hlj is the case n = 0.
         pts(self, CPhonemeSetConversionOp.PS_OpType.PSOpType_NOOP, n, n);
     }
 
-    internal static unsafe void hll(CPhonemeSetConversionOp* self, uint nNumPhonemesConsumed, uint nNumPhonemesProduced)
+    internal static unsafe void CPhonemeSetConversionOp_SetConversion(CPhonemeSetConversionOp* self, uint nNumPhonemesConsumed, uint nNumPhonemesProduced)
     {
         pts(self, CPhonemeSetConversionOp.PS_OpType.PSOpType_CONV, nNumPhonemesConsumed, nNumPhonemesProduced);
     }
 
-    internal static unsafe CPhonemeSetConversionOp* hln(CPhonemeSetConversionOp* self, CPhonemeSetConversionOp* source)
+    internal static unsafe CPhonemeSetConversionOp* CPhonemeSetConversionOp_Assign(CPhonemeSetConversionOp* self, CPhonemeSetConversionOp* source)
     {
         *(int*)((byte*)self + 4) = *(int*)((byte*)source + 4);
         *(int*)((byte*)self + 8) = *(int*)((byte*)source + 8);
@@ -381,13 +381,13 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe CShortString* hlq(CShortString* self, CShortString* str)
+    internal static unsafe CShortString* CShortString_Assign(CShortString* self, CShortString* str)
     {
-        hlq(self, (sbyte*)*(int*)((byte*)str + 4));
+        CShortString_Assign(self, (sbyte*)*(int*)((byte*)str + 4));
         return self;
     }
 
-    internal static unsafe sbyte* hls(CShortString* self)
+    internal static unsafe sbyte* CShortString_GetString(CShortString* self)
     {
         return *(sbyte**)((byte*)self + 4);
     }
@@ -397,7 +397,7 @@ internal partial class Module1
         ptq(self, 0, false);
     }
 
-    internal static unsafe sbyte hlu(CShortString* self, int i)
+    internal static unsafe sbyte CShortString_GetAt(CShortString* self, int i)
     {
         return ptp(self, i);
     }
@@ -409,7 +409,7 @@ internal partial class Module1
         return !hlv(self, szString);
     }
 
-    internal static unsafe void* hly(CShortString* self, uint flags)
+    internal static unsafe void* CShortString_DeletingDestructor(CShortString* self, uint flags)
     {
         pto(self);
         if ((flags & 1u) != 0u)
@@ -419,7 +419,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe sbyte hmb(CWordInfo* self, uint i)
+    internal static unsafe sbyte CWordInfo_GetChar(CWordInfo* self, uint i)
     {
         return ptp((CShortString*)((byte*)self + 4), (int)i);
     }
@@ -441,12 +441,12 @@ internal partial class Module1
         return (uint*)*(int*)((byte*)self + 16);
     }
 
-    internal static unsafe void hmf(CWordInfo* self, uint i, sbyte c)
+    internal static unsafe void CWordInfo_SetChar(CWordInfo* self, uint i, sbyte c)
     {
         ptn((CShortString*)((byte*)self + 4), (int)i, c);
     }
 
-    internal static unsafe void* hmj(CWordInfo* self, uint flags)
+    internal static unsafe void* CWordInfo_DeletingDestructor(CWordInfo* self, uint flags)
     {
         ptl(self);
         if ((flags & 1u) != 0u)
@@ -468,7 +468,7 @@ internal partial class Module1
         return *(uint*)&((byte*)self)[16];
     }
 
-    internal static unsafe void* hmr(CWord* self, uint flags)
+    internal static unsafe void* CWord_DeletingDestructor(CWord* self, uint flags)
     {
         pth(self);
         if ((flags & 1u) != 0u)
@@ -478,19 +478,19 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe CWordInfo* hmt(CWord* self, uint i)
+    internal static unsafe CWordInfo* CWord_GetWordInfo(CWord* self, uint i)
     {
         // Entries are 28 bytes apart, so i = 2 gives base + 56. No range check is made, so i must
-        // stay inside the array whose address is at offset 12. qmd does the same arithmetic.
+        // stay inside the array whose address is at offset 12. CWord_GetWordInfoConst does the same arithmetic.
         return (CWordInfo*)(*(int*)((byte*)self + 12) + (int)((ulong)((long)(int)i * 28L) & 0xffffffffuL));
     }
 
-    internal static unsafe CWordInfo* qmd(CWord* self, uint i)
+    internal static unsafe CWordInfo* CWord_GetWordInfoConst(CWord* self, uint i)
     {
         return (CWordInfo*)(*(int*)((byte*)self + 12) + (int)((ulong)((long)(int)i * 28L) & 0xffffffffuL));
     }
 
-    internal static unsafe CPhonemeSetLEP* hmw(CPhonemeSetLEP* self, CPhonemeSetLEP* source)
+    internal static unsafe CPhonemeSetLEP* CPhonemeSetLEP_Assign(CPhonemeSetLEP* self, CPhonemeSetLEP* source)
     {
         *(int*)((byte*)self + 4) = *(int*)((byte*)source + 4);
         *(ushort*)((byte*)self + 8) = *(ushort*)((byte*)source + 8);
@@ -500,21 +500,21 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe CWord* hmz(CPWord* self)
+    internal static unsafe CWord* CPWord_GetWord(CPWord* self)
     {
         return (CWord*)*(int*)((byte*)self + 4);
     }
 
-    internal static unsafe void hna(CPWord* self, CWord* p)
+    internal static unsafe void CPWord_SetWord(CPWord* self, CWord* p)
     {
         *(int*)((byte*)self + 4) = (int)p;
     }
 
     /// <summary>
-    /// Sets the pointer and the flag together. The two-argument hna leaves the flag at offset 8 as
+    /// Sets the pointer and the flag together. The two-argument CPWord_SetWord leaves the flag at offset 8 as
     /// it was.
     /// </summary>
-    internal static unsafe void hna(CPWord* self, CWord* p, [MarshalAs(UnmanagedType.U1)] bool value)
+    internal static unsafe void CPWord_SetWord(CPWord* self, CWord* p, [MarshalAs(UnmanagedType.U1)] bool value)
     {
         *(int*)((byte*)self + 4) = (int)p;
         *((byte*)self + 8) = (byte)(value ? 1u : 0u);
@@ -614,19 +614,19 @@ internal partial class Module1
         return *(uint*)((byte*)self + 12);
     }
 
-    internal static unsafe CLLabsEngine.LanguageType hnv(CDictionary* self)
+    internal static unsafe CLLabsEngine.LanguageType CDictionary_GetLanguageType(CDictionary* self)
     {
         return *(CLLabsEngine.LanguageType*)((byte*)self + 20);
     }
 
-    internal static unsafe CWord* hnw(CDictionary* self, uint i)
+    internal static unsafe CWord* CDictionary_GetWord(CDictionary* self, uint i)
     {
         // Entries are 20 bytes apart, the same spacing as the words embedded at offsets 16, 36 and
         // 56 of CWordsLookedup. For example, i = 3 gives base + 60. No range check is made.
         return (CWord*)(*(int*)((byte*)self + 8) + (int)((ulong)((long)(int)i * 20L) & 0xffffffffuL));
     }
 
-    internal static unsafe CWord* qme(CDictionary* self, uint i)
+    internal static unsafe CWord* CDictionary_GetWordConst(CDictionary* self, uint i)
     {
         return (CWord*)(*(int*)((byte*)self + 8) + (int)((ulong)((long)(int)i * 20L) & 0xffffffffuL));
     }
@@ -636,7 +636,7 @@ internal partial class Module1
         *(int*)((byte*)self + 4) = v;
     }
 
-    internal static unsafe CDictionary* hnz(CDictionary* self, CDictionary* source)
+    internal static unsafe CDictionary* CDictionary_Assign(CDictionary* self, CDictionary* source)
     {
         *(int*)((byte*)self + 4) = *(int*)((byte*)source + 4);
         *(int*)((byte*)self + 8) = *(int*)((byte*)source + 8);
@@ -681,7 +681,7 @@ internal partial class Module1
         pti(cCHAR_BUF);
     }
 
-    internal static unsafe CEscapedString* hok(CEscapedString* self, CEscapedString* source)
+    internal static unsafe CEscapedString* CEscapedString_Assign(CEscapedString* self, CEscapedString* source)
     {
         // The leading CWord-shaped part is copied by ptj first, then this class's kind at 20 and
         // its flag at 24.
@@ -772,10 +772,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This form puts the matrix in the first slot and zero in the second. qmf does the reverse, so
+    /// This form puts the matrix in the first slot and zero in the second. CMatrixHelper_ConstructConst does the reverse, so
     /// which of the two slots is non-zero tells the forms apart.
     /// </summary>
-    internal static unsafe CMatrixHelper* hpf(CMatrixHelper* self, CMatrix* pMatrix, int col)
+    internal static unsafe CMatrixHelper* CMatrixHelper_Construct(CMatrixHelper* self, CMatrix* pMatrix, int col)
     {
         *(int*)self = (int)pMatrix;
         *(int*)((byte*)self + 4) = 0;
@@ -783,7 +783,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe CMatrixHelper* qmf(CMatrixHelper* self, CMatrix* pMatrix, int col)
+    internal static unsafe CMatrixHelper* CMatrixHelper_ConstructConst(CMatrixHelper* self, CMatrix* pMatrix, int col)
     {
         *(int*)self = 0;
         *(int*)((byte*)self + 4) = (int)pMatrix;
@@ -792,7 +792,7 @@ internal partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe CMatrixHelper* hpf(CMatrixHelper* self, CMatrixHelper* other)
+    internal static unsafe CMatrixHelper* CMatrixHelper_Construct(CMatrixHelper* self, CMatrixHelper* other)
     {
         *(int*)self = *(int*)other;
         *(int*)((byte*)self + 4) = *(int*)((byte*)other + 4);
@@ -821,7 +821,7 @@ internal partial class Module1
         return *(uint*)((byte*)self + 8);
     }
 
-    internal static unsafe CTransMatrix* hpn(CTransMatrix* self, CTransMatrix* source)
+    internal static unsafe CTransMatrix* CTransMatrix_Assign(CTransMatrix* self, CTransMatrix* source)
     {
         *(int*)((byte*)self + 4) = *(int*)((byte*)source + 4);
         *(int*)((byte*)self + 8) = *(int*)((byte*)source + 8);
@@ -829,7 +829,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void* hpo(CTransMatrix* self, uint flags)
+    internal static unsafe void* CTransMatrix_DeletingDestructor(CTransMatrix* self, uint flags)
     {
         psv(self);
         if ((flags & 1u) != 0u)
@@ -850,7 +850,7 @@ internal partial class Module1
         return *(double*)((byte*)self + 24);
     }
 
-    internal static unsafe CHMMStateMixture* hpv(CHMMStateMixture* self, CHMMStateMixture* source)
+    internal static unsafe CHMMStateMixture* CHMMStateMixture_Assign(CHMMStateMixture* self, CHMMStateMixture* source)
     {
         *(int*)((byte*)self + 8) = *(int*)((byte*)source + 8);
         *(int*)((byte*)self + 12) = *(int*)((byte*)source + 12);
@@ -859,7 +859,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void* hpw(CHMMStateMixture* self, uint flags)
+    internal static unsafe void* CHMMStateMixture_DeletingDestructor(CHMMStateMixture* self, uint flags)
     {
         psu(self);
         if ((flags & 1u) != 0u)
@@ -879,9 +879,9 @@ internal partial class Module1
         return *(uint*)((byte*)self + 8);
     }
 
-    internal static unsafe CHMMStateMixture* hqa(CHMMState* self, uint i)
+    internal static unsafe CHMMStateMixture* CHMMState_GetMixture(CHMMState* self, uint i)
     {
-        // Entries are 32 bytes apart, which matches the span hpv copies, ending with the double at
+        // Entries are 32 bytes apart, which matches the span CHMMStateMixture_Assign copies, ending with the double at
         // 24..31. For example, i = 2 gives base + 64.
         return (CHMMStateMixture*)(*(int*)((byte*)self + 12) + (int)((ulong)((long)(int)i * 32L) & 0xffffffffuL));
     }
@@ -891,7 +891,7 @@ internal partial class Module1
         *(int*)((byte*)self + 4) = (int)i;
     }
 
-    internal static unsafe CHMMState* hqe(CHMMState* self, CHMMState* source)
+    internal static unsafe CHMMState* CHMMState_Assign(CHMMState* self, CHMMState* source)
     {
         *(int*)((byte*)self + 4) = *(int*)((byte*)source + 4);
         *(int*)((byte*)self + 8) = *(int*)((byte*)source + 8);
@@ -904,7 +904,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void* hqf(CHMMState* self, uint flags)
+    internal static unsafe void* CHMMState_DeletingDestructor(CHMMState* self, uint flags)
     {
         psr(self);
         if ((flags & 1u) != 0u)
@@ -926,19 +926,19 @@ internal partial class Module1
         return *(uint*)((byte*)self + 8);
     }
 
-    internal static unsafe CHMMState* hqj(CHMMDef* self, uint i)
+    internal static unsafe CHMMState* CHMMDef_GetState(CHMMDef* self, uint i)
     {
         // Entries are 40 bytes apart, so i = 1 gives base + 40. Keeping i in range is left to the
-        // caller. qmi does the same arithmetic.
+        // caller. CHMMDef_GetStateConst does the same arithmetic.
         return (CHMMState*)(*(int*)((byte*)self + 12) + (int)((ulong)((long)(int)i * 40L) & 0xffffffffuL));
     }
 
-    internal static unsafe CHMMState* qmi(CHMMDef* self, uint i)
+    internal static unsafe CHMMState* CHMMDef_GetStateConst(CHMMDef* self, uint i)
     {
         return (CHMMState*)(*(int*)((byte*)self + 12) + (int)((ulong)((long)(int)i * 40L) & 0xffffffffuL));
     }
 
-    internal static unsafe CTransMatrix* hqk(CHMMDef* self)
+    internal static unsafe CTransMatrix* CHMMDef_GetTransMatrix(CHMMDef* self)
     {
         return (CTransMatrix*)((byte*)self + 16);
     }
@@ -946,9 +946,9 @@ internal partial class Module1
     /// <summary>
     /// The name at offset 4 goes through ppe rather than a raw word copy. The transition matrix
     /// embedded at 16 is copied field by field from 16 + 4 on, leaving its first word alone in the
-    /// same way hpn does.
+    /// same way CTransMatrix_Assign does.
     /// </summary>
-    internal static unsafe CHMMDef* hqm(CHMMDef* self, CHMMDef* source)
+    internal static unsafe CHMMDef* CHMMDef_Assign(CHMMDef* self, CHMMDef* source)
     {
         ppe((ATL.bg*)((byte*)self + 4), (ATL.bg*)((byte*)source + 4));
         *(int*)((byte*)self + 8) = *(int*)((byte*)source + 8);
@@ -959,7 +959,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void* hqn(CHMMDef* self, uint flags)
+    internal static unsafe void* CHMMDef_DeletingDestructor(CHMMDef* self, uint flags)
     {
         psq(self);
         if ((flags & 1u) != 0u)
@@ -974,24 +974,24 @@ internal partial class Module1
         return *(uint*)((byte*)self + 4);
     }
 
-    internal static unsafe CHMMDef* hqq(CPhonemeDB* self, uint i)
+    internal static unsafe CHMMDef* CPhonemeDB_GetHMMDef(CPhonemeDB* self, uint i)
     {
-        // Entries are 32 bytes apart, which is where the last field copied by hqm ends (16 + 12 +
+        // Entries are 32 bytes apart, which is where the last field copied by CHMMDef_Assign ends (16 + 12 +
         // 4). For example, i = 4 gives base + 128.
         return (CHMMDef*)(*(int*)((byte*)self + 8) + (int)((ulong)((long)(int)i * 32L) & 0xffffffffuL));
     }
 
-    internal static unsafe CWaveFrameDef* hqr(CPhonemeDB* self)
+    internal static unsafe CWaveFrameDef* CPhonemeDB_GetWaveFrameDef(CPhonemeDB* self)
     {
         return (CWaveFrameDef*)((byte*)self + 12);
     }
 
-    internal static unsafe CWaveFrameDef* qmj(CPhonemeDB* self)
+    internal static unsafe CWaveFrameDef* CPhonemeDB_GetWaveFrameDefConst(CPhonemeDB* self)
     {
         return (CWaveFrameDef*)((byte*)self + 12);
     }
 
-    internal static unsafe CPhonemeSet* hqs(CPhonemeDB* self)
+    internal static unsafe CPhonemeSet* CPhonemeDB_GetPhonemeSet(CPhonemeDB* self)
     {
         return (CPhonemeSet*)*(int*)((byte*)self + 40);
     }
@@ -1045,7 +1045,7 @@ internal partial class Module1
     /// same HMM definitions and phoneme set. The wave-frame definition at 12 is copied through pso,
     /// and the four flag bytes 52 to 55 are copied one by one.
     /// </summary>
-    internal static unsafe CPhonemeDB* hrc(CPhonemeDB* self, CPhonemeDB* source)
+    internal static unsafe CPhonemeDB* CPhonemeDB_Assign(CPhonemeDB* self, CPhonemeDB* source)
     {
         *(int*)((byte*)self + 4) = *(int*)((byte*)source + 4);
         *(int*)((byte*)self + 8) = *(int*)((byte*)source + 8);
@@ -1062,7 +1062,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void* hrd(CPhonemeDB* self, uint flags)
+    internal static unsafe void* CPhonemeDB_DeletingDestructor(CPhonemeDB* self, uint flags)
     {
         psn(self);
         if ((flags & 1u) != 0u)
@@ -1072,41 +1072,41 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void hrf(CWaveFrame* self, float fEnergy)
+    internal static unsafe void CWaveFrame_SetZeroCrossingNum(CWaveFrame* self, float fEnergy)
     {
         *(float*)((byte*)self + 8) = fEnergy;
     }
 
-    internal static unsafe void hrg(CWaveFrame* self, float fDCEnergy)
+    internal static unsafe void CWaveFrame_SetNumberOfPositiveSamples(CWaveFrame* self, float fDCEnergy)
     {
         *(float*)((byte*)self + 12) = fDCEnergy;
     }
 
-    internal static unsafe void hrh(CWaveFrame* self, float fPerEnergy)
+    internal static unsafe void CWaveFrame_SetAverageEnergy(CWaveFrame* self, float fPerEnergy)
     {
         *(float*)((byte*)self + 16) = fPerEnergy;
     }
 
-    internal static unsafe void hri(CWaveFrame* self, uint nPitch)
+    internal static unsafe void CWaveFrame_SetFrameNum(CWaveFrame* self, uint nPitch)
     {
         *(int*)((byte*)self + 20) = (int)nPitch;
     }
 
     /// <summary>
-    /// Writes offset 24, a separate slot from the offset 20 that hri writes, even though both
+    /// Writes offset 24, a separate slot from the offset 20 that CWaveFrame_SetFrameNum writes, even though both
     /// parameters share a name.
     /// </summary>
-    internal static unsafe void hrj(CWaveFrame* self, uint nPitch)
+    internal static unsafe void CWaveFrame_SetPowerLevel(CWaveFrame* self, uint nPitch)
     {
         *(int*)((byte*)self + 24) = (int)nPitch;
     }
 
-    internal static unsafe void hrk(CWaveFrame* self, double fF1)
+    internal static unsafe void CWaveFrame_SetDLogE(CWaveFrame* self, double fF1)
     {
         *(double*)((byte*)self + 48) = fF1;
     }
 
-    internal static unsafe void hrl(CWaveFrame* self, double fF2)
+    internal static unsafe void CWaveFrame_SetEnergyDLogE(CWaveFrame* self, double fF2)
     {
         *(double*)((byte*)self + 56) = fF2;
     }
