@@ -1,6 +1,6 @@
 partial class Module1
 {
-    internal static unsafe CWnd* ltv(CWnd* a)
+    internal static unsafe CWnd* CWnd_GetParent(CWnd* a)
     {
         return pvr(GetParent(*((int*)a + 8)));
     }
@@ -10,7 +10,7 @@ partial class Module1
         return GetTextMetricsA(hdc, lptm);
     }
 
-    internal static unsafe int ltw(CDC* a, tagTEXTMETRICA* lpMetrics)
+    internal static unsafe int CDC_GetTextMetrics(CDC* a, tagTEXTMETRICA* lpMetrics)
     {
         return GetTextMetricsA(*((int*)a + 2), lpMetrics);
     }
@@ -20,7 +20,7 @@ partial class Module1
         return GetTextMetricsA(*((int*)a + 2), lpMetrics);
     }
 
-    internal static unsafe AFX_MSGMAP* lua(CLCBmpDialog* a)
+    internal static unsafe AFX_MSGMAP* CLCBmpDialog_GetMessageMap(CLCBmpDialog* a)
     {
         return lub();
     }
@@ -34,7 +34,7 @@ partial class Module1
     /// A left-button press (MK_LBUTTON only) sends WM_NCLBUTTONDOWN with HTCAPTION, so dragging the
     /// body moves the window. This happens only while the flag at int 34 is set.
     /// </summary>
-    internal static unsafe void luf(CLCBmpDialog* a, uint nFlags, CPoint point)
+    internal static unsafe void CLCBmpDialog_OnLButtonDown(CLCBmpDialog* a, uint nFlags, CPoint point)
     {
         if (nFlags == 1 && *((int*)a + 34) != 0)
         {
@@ -46,7 +46,7 @@ partial class Module1
         pvi((CWnd*)a);
     }
 
-    internal static unsafe int lug(CLCBmpDialog* a, tagMSG* pMsg)
+    internal static unsafe int CLCBmpDialog_PreTranslateMessage(CLCBmpDialog* a, tagMSG* pMsg)
     {
         return qdt((CDialog*)a, pMsg);
     }
@@ -56,7 +56,7 @@ partial class Module1
     /// set, it stores a centred position. For example, a 1024-pixel screen and a 600-pixel window
     /// give x = 212.
     /// </summary>
-    internal static unsafe void luh(CLCBmpDialog* a)
+    internal static unsafe void CLCBmpDialog_ApplyWindowRegion(CLCBmpDialog* a)
     {
         int region;
 
@@ -80,49 +80,29 @@ partial class Module1
         }
     }
 
-    internal static unsafe int lui(CWnd* a, CDC* pDC)
+    internal static unsafe int CWnd_OnEraseBkgnd(CWnd* a, CDC* pDC)
     {
         return pvi(a);
     }
 
-    internal static unsafe int luj(CWnd* a, tagCREATESTRUCTA* lpCreateStruct)
+    internal static unsafe int CWnd_OnCreate(CWnd* a, tagCREATESTRUCTA* lpCreateStruct)
     {
         return pvi(a);
     }
 
-    internal static unsafe long luk(long* _Time)
+    internal static unsafe long GetTime(long* _Time)
     {
         return _time64(_Time);
     }
 
     internal static unsafe bool luq(LLabsMgr* a, sbyte* Path)
     {
-        int result;
-
-        if (pzo((COAudioWave*)((byte*)a + 20), Path) >= 0)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return pzo((COAudioWave*)((byte*)a + 20), Path) >= 0;
     }
 
     internal static unsafe bool lus(LLabsMgr* a, sbyte* Path)
     {
-        int result;
-
-        if (pzo((COAudioWave*)((byte*)a + 160), Path) >= 0)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return pzo((COAudioWave*)((byte*)a + 160), Path) >= 0;
     }
 
     /// <summary>
@@ -130,18 +110,18 @@ partial class Module1
     /// second. For example, 0.5 s to 1.0 s gives start 11025 and 11025 samples. When both times are
     /// 0.0 it returns the whole buffer.
     /// </summary>
-    internal static unsafe bool lut(LLabsMgr* a, short** pTarget, uint* nNumSamples, double dblStart, double dblEnd)
+    internal static unsafe bool LLabsMgr_GetSamples(LLabsMgr* a, short** pTarget, uint* nNumSamples, double dblStart, double dblEnd)
     {
         bool result;
-        LLabsMgr* wave;
+        COAudioWave* wave;
         uint totalSamples;
         uint startSample;
         uint endSample;
 
         result = true;
-        wave = (LLabsMgr*)((byte*)a + 160);
-        *pTarget = (short*)qai((CWave*)pzn((COAudioWave*)wave));
-        totalSamples = pzk(pzn((COAudioWave*)wave));
+        wave = (COAudioWave*)((byte*)a + 160);
+        *pTarget = (short*)qai((CWave*)pzn(wave));
+        totalSamples = pzk(pzn(wave));
         if (dblStart == 0.0 && dblEnd == 0.0)
         {
             *nNumSamples = totalSamples;
@@ -169,7 +149,7 @@ partial class Module1
         return result;
     }
 
-    internal static unsafe void lve(LLabsMgr* a, int iLimitSec)
+    internal static unsafe void LLabsMgr_SetLimitSec(LLabsMgr* a, int iLimitSec)
     {
         *((int*)a + 1078) = iLimitSec;
     }
@@ -177,9 +157,9 @@ partial class Module1
     /// <summary>
     /// Counts clipped stretches: a sample at or beyond ±30000 is clipped, and each run of 8
     /// back-to-back clipped samples adds one. For example, 8 in a row give 1 and 15 in a row give
-    /// 2. Stores the count for lvg; an empty buffer gives 0.
+    /// 2. Stores the count for LLabsMgr_GetClipCount; an empty buffer gives 0.
     /// </summary>
-    internal static unsafe int lvf(LLabsMgr* a, short* pt, uint nNumSamples)
+    internal static unsafe int LLabsMgr_CountClipping(LLabsMgr* a, short* pt, uint nNumSamples)
     {
         short sample;
         uint i;
@@ -217,7 +197,7 @@ partial class Module1
         return clipCount;
     }
 
-    internal static unsafe int lvg(LLabsMgr* a)
+    internal static unsafe int LLabsMgr_GetClipCount(LLabsMgr* a)
     {
         return *((int*)a + 1079);
     }
@@ -225,24 +205,24 @@ partial class Module1
     /// <summary>
     /// Stores only the pointer and returns a for chaining.
     /// </summary>
-    internal static unsafe LLabsMgr* lvh(LLabsMgr* a, CUtterance* TutorUtterance)
+    internal static unsafe LLabsMgr* LLabsMgr_SetTutorUtterance(LLabsMgr* a, CUtterance* TutorUtterance)
     {
         *((int*)a + 28) = (int)TutorUtterance;
         return a;
     }
 
-    internal static unsafe CUtterance* lvi(LLabsMgr* a)
+    internal static unsafe CUtterance* LLabsMgr_GetTutorUtterance(LLabsMgr* a)
     {
         return (CUtterance*)*((int*)a + 28);
     }
 
-    internal static unsafe LLabsMgr* lvj(LLabsMgr* a, CUtteranceAlignment* TutorUtteranceAlignment)
+    internal static unsafe LLabsMgr* LLabsMgr_SetTutorUtteranceAlignment(LLabsMgr* a, CUtteranceAlignment* TutorUtteranceAlignment)
     {
         *((int*)a + 29) = (int)TutorUtteranceAlignment;
         return a;
     }
 
-    internal static unsafe CUtteranceAlignment* lvk(LLabsMgr* a)
+    internal static unsafe CUtteranceAlignment* LLabsMgr_GetTutorUtteranceAlignment(LLabsMgr* a)
     {
         return (CUtteranceAlignment*)*((int*)a + 29);
     }
@@ -384,7 +364,7 @@ partial class Module1
         return 32;
     }
 
-    internal static unsafe rj* ktn(rj* a)
+    internal static unsafe rj* rj_Construct(rj* a)
     {
         *(int*)a = 0;
         return a;
@@ -393,7 +373,7 @@ partial class Module1
     /// <summary>
     /// Raises E_POINTER instead of returning a null interface.
     /// </summary>
-    internal static unsafe MSXML2.IXMLDOMNamedNodeMap* lwc(vl* a)
+    internal static unsafe MSXML2.IXMLDOMNamedNodeMap* vl_Dereference(vl* a)
     {
         MSXML2.IXMLDOMNamedNodeMap* map;
 
@@ -405,18 +385,18 @@ partial class Module1
         return map;
     }
 
-    internal static unsafe vm* lwd(vm* a)
+    internal static unsafe vm* vm_Construct(vm* a)
     {
         *(int*)a = 0;
         return a;
     }
 
-    internal static unsafe int lwh(tk* a)
+    internal static unsafe int tk_GetSize(tk* a)
     {
         return *((int*)a + 2);
     }
 
-    internal static unsafe void lwi(tk* a)
+    internal static unsafe void tk_RemoveAll(tk* a)
     {
         lhm(a, 0, -1);
     }
@@ -425,7 +405,7 @@ partial class Module1
     /// Valid indexes are 0 to count - 1 (count at int 2, 4-byte slots from the array at int 1).
     /// Anything else throws, so the null return is never reached.
     /// </summary>
-    internal static unsafe CUtterance** lwj(tk* a, int nIndex)
+    internal static unsafe CUtterance** tk_GetAt(tk* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -438,7 +418,7 @@ partial class Module1
         }
     }
 
-    internal static unsafe CUtterance** qnt(tk* a, int nIndex)
+    internal static unsafe CUtterance** tk_GetAtConst(tk* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -451,12 +431,12 @@ partial class Module1
         }
     }
 
-    internal static unsafe void lwk(tl* a)
+    internal static unsafe void tl_RemoveAll(tl* a)
     {
         lhp(a, 0, -1);
     }
 
-    internal static unsafe CUtteranceAlignment** lwl(tl* a, int nIndex)
+    internal static unsafe CUtteranceAlignment** tl_GetAt(tl* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -469,7 +449,7 @@ partial class Module1
         }
     }
 
-    internal static unsafe CUtteranceAlignment** qnu(tl* a, int nIndex)
+    internal static unsafe CUtteranceAlignment** tl_GetAtConst(tl* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -482,12 +462,12 @@ partial class Module1
         }
     }
 
-    internal static unsafe int lwo(tn* a)
+    internal static unsafe int tn_GetSize(tn* a)
     {
         return *((int*)a + 2);
     }
 
-    internal static unsafe ATL.bg* lwp(tn* a, int nIndex)
+    internal static unsafe ATL.bg* tn_GetAt(tn* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -500,7 +480,7 @@ partial class Module1
         }
     }
 
-    internal static unsafe CUtterance** lwr(tk* a, int nIndex)
+    internal static unsafe CUtterance** tk_ElementAt(tk* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -513,7 +493,7 @@ partial class Module1
         }
     }
 
-    internal static unsafe CUtterance** lws(tk* a, int nIndex)
+    internal static unsafe CUtterance** tk_ElementAtConst(tk* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -526,7 +506,7 @@ partial class Module1
         }
     }
 
-    internal static unsafe CUtteranceAlignment** lwt(tl* a, int nIndex)
+    internal static unsafe CUtteranceAlignment** tl_ElementAt(tl* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -539,7 +519,7 @@ partial class Module1
         }
     }
 
-    internal static unsafe CUtteranceAlignment** lwu(tl* a, int nIndex)
+    internal static unsafe CUtteranceAlignment** tl_ElementAtConst(tl* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -552,7 +532,7 @@ partial class Module1
         }
     }
 
-    internal static unsafe ATL.bg* lwx(tn* a, int nIndex)
+    internal static unsafe ATL.bg* tn_ElementAt(tn* a, int nIndex)
     {
         if (nIndex < 0 || nIndex >= *((int*)a + 2))
         {
@@ -569,7 +549,7 @@ partial class Module1
     /// Comparison against a null literal: any nonzero argument raises E_POINTER, so only 0 is
     /// valid.
     /// </summary>
-    internal static unsafe bool lxa(rj* a, int @null)
+    internal static unsafe bool rj_IsNotNull(rj* a, int @null)
     {
         if (@null != 0)
         {
@@ -578,7 +558,7 @@ partial class Module1
         return *(int*)a != 0;
     }
 
-    internal static unsafe IXMLDOMNodeList* lxe(vm* a)
+    internal static unsafe IXMLDOMNodeList* vm_Dereference(vm* a)
     {
         IXMLDOMNodeList* list;
 
@@ -590,7 +570,7 @@ partial class Module1
         return list;
     }
 
-    internal static unsafe bool lxf(vm* a, int @null)
+    internal static unsafe bool vm_IsNotNull(vm* a, int @null)
     {
         if (@null != 0)
         {
@@ -599,7 +579,7 @@ partial class Module1
         return *(int*)a != 0;
     }
 
-    internal static unsafe bool lxg(rj* a, int @null)
+    internal static unsafe bool rj_IsNull(rj* a, int @null)
     {
         if (@null != 0)
         {
@@ -608,7 +588,7 @@ partial class Module1
         return *(int*)a == 0;
     }
 
-    internal static unsafe bool lxi(vm* a, int @null)
+    internal static unsafe bool vm_IsNull(vm* a, int @null)
     {
         if (@null != 0)
         {
@@ -620,7 +600,7 @@ partial class Module1
     /// <summary>
     /// Accepts only VT_I4 (3), VT_ERROR (10) and VT_BOOL (11). Any other type raises E_INVALIDARG.
     /// </summary>
-    internal static unsafe _variant_t* kwz(_variant_t* a, int lSrc, ushort vtSrc)
+    internal static unsafe _variant_t* _variant_t_Construct(_variant_t* a, int lSrc, ushort vtSrc)
     {
         switch (vtSrc)
         {
@@ -656,13 +636,13 @@ partial class Module1
         return a;
     }
 
-    internal static unsafe _variant_t* kwz(_variant_t* a)
+    internal static unsafe _variant_t* _variant_t_Construct(_variant_t* a)
     {
         VariantInit((tagVARIANT*)a);
         return a;
     }
 
-    internal static void lxk(int hr)
+    internal static void CheckError(int hr)
     {
         if (hr < 0)
         {
@@ -674,7 +654,7 @@ partial class Module1
     /// A null pSrc means convert in place. The call is skipped only when converting in place to the
     /// type already held.
     /// </summary>
-    internal static unsafe void lxl(_variant_t* a, ushort vartype, _variant_t* pSrc)
+    internal static unsafe void _variant_t_ChangeType(_variant_t* a, ushort vartype, _variant_t* pSrc)
     {
         int hr;
 
@@ -696,7 +676,7 @@ partial class Module1
     /// Unsigned add: a wrapped sum is smaller than either operand. For example, 0xFFFFFFFF + 2
     /// gives 1, which is less than 2, so it returns -1. *puResult is written only on success.
     /// </summary>
-    internal static unsafe int lxo(uint uAugend, uint uAddend, uint* puResult)
+    internal static unsafe int UIntAdd(uint uAugend, uint uAddend, uint* puResult)
     {
         uint sum;
 
@@ -713,7 +693,7 @@ partial class Module1
     /// The product is taken in 64 bits. For example, 65536 × 65536 = 2^32 exceeds the 32-bit range,
     /// so it returns -1 and *puResult is untouched.
     /// </summary>
-    internal static unsafe int lxp(uint uMultiplicand, uint uMultiplier, uint* puResult)
+    internal static unsafe int UIntMult(uint uMultiplicand, uint uMultiplier, uint* puResult)
     {
         ulong product = (ulong)uMultiplicand * uMultiplier;
         if (4294967295UL < product)
@@ -727,7 +707,7 @@ partial class Module1
     /// same object. If construction throws, the raw 12-byte block is freed in the finally. A null
     /// result raises E_OUTOFMEMORY.
     /// </summary>
-    internal static unsafe _bstr_t* lxr(_bstr_t* a, _bstr_t* s)
+    internal static unsafe _bstr_t* _bstr_t_Append(_bstr_t* a, _bstr_t* s)
     {
         _bstr_t.Data_t* data;
         _bstr_t.Data_t* memory = (_bstr_t.Data_t*)@new(12u);
@@ -767,7 +747,7 @@ partial class Module1
     /// Brightens each COLORREF channel (0x00BBGGRR) by byIncreaseVal. A channel that would pass 255
     /// is left as it was, not clamped. For example, with 51, 0x40 becomes 0x73 but 0xF0 stays 0xF0.
     /// </summary>
-    internal static unsafe uint lya(CMacSliderCtrl* a, uint crColor, byte byIncreaseVal)
+    internal static unsafe uint CMacSliderCtrl_LightenColor(CMacSliderCtrl* a, uint crColor, byte byIncreaseVal)
     {
         byte red = (byte)crColor;
         byte green = (byte)(crColor >> 8);
@@ -790,7 +770,7 @@ partial class Module1
     /// Darkens each channel by byReduceVal. A channel smaller than the step is left as it was
     /// rather than set to 0.
     /// </summary>
-    internal static unsafe uint lyb(CMacSliderCtrl* a, uint crColor, byte byReduceVal)
+    internal static unsafe uint CMacSliderCtrl_DarkenColor(CMacSliderCtrl* a, uint crColor, byte byReduceVal)
     {
         byte red = (byte)crColor;
         byte green = (byte)(crColor >> 8);
@@ -805,7 +785,7 @@ partial class Module1
         return ((uint)blue << 16) | ((uint)green << 8) | red;
     }
 
-    internal static unsafe AFX_MSGMAP* lyf(CMacSliderCtrl* a)
+    internal static unsafe AFX_MSGMAP* CMacSliderCtrl_GetMessageMap(CMacSliderCtrl* a)
     {
         return lyg();
     }
@@ -814,7 +794,7 @@ partial class Module1
     /// Derives the palette from the base colour at int 39. Ints 40/41 are one and two +51 steps
     /// lighter, and ints 42/43 are one and two steps darker. Int 46 is COLOR_BTNHIGHLIGHT.
     /// </summary>
-    internal static unsafe void lyl(CMacSliderCtrl* a)
+    internal static unsafe void CMacSliderCtrl_BuildPalette(CMacSliderCtrl* a)
     {
         uint baseColor;
         uint lighter;
@@ -827,12 +807,12 @@ partial class Module1
         byte darkRed, darkGreen, darkBlue;
 
         baseColor = (uint)*((int*)a + 39);
-        lighter = lya(a, baseColor, 51);
+        lighter = CMacSliderCtrl_LightenColor(a, baseColor, 51);
         *((int*)a + 40) = (int)lighter;
-        *((int*)a + 41) = (int)lya(a, lighter, 51);
-        darker = lyb(a, baseColor, 51);
+        *((int*)a + 41) = (int)CMacSliderCtrl_LightenColor(a, lighter, 51);
+        darker = CMacSliderCtrl_DarkenColor(a, baseColor, 51);
         *((int*)a + 42) = (int)darker;
-        *((int*)a + 43) = (int)lyb(a, darker, 51);
+        *((int*)a + 43) = (int)CMacSliderCtrl_DarkenColor(a, darker, 51);
         *((int*)a + 46) = (int)GetSysColor(20);
         faceColor = GetSysColor(15);
         shadowColor = GetSysColor(16);
@@ -855,14 +835,14 @@ partial class Module1
     }
 
     /// <summary>
-    /// Pens are released first by lyn, then rebuilt in the same slots from the current palette.
-    /// Call lyl before this so the colours are current.
+    /// Pens are released first by CMacSliderCtrl_DeletePens, then rebuilt in the same slots from the
+    /// current palette. Call CMacSliderCtrl_BuildPalette before this so the colours are current.
     /// </summary>
-    internal static unsafe void lym(CMacSliderCtrl* a)
+    internal static unsafe void CMacSliderCtrl_CreatePens(CMacSliderCtrl* a)
     {
         uint color;
 
-        lyn(a);
+        CMacSliderCtrl_DeletePens(a);
         color = (uint)*((int*)a + 40);
         pov((CGdiObject*)((byte*)a + 92), (void*)CreatePen(0, 1, color));
         color = (uint)*((int*)a + 41);
@@ -885,7 +865,7 @@ partial class Module1
     /// Each check reads the handle word of the CGdiObject at that byte offset (byte 92 is int 23,
     /// handle at int 24). Only slots holding a pen are released.
     /// </summary>
-    internal static unsafe void lyn(CMacSliderCtrl* a)
+    internal static unsafe void CMacSliderCtrl_DeletePens(CMacSliderCtrl* a)
     {
         if (*((int*)a + 24) != 0)
         {
@@ -922,13 +902,13 @@ partial class Module1
     }
 
     /// <summary>
-    /// Rebuilds the palette and pens but does not redraw, unlike lyq and lys.
+    /// Rebuilds the palette and pens but does not redraw, unlike CMacSliderCtrl_SetBaseColor and lys.
     /// </summary>
     internal static unsafe void lyo(CMacSliderCtrl* a, uint crColor)
     {
         *((int*)a + 38) = (int)crColor;
-        lyl(a);
-        lym(a);
+        CMacSliderCtrl_BuildPalette(a);
+        CMacSliderCtrl_CreatePens(a);
     }
 
     internal static unsafe uint lyp(CMacSliderCtrl* a)
@@ -936,17 +916,17 @@ partial class Module1
         return (uint)*((int*)a + 38);
     }
 
-    internal static unsafe void lyq(CMacSliderCtrl* a, uint crColor)
+    internal static unsafe void CMacSliderCtrl_SetBaseColor(CMacSliderCtrl* a, uint crColor)
     {
         *((int*)a + 39) = (int)crColor;
-        lyl(a);
-        lym(a);
+        CMacSliderCtrl_BuildPalette(a);
+        CMacSliderCtrl_CreatePens(a);
         // 0x105 is RDW_INVALIDATE | RDW_ERASE | RDW_UPDATENOW, so the new colours are painted at
         // once.
         RedrawWindow(*((int*)a + 8), 0, 0, 0x105u);
     }
 
-    internal static unsafe uint lyr(CMacSliderCtrl* a)
+    internal static unsafe uint CMacSliderCtrl_GetBaseColor(CMacSliderCtrl* a)
     {
         return (uint)*((int*)a + 39);
     }
@@ -954,8 +934,8 @@ partial class Module1
     internal static unsafe void lys(CMacSliderCtrl* a, uint crColor)
     {
         *((int*)a + 37) = (int)crColor;
-        lyl(a);
-        lym(a);
+        CMacSliderCtrl_BuildPalette(a);
+        CMacSliderCtrl_CreatePens(a);
         RedrawWindow(*((int*)a + 8), 0, 0, 0x105u);
     }
 
@@ -967,7 +947,7 @@ partial class Module1
     /// <summary>
     /// Grows the rectangle outward by each margin.
     /// </summary>
-    internal static unsafe void lyu(CRect* a, int l, int t, int r, int b)
+    internal static unsafe void CRect_InflateRect(CRect* a, int l, int t, int r, int b)
     {
         *(int*)a -= l;
         *((int*)a + 1) -= t;
@@ -978,7 +958,7 @@ partial class Module1
     /// <summary>
     /// 0x402 is TBM_GETRANGEMAX.
     /// </summary>
-    internal static unsafe int lyv(CSliderCtrl* a)
+    internal static unsafe int CSliderCtrl_GetRangeMax(CSliderCtrl* a)
     {
         return SendMessageA(*((int*)a + 8), 0x402u, 0u, 0);
     }
@@ -986,12 +966,12 @@ partial class Module1
     /// <summary>
     /// 0x401 is TBM_GETRANGEMIN.
     /// </summary>
-    internal static unsafe int lyw(CSliderCtrl* a)
+    internal static unsafe int CSliderCtrl_GetRangeMin(CSliderCtrl* a)
     {
         return SendMessageA(*((int*)a + 8), 0x401u, 0u, 0);
     }
 
-    internal static unsafe int lyx(CDC* a, int x, int y, uint crColor)
+    internal static unsafe int CDC_FloodFill(CDC* a, int x, int y, uint crColor)
     {
         return FloodFill(*((int*)a + 1), x, y, crColor);
     }
@@ -999,7 +979,7 @@ partial class Module1
     /// <summary>
     /// Shrinks the rectangle inward by each margin.
     /// </summary>
-    internal static unsafe void lyy(CRect* a, int l, int t, int r, int b)
+    internal static unsafe void CRect_DeflateRect(CRect* a, int l, int t, int r, int b)
     {
         *(int*)a += l;
         *((int*)a + 1) += t;
@@ -1010,20 +990,20 @@ partial class Module1
     /// <summary>
     /// 0x419 is TBM_GETTHUMBRECT, so lprc receives the thumb bounds.
     /// </summary>
-    internal static unsafe void lza(CSliderCtrl* a, tagRECT* lprc)
+    internal static unsafe void CSliderCtrl_GetThumbRect(CSliderCtrl* a, tagRECT* lprc)
     {
         SendMessageA(*((int*)a + 8), 0x419u, 0u, lprc);
     }
 
 
-    internal static unsafe CRect* hiq(CRect* a, tagRECT* srcRect)
+    internal static unsafe CRect* CRect_Construct(CRect* a, tagRECT* srcRect)
     {
         CopyRect((tagRECT*)a, srcRect);
         return a;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.SizeF* lzd(Gdiplus.SizeF* a, Gdiplus.SizeF* size)
+    internal static unsafe Gdiplus.SizeF* SizeF_CopyConstruct(Gdiplus.SizeF* a, Gdiplus.SizeF* size)
     {
         *(float*)a = *(float*)size;
         *((float*)a + 1) = *((float*)size + 1);
@@ -1031,7 +1011,7 @@ partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.Size* lze(Gdiplus.Size* a, Gdiplus.Size* size)
+    internal static unsafe Gdiplus.Size* Size_CopyConstruct(Gdiplus.Size* a, Gdiplus.Size* size)
     {
         *(int*)a = *(int*)size;
         *((int*)a + 1) = *((int*)size + 1);
@@ -1039,7 +1019,7 @@ partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.PointF* lzf(Gdiplus.PointF* a, Gdiplus.PointF* point)
+    internal static unsafe Gdiplus.PointF* PointF_CopyConstruct(Gdiplus.PointF* a, Gdiplus.PointF* point)
     {
         *(float*)a = *(float*)point;
         *((float*)a + 1) = *((float*)point + 1);
@@ -1047,7 +1027,7 @@ partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.Point* lzg(Gdiplus.Point* a, Gdiplus.Point* point)
+    internal static unsafe Gdiplus.Point* Point_CopyConstruct(Gdiplus.Point* a, Gdiplus.Point* point)
     {
         *(int*)a = *(int*)point;
         *((int*)a + 1) = *((int*)point + 1);
@@ -1059,14 +1039,14 @@ partial class Module1
     /// status is kept in the second field.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.StringFormat* lzi(Gdiplus.StringFormat* a, Gdiplus.StringFormat* source)
+    internal static unsafe Gdiplus.StringFormat* StringFormat_CopyConstruct(Gdiplus.StringFormat* a, Gdiplus.StringFormat* source)
     {
         *(int*)a = 0;
         *((int*)a + 1) = (int)GdipCloneStringFormat(*(int*)source, (Gdiplus.GpStringFormat**)a);
         return a;
     }
 
-    internal static unsafe void lzk(Gdiplus.GraphicsPath* a, Gdiplus.GpPath* nativePath)
+    internal static unsafe void GraphicsPath_SetNativePath(Gdiplus.GraphicsPath* a, Gdiplus.GpPath* nativePath)
     {
         *(int*)a = (int)nativePath;
     }
@@ -1074,7 +1054,7 @@ partial class Module1
     /// <summary>
     /// Records only failures. An Ok status leaves the last stored error in place.
     /// </summary>
-    internal static unsafe Gdiplus.Status lzl(Gdiplus.GraphicsPath* a, Gdiplus.Status status)
+    internal static unsafe Gdiplus.Status GraphicsPath_SetStatus(Gdiplus.GraphicsPath* a, Gdiplus.Status status)
     {
         if (status != Gdiplus.Status.Ok)
         {
@@ -1095,7 +1075,7 @@ partial class Module1
     /// <summary>
     /// Copies the plain fields directly and the four string fields through ppe.
     /// </summary>
-    internal static unsafe CSerialNo* lzp(CSerialNo* a, CSerialNo* b)
+    internal static unsafe CSerialNo* CSerialNo_Assign(CSerialNo* a, CSerialNo* b)
     {
         *((int*)a + 1) = *((int*)b + 1);
         ppe((ATL.bg*)((byte*)a + 8), (ATL.bg*)((byte*)b + 8));
@@ -1110,17 +1090,17 @@ partial class Module1
     /// <summary>
     /// Always destroys, and frees the memory only when bit 0 of b is set.
     /// </summary>
-    internal static unsafe void* lzq(CSerialNo* a, uint b)
+    internal static unsafe void* CSerialNo_DeletingDestructor(CSerialNo* a, uint b)
     {
         qex(a);
         if ((b & 1) != 0)
         {
             delete((void*)a);
         }
-        return (void*)a;
+        return a;
     }
 
-    internal static unsafe AFX_MSGMAP* maa(CBelviniaApp* a)
+    internal static unsafe AFX_MSGMAP* CBelviniaApp_GetMessageMap(CBelviniaApp* a)
     {
         return mab();
     }
@@ -1136,12 +1116,12 @@ partial class Module1
         return (uint)*((int*)a + 202);
     }
 
-    internal static unsafe int maz(CWnd* a)
+    internal static unsafe int CWnd_SetForegroundWindow(CWnd* a)
     {
         return SetForegroundWindow(*((int*)a + 8));
     }
 
-    internal static unsafe void mba(CWnd* a)
+    internal static unsafe void CWnd_BringWindowToTop(CWnd* a)
     {
         BringWindowToTop(*((int*)a + 8));
     }
@@ -1151,21 +1131,21 @@ partial class Module1
         *((int*)AfxGetModuleState() + 3) = (int)hInstResource;
     }
 
-    internal static unsafe boost.asio.detail.noncopyable* mbb(boost.asio.detail.noncopyable* a)
+    internal static unsafe boost.asio.detail.noncopyable* noncopyable_Construct(boost.asio.detail.noncopyable* a)
     {
         return a;
     }
 
-    internal static unsafe void mbc(boost.asio.detail.noncopyable* a)
+    internal static unsafe void noncopyable_Destruct(boost.asio.detail.noncopyable* a)
     {
     }
 
-    internal static unsafe boost.noncopyable_.noncopyable* mbd(boost.noncopyable_.noncopyable* a)
+    internal static unsafe boost.noncopyable_.noncopyable* noncopyable_Construct(boost.noncopyable_.noncopyable* a)
     {
         return a;
     }
 
-    internal static unsafe void mbe(boost.noncopyable_.noncopyable* a)
+    internal static unsafe void noncopyable_Destruct(boost.noncopyable_.noncopyable* a)
     {
     }
 
@@ -1184,21 +1164,21 @@ partial class Module1
         fou = qgg();
     }
 
-    internal static unsafe boost.system.error_code* mbk(boost.system.error_code* a)
+    internal static unsafe boost.system.error_code* error_code_Construct(boost.system.error_code* a)
     {
         *(int*)a = 0;
         *((int*)a + 1) = (int)qgg();
         return a;
     }
 
-    internal static unsafe boost.system.error_code* mbk(boost.system.error_code* a, int val, boost.system.error_category* cat)
+    internal static unsafe boost.system.error_code* error_code_Construct(boost.system.error_code* a, int val, boost.system.error_category* cat)
     {
         *(int*)a = val;
         *((int*)a + 1) = (int)cat;
         return a;
     }
 
-    internal static unsafe int mbl(boost.system.error_code* a)
+    internal static unsafe int error_code_GetValue(boost.system.error_code* a)
     {
         return *(int*)a;
     }
@@ -1207,7 +1187,7 @@ partial class Module1
     {
     }
 
-    internal static unsafe boost.system.error_condition* mbp(boost.system.error_category* a, boost.system.error_condition* b, int ev)
+    internal static unsafe boost.system.error_condition* error_category_DefaultErrorCondition(boost.system.error_category* a, boost.system.error_condition* b, int ev)
     {
         *(int*)b = ev;
         *((int*)b + 1) = (int)a;
@@ -1217,15 +1197,9 @@ partial class Module1
     /// <summary>
     /// Equivalent only when both the category pointer and the value match.
     /// </summary>
-    internal static unsafe bool mbq(boost.system.error_category* a, boost.system.error_code* code, int condition)
+    internal static unsafe bool error_category_Equivalent(boost.system.error_category* a, boost.system.error_code* code, int condition)
     {
-        int result;
-
-        if ((int)a == *((int*)code + 1) && *(int*)code == condition)
-            result = 1;
-        else
-            result = 0;
-        return result != 0;
+        return (int)a == *((int*)code + 1) && *(int*)code == condition;
     }
 
     /// <summary>
@@ -1276,7 +1250,7 @@ partial class Module1
     /// <summary>
     /// Only the call that brings the shared count to zero runs WSACleanup.
     /// </summary>
-    internal static unsafe void mcw(boost.asio.detail.winsock_init_base.data* d)
+    internal static unsafe void winsock_init_base_Cleanup(boost.asio.detail.winsock_init_base.data* d)
     {
         if (InterlockedDecrement((int*)d) == 0)
         {
@@ -1284,22 +1258,22 @@ partial class Module1
         }
     }
 
-    internal static unsafe boost.asio.io_service.id* mcy(boost.asio.io_service.id* a)
+    internal static unsafe boost.asio.io_service.id* id_Construct(boost.asio.io_service.id* a)
     {
         return a;
     }
 
-    internal static unsafe void mdc(boost.asio.detail.win_iocp_io_service* a)
+    internal static unsafe void win_iocp_io_service_WorkStarted(boost.asio.detail.win_iocp_io_service* a)
     {
         InterlockedIncrement((int*)((byte*)a + 24));
     }
 
     /// <summary>
-    /// The copy shares the same service and bumps its work count at byte 24, the counter mdc
-    /// raises. Each copy therefore holds its own count.
+    /// The copy shares the same service and bumps its work count at byte 24, the counter
+    /// win_iocp_io_service_WorkStarted raises. Each copy therefore holds its own count.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe boost.asio.io_service.work* mdd(boost.asio.io_service.work* a,
+    internal static unsafe boost.asio.io_service.work* work_CopyConstruct(boost.asio.io_service.work* a,
          boost.asio.io_service.work* other)
     {
         int service;
