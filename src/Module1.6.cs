@@ -7,7 +7,7 @@ internal partial class Module1
         *(int*)((byte*)player + 4) = 0;
     }
 
-    internal static unsafe COWave* kgx(COAudioPlayer* player)
+    internal static unsafe COWave* COAudioPlayer_GetWave(COAudioPlayer* player)
     {
         return pzn((COAudioWave*)((byte*)player + 208));
     }
@@ -17,19 +17,19 @@ internal partial class Module1
         return *(int*)((byte*)recorder + 300);
     }
 
-    internal static unsafe int khq(COAudioUtility* utility, uint nResult)
+    internal static unsafe int COAudioUtility_SetResult(COAudioUtility* utility, uint nResult)
     {
         *(uint*)((byte*)utility + 4) = nResult;
         // Stores the raw result and reports 1 for any non-zero value.
         return nResult != 0u ? 1 : 0;
     }
 
-    internal static unsafe int khr(CAlignmentBlock* block)
+    internal static unsafe int CAlignmentBlock_GetType(CAlignmentBlock* block)
     {
         return *(int*)((byte*)block + 44);
     }
 
-    internal static unsafe void khs(CAlignmentBlock* block, int nType)
+    internal static unsafe void CAlignmentBlock_SetType(CAlignmentBlock* block, int nType)
     {
         *(int*)((byte*)block + 44) = nType;
     }
@@ -99,7 +99,7 @@ internal partial class Module1
         return (CGraderBase*)((byte*)option + 40712);
     }
 
-    internal static unsafe void kij(CPerformer* performer, void* pParentDlg, CDC* pmemDC, CDC* pmemBackupDC, COWaveOut* pWaveOut, byte byType)
+    internal static unsafe void CPerformer_Init(CPerformer* performer, void* pParentDlg, CDC* pmemDC, CDC* pmemBackupDC, COWaveOut* pWaveOut, byte byType)
     {
         *(void**)((byte*)performer + 1356) = pParentDlg;
         *(CDC**)((byte*)performer + 84) = pmemDC;
@@ -108,7 +108,7 @@ internal partial class Module1
         *((byte*)performer + 1388) = byType;
     }
 
-    internal static unsafe void kik(CPerformer* performer, CDictionary* pDict, CPhonemeDB* pPhone, uint nFrameSampleNum)
+    internal static unsafe void CPerformer_SetDictionaryAndPhonemeDB(CPerformer* performer, CDictionary* pDict, CPhonemeDB* pPhone, uint nFrameSampleNum)
     {
         *(CDictionary**)((byte*)performer + 1332) = pDict;
         *(CPhonemeDB**)((byte*)performer + 1336) = pPhone;
@@ -140,16 +140,16 @@ internal partial class Module1
         *(uint*)((byte*)performer + 196) = *color;
     }
 
-    internal static unsafe int kis(CPerformer* performer, HBITMAP__* hWaveBitmap, HBITMAP__* hInformationBitmap)
+    internal static unsafe int CPerformer_SetBitmaps(CPerformer* performer, HBITMAP__* hWaveBitmap, HBITMAP__* hInformationBitmap)
     {
         *(HBITMAP__**)((byte*)performer + 104) = hWaveBitmap;
         *(HBITMAP__**)((byte*)performer + 108) = hInformationBitmap;
-        // Only stores the handles. They take effect in the DCs at the next kiu call, so set them
+        // Only stores the handles. They take effect in the DCs at the next CPerformer_SelectBitmaps call, so set them
         // first.
         return 1;
     }
 
-    internal static unsafe void kit(CPerformer* performer)
+    internal static unsafe void CPerformer_CreateDCs(CPerformer* performer)
     {
         HDC__** waveDC = (HDC__**)((byte*)performer + 1364);
         HDC__** informationDC = (HDC__**)((byte*)performer + 1368);
@@ -172,12 +172,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void kiu(CPerformer* performer)
+    internal static unsafe void CPerformer_SelectBitmaps(CPerformer* performer)
     {
         HDC__* waveDC = *(HDC__**)((byte*)performer + 1364);
         HDC__* informationDC = *(HDC__**)((byte*)performer + 1368);
-        // Keeps the objects these DCs held before, so kiv can put them back. Calling this twice
-        // without kiv in between overwrites the saved objects with the performer's own bitmaps.
+        // Keeps the objects these DCs held before, so CPerformer_RestoreBitmaps can put them back. Calling this twice
+        // without CPerformer_RestoreBitmaps in between overwrites the saved objects with the performer's own bitmaps.
         if (waveDC != null && informationDC != null)
         {
             *(void**)((byte*)performer + 1372) = SelectObject(waveDC, *(HBITMAP__**)((byte*)performer + 104));
@@ -185,7 +185,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void kiv(CPerformer* performer)
+    internal static unsafe void CPerformer_RestoreBitmaps(CPerformer* performer)
     {
         HDC__* waveDC = *(HDC__**)((byte*)performer + 1364);
         HDC__* informationDC = *(HDC__**)((byte*)performer + 1368);
@@ -211,7 +211,7 @@ internal partial class Module1
         *(int*)((byte*)performer + 16) = 0;
     }
 
-    internal static unsafe void kjw(CPerformer* performer, int nWaveStart, int nWaveEnd, int nXStart, int nXEnd)
+    internal static unsafe void CPerformer_SetRange(CPerformer* performer, int nWaveStart, int nWaveEnd, int nXStart, int nXEnd)
     {
         *(int*)((byte*)performer + 136) = nWaveStart;
         *(int*)((byte*)performer + 140) = nWaveEnd;
@@ -221,7 +221,7 @@ internal partial class Module1
         *(int*)((byte*)performer + 156) = nXEnd - nXStart;
     }
 
-    internal static unsafe void kjx(CPerformer* performer)
+    internal static unsafe void CPerformer_ClearRange(CPerformer* performer)
     {
         *(int*)((byte*)performer + 136) = -1;
         *(int*)((byte*)performer + 140) = -1;
@@ -239,7 +239,7 @@ internal partial class Module1
     /// is truncated twice toward zero. The value at 172 has to be non-zero for the result to mean
     /// anything.
     /// </summary>
-    internal static unsafe int kjz(CPerformer* performer, int nWaveSampleIndex)
+    internal static unsafe int CPerformer_SampleIndexToX(CPerformer* performer, int nWaveSampleIndex)
     {
         int sampleOffset = nWaveSampleIndex - *(int*)((byte*)performer + 164);
         int width = *(int*)((byte*)performer + 36) - *(int*)((byte*)performer + 28);
@@ -249,38 +249,38 @@ internal partial class Module1
         return (int)((double)(float)scaled / (double)(float)(*(int*)((byte*)performer + 172)));
     }
 
-    internal static unsafe void kkc(CPerformer* performer, int nTextOption)
+    internal static unsafe void CPerformer_SetTextOption(CPerformer* performer, int nTextOption)
     {
         int* options = (int*)((byte*)performer + 1360);
         *options = *options ^ (nTextOption ^ *options) & 0xF0;
     }
 
-    internal static unsafe void kkd(CPerformer* performer, int nPlayOption)
+    internal static unsafe void CPerformer_SetPlayOption(CPerformer* performer, int nPlayOption)
     {
-        // Same merge as kkc, limited to the low nibble 0x0F.
+        // Same merge as CPerformer_SetTextOption, limited to the low nibble 0x0F.
         int* options = (int*)((byte*)performer + 1360);
         *options = *options ^ (nPlayOption ^ *options) & 0x0F;
     }
 
-    internal static unsafe int kke(CPerformer* performer)
+    internal static unsafe int CPerformer_GetTextOption(CPerformer* performer)
     {
         // The result stays in place, not shifted, so compare it against values in the 0xF0
         // position.
         return *(int*)((byte*)performer + 1360) & 0xF0;
     }
 
-    internal static unsafe int kkf(CPerformer* performer)
+    internal static unsafe int CPerformer_GetPlayOption(CPerformer* performer)
     {
         return *(int*)((byte*)performer + 1360) & 0x0F;
     }
 
-    internal static unsafe void kkg(CPerformer* performer, int nRecordOption)
+    internal static unsafe void CPerformer_SetRecordOption(CPerformer* performer, int nRecordOption)
     {
         int* options = (int*)((byte*)performer + 1360);
         *options = *options ^ (nRecordOption ^ *options) & 0xF00;
     }
 
-    internal static unsafe int kkh(CPerformer* performer)
+    internal static unsafe int CPerformer_GetRecordOption(CPerformer* performer)
     {
         return *(int*)((byte*)performer + 1360) & 0xF00;
     }
@@ -296,22 +296,22 @@ internal partial class Module1
         return *(int*)((byte*)performer + 1360) & 0xF000;
     }
 
-    internal static unsafe void kkk(CPerformer* performer, int nOption)
+    internal static unsafe void CPerformer_SetOptions(CPerformer* performer, int nOption)
     {
         *(int*)((byte*)performer + 1360) = nOption;
     }
 
-    internal static unsafe int kkl(CPerformer* performer)
+    internal static unsafe int CPerformer_GetOptions(CPerformer* performer)
     {
         return *(int*)((byte*)performer + 1360);
     }
 
-    internal static unsafe void kkm(CPerformer* performer, ATL.bg* strName)
+    internal static unsafe void CPerformer_SetName(CPerformer* performer, ATL.bg* strName)
     {
         ppe((ATL.bg*)((byte*)performer + 24), strName);
     }
 
-    internal static unsafe void kko(CPerformer* performer, CLanguageOption* LanguageOption)
+    internal static unsafe void CPerformer_SetLanguageOption(CPerformer* performer, CLanguageOption* LanguageOption)
     {
         *(CLanguageOption**)((byte*)performer + 1328) = LanguageOption;
     }
@@ -331,7 +331,7 @@ internal partial class Module1
         *(int*)((byte*)performer + 16) = 0;
     }
 
-    internal static unsafe void klf(CStudentPerformer* student, uint dwMean)
+    internal static unsafe void CStudentPerformer_SetMean(CStudentPerformer* student, uint dwMean)
     {
         *(uint*)((byte*)student + 1400) = dwMean;
     }
@@ -341,7 +341,7 @@ internal partial class Module1
         return *(int*)((byte*)student + 1392);
     }
 
-    internal static unsafe void klm(CStudentPerformer* student, CTeacherPerformer* pTeacherPerformer)
+    internal static unsafe void CStudentPerformer_SetTeacherPerformer(CStudentPerformer* student, CTeacherPerformer* pTeacherPerformer)
     {
         *(CTeacherPerformer**)((byte*)student + 1408) = pTeacherPerformer;
     }
@@ -425,15 +425,15 @@ internal partial class Module1
         return *(int*)((byte*)student + 1696);
     }
 
-    internal static unsafe void kmi(CStudentPerformer* student, void* pParentDlg, CDC* pmemDC, CDC* pmemBackupDC, COWaveOut* pWaveOut, byte byType, CFont* fontPhoneme)
+    internal static unsafe void CStudentPerformer_Init(CStudentPerformer* student, void* pParentDlg, CDC* pmemDC, CDC* pmemBackupDC, COWaveOut* pWaveOut, byte byType, CFont* fontPhoneme)
     {
         // The student object is passed as a CPerformer, so the base fields share the same offsets.
         // The phoneme font is the only extra field set here.
-        kij((CPerformer*)student, pParentDlg, pmemDC, pmemBackupDC, pWaveOut, byType);
+        CPerformer_Init((CPerformer*)student, pParentDlg, pmemDC, pmemBackupDC, pWaveOut, byType);
         *(CFont**)((byte*)student + 1348) = fontPhoneme;
     }
 
-    internal static unsafe void kml(CStudentPerformer* student, ATL.bg* strSaveDirectory)
+    internal static unsafe void CStudentPerformer_SetSaveDirectory(CStudentPerformer* student, ATL.bg* strSaveDirectory)
     {
         ppe((ATL.bg*)((byte*)student + 1404), strSaveDirectory);
     }
@@ -441,7 +441,7 @@ internal partial class Module1
     /// <returns>
     /// The first '|' in the string, or its terminating zero when there is none.
     /// </returns>
-    internal static unsafe sbyte* kms(sbyte* szIn)
+    internal static unsafe sbyte* FindDelimiter(sbyte* szIn)
     {
         // Steps by whole multibyte characters through _mbsinc, so a trail byte that equals '|' is
         // not taken as a delimiter.
@@ -458,7 +458,7 @@ internal partial class Module1
     /// false when only szOut is null.
     /// </returns>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kmt(sbyte* szIn, sbyte* szOut)
+    internal static unsafe bool RemoveDelimitedSections(sbyte* szIn, sbyte* szOut)
     {
         if (szIn == null)
         {
@@ -508,7 +508,7 @@ internal partial class Module1
     }
 
     /// <returns>The grader base corresponding to the current part type.</returns>
-    internal static unsafe CGraderBase* kmu(CStudentPerformer* student)
+    internal static unsafe CGraderBase* CStudentPerformer_GetGrader(CStudentPerformer* student)
     {
         // Part types 1 and 2 map to the same grader at offset 3432. Type 0 and any unknown type
         // map to the grader at 168.
@@ -533,7 +533,7 @@ internal partial class Module1
         return (CGraderBase*)(languageOption + 168);
     }
 
-    internal static unsafe int jwa(CDC* dc, tagRECT* lpRect)
+    internal static unsafe int CDC_Rectangle(CDC* dc, tagRECT* lpRect)
     {
         // The RECT fields are read in order left, top, right, bottom. The shape is outlined with
         // the current pen and filled with the current brush.
@@ -545,48 +545,48 @@ internal partial class Module1
             *(int*)((byte*)lpRect + 12));
     }
 
-    internal static unsafe int kmv(CRgn* region, tagRECT* lpRect)
+    internal static unsafe int CRgn_CreateRectRgnIndirect(CRgn* region, tagRECT* lpRect)
     {
         // If region creation fails, the null handle is still passed to pov.
         return pov((CGdiObject*)region, (void*)CreateRectRgnIndirect(lpRect));
     }
 
-    internal static unsafe void knb(CSystemProfile* profile, ATL.bg* strSessionID)
+    internal static unsafe void CSystemProfile_SetSessionID(CSystemProfile* profile, ATL.bg* strSessionID)
     {
         ppe((ATL.bg*)((byte*)profile + 4), strSessionID);
         *(int*)((byte*)profile + 48) = 1;
     }
 
-    internal static unsafe void knd(CSystemProfile* profile, int nSessionControlTimeInterval)
+    internal static unsafe void CSystemProfile_SetSessionControlTimeInterval(CSystemProfile* profile, int nSessionControlTimeInterval)
     {
         *(int*)((byte*)profile + 12) = nSessionControlTimeInterval;
     }
 
-    internal static unsafe int kne(CSystemProfile* profile)
+    internal static unsafe int CSystemProfile_GetSessionControlTimeInterval(CSystemProfile* profile)
     {
         return *(int*)((byte*)profile + 12);
     }
 
     /// <summary>
-    /// nIndex is not checked. Indices 0..7 fall in the block that knj clears. Index 8 lands on
-    /// offset 48, the session flag that knb sets.
+    /// nIndex is not checked. Indices 0..7 fall in the block that CSystemProfile_ClearFlags clears. Index 8 lands on
+    /// offset 48, the session flag that CSystemProfile_SetSessionID sets.
     /// </summary>
-    internal static unsafe void knf(CSystemProfile* profile, int nIndex, int bValue)
+    internal static unsafe void CSystemProfile_SetFlag(CSystemProfile* profile, int nIndex, int bValue)
     {
         ((int*)((byte*)profile + 16))[nIndex] = bValue;
     }
 
-    internal static unsafe int kng(CSystemProfile* profile, int nIndex)
+    internal static unsafe int CSystemProfile_GetFlag(CSystemProfile* profile, int nIndex)
     {
         return ((int*)((byte*)profile + 16))[nIndex];
     }
 
-    internal static unsafe void knh(CSystemProfile* profile, ATL.bg* strWebServiceURL)
+    internal static unsafe void CSystemProfile_SetWebServiceURL(CSystemProfile* profile, ATL.bg* strWebServiceURL)
     {
         ppe((ATL.bg*)((byte*)profile + 8), strWebServiceURL);
     }
 
-    internal static unsafe void knj(CSystemProfile* profile)
+    internal static unsafe void CSystemProfile_ClearFlags(CSystemProfile* profile)
     {
         *(int*)((byte*)profile + 16) = 0;
         *(int*)((byte*)profile + 20) = 0;
@@ -599,13 +599,13 @@ internal partial class Module1
         *(int*)((byte*)profile + 48) = 0;
     }
 
-    internal static unsafe int knk(CSystemProfile* profile)
+    internal static unsafe int CSystemProfile_HasSessionID(CSystemProfile* profile)
     {
         return *(int*)((byte*)profile + 48);
     }
 
     /// <returns>The assigned-to object.</returns>
-    internal static unsafe CTeacherInfo* kno(CTeacherInfo* info, CTeacherInfo* Copy)
+    internal static unsafe CTeacherInfo* CTeacherInfo_Assign(CTeacherInfo* info, CTeacherInfo* Copy)
     {
         // Self-assignment returns early, so a string is never copied onto itself.
         if (Copy == info)
@@ -617,7 +617,7 @@ internal partial class Module1
         return info;
     }
 
-    internal static unsafe int knp(CTeacherInfo* info, CTeacherInfo* Compare)
+    internal static unsafe int CTeacherInfo_Equals(CTeacherInfo* info, CTeacherInfo* Compare)
     {
         if (Compare == info)
         {
@@ -632,12 +632,12 @@ internal partial class Module1
         return pqa((ATL.bg*)((byte*)info + 8), ppc((ATL.df*)((byte*)Compare + 8))) == 0 ? 1 : 0;
     }
 
-    internal static unsafe void knq(CTeacherInfo* info, ATL.bg* strTeacherName)
+    internal static unsafe void CTeacherInfo_SetTeacherName(CTeacherInfo* info, ATL.bg* strTeacherName)
     {
         ppe((ATL.bg*)((byte*)info + 4), strTeacherName);
     }
 
-    internal static unsafe void knr(CTeacherInfo* info, ATL.bg* strTeacherID)
+    internal static unsafe void CTeacherInfo_SetTeacherID(CTeacherInfo* info, ATL.bg* strTeacherID)
     {
         ppe((ATL.bg*)((byte*)info + 8), strTeacherID);
     }
@@ -647,78 +647,78 @@ internal partial class Module1
         return *(int*)((byte*)profile + 8);
     }
 
-    internal static unsafe void koa(CTeacherProfile* profile, ATL.bg* strTeacherURLTemplet)
+    internal static unsafe void CTeacherProfile_SetTeacherURLTemplet(CTeacherProfile* profile, ATL.bg* strTeacherURLTemplet)
     {
         ppe((ATL.bg*)((byte*)profile + 32), strTeacherURLTemplet);
     }
 
-    internal static unsafe void koc(CTeacherProfile* profile, int nType)
+    internal static unsafe void CTeacherProfile_SetType(CTeacherProfile* profile, int nType)
     {
         *(int*)((byte*)profile + 36) = nType;
     }
 
-    internal static unsafe int kod(CTeacherProfile* profile)
+    internal static unsafe int CTeacherProfile_GetType(CTeacherProfile* profile)
     {
         return *(int*)((byte*)profile + 36);
     }
 
-    internal static unsafe void koe(CTeacherProfile* profile, int nTimes)
+    internal static unsafe void CTeacherProfile_SetTimes(CTeacherProfile* profile, int nTimes)
     {
         *(int*)((byte*)profile + 44) = nTimes;
     }
 
-    internal static unsafe int kof(CTeacherProfile* profile)
+    internal static unsafe int CTeacherProfile_HasTimesLeft(CTeacherProfile* profile)
     {
         // Reports whether any count remains. Only positive values count.
         return *(int*)((byte*)profile + 44) > 0 ? 1 : 0;
     }
 
-    internal static unsafe void kog(CTeacherProfile* profile)
+    internal static unsafe void CTeacherProfile_DecrementTimes(CTeacherProfile* profile)
     {
         *(int*)((byte*)profile + 44) -= 1;
     }
 
-    internal static unsafe void koh(CTeacherProfile* profile, ATL.bg* strURL)
+    internal static unsafe void CTeacherProfile_SetURL(CTeacherProfile* profile, ATL.bg* strURL)
     {
         ppe((ATL.bg*)((byte*)profile + 40), strURL);
     }
 
-    internal static unsafe void kok(CTeacherProfile* profile, CComboBox* pCombo)
+    internal static unsafe void CTeacherProfile_SetComboBox(CTeacherProfile* profile, CComboBox* pCombo)
     {
         *(CComboBox**)((byte*)profile + 28) = pCombo;
     }
 
-    internal static unsafe void koo(CStudentProfile* profile, ATL.bg* strAccountID)
+    internal static unsafe void CStudentProfile_SetAccountID(CStudentProfile* profile, ATL.bg* strAccountID)
     {
         ppe((ATL.bg*)profile, strAccountID);
     }
 
-    internal static unsafe void koq(CStudentProfile* profile, ATL.bg* strUserName)
+    internal static unsafe void CStudentProfile_SetUserName(CStudentProfile* profile, ATL.bg* strUserName)
     {
         ppe((ATL.bg*)((byte*)profile + 4), strUserName);
     }
 
-    internal static unsafe void kos(CStudentProfile* profile, ATL.bg* strNickName)
+    internal static unsafe void CStudentProfile_SetNickName(CStudentProfile* profile, ATL.bg* strNickName)
     {
         ppe((ATL.bg*)((byte*)profile + 8), strNickName);
     }
 
-    internal static unsafe void kou(CStudentProfile* profile, int nTimes)
+    internal static unsafe void CStudentProfile_SetTimes(CStudentProfile* profile, int nTimes)
     {
         *(int*)((byte*)profile + 12) = nTimes;
     }
 
-    internal static unsafe int kov(CStudentProfile* profile)
+    internal static unsafe int CStudentProfile_GetTimes(CStudentProfile* profile)
     {
         return *(int*)((byte*)profile + 12);
     }
 
-    internal static unsafe int kow(CStudentProfile* profile)
+    internal static unsafe int CStudentProfile_HasTimesLeft(CStudentProfile* profile)
     {
         return *(int*)((byte*)profile + 12) > 0 ? 1 : 0;
     }
 
-    internal static unsafe void kox(CStudentProfile* profile)
+    internal static unsafe void CStudentProfile_DecrementTimes(CStudentProfile* profile)
     {
         *(int*)((byte*)profile + 12) -= 1;
     }
@@ -728,20 +728,20 @@ internal partial class Module1
         *(int*)((byte*)profile + 12) = 999;
     }
 
-    internal static unsafe void koz(CComboBox* combo)
+    internal static unsafe void CComboBox_ResetContent(CComboBox* combo)
     {
         const uint CB_RESETCONTENT = 0x014B;
         SendMessageA(*(HWND__**)((byte*)combo + 32), CB_RESETCONTENT, 0u, 0);
     }
 
-    internal static unsafe int kpa(CComboBox* combo, int nSelect)
+    internal static unsafe int CComboBox_SetCurSel(CComboBox* combo, int nSelect)
     {
         const uint CB_SETCURSEL = 0x014E;
         // Passing -1 clears the selection. An index out of range returns CB_ERR.
         return SendMessageA(*(HWND__**)((byte*)combo + 32), CB_SETCURSEL, (uint)nSelect, 0);
     }
 
-    internal static unsafe int kpb(CComboBox* combo, int nIndex, sbyte* lpszString)
+    internal static unsafe int CComboBox_InsertString(CComboBox* combo, int nIndex, sbyte* lpszString)
     {
         const uint CB_INSERTSTRING = 0x014A;
         // Passing -1 appends at the end. The list is not re-sorted. The return value is the new
@@ -749,7 +749,7 @@ internal partial class Module1
         return SendMessageA(*(HWND__**)((byte*)combo + 32), CB_INSERTSTRING, (uint)nIndex, (int)lpszString);
     }
 
-    internal static unsafe void kqq(CStudentProfile* profile, int bRequied)
+    internal static unsafe void CStudentProfile_SetRequired(CStudentProfile* profile, int bRequied)
     {
         *(int*)((byte*)profile + 16) = bRequied;
     }
@@ -759,7 +759,7 @@ internal partial class Module1
         *(int*)((byte*)profile + 20) = bFlag;
     }
 
-    internal static unsafe void kqs(ORALCONTEST* contest)
+    internal static unsafe void ORALCONTEST_Destruct(ORALCONTEST* contest)
     {
         // The pointer is nulled after ppq so a later call will not pass the same pointer again.
         ppq(*(void**)contest);
@@ -767,35 +767,35 @@ internal partial class Module1
     }
 
     /// <returns>The given object.</returns>
-    internal static unsafe void* kqx(CAutoUpdateInfo* updateInfo, uint flags)
+    internal static unsafe void* CAutoUpdateInfo_DeletingDestructor(CAutoUpdateInfo* updateInfo, uint flags)
     {
         // kqu always runs. The memory itself is freed only when bit 0 of flags is set, and then
         // the returned pointer must not be used.
         kqu(updateInfo);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)updateInfo);
+            delete(updateInfo);
         }
-        return (void*)updateInfo;
+        return updateInfo;
     }
 
-    internal static unsafe void kqy(CRequestAction* action, ATL.bg* strActionName)
+    internal static unsafe void CRequestAction_SetActionName(CRequestAction* action, ATL.bg* strActionName)
     {
         ppe((ATL.bg*)action, strActionName);
     }
 
-    internal static unsafe void kra(CRequestAction* action, void* pActionParameter)
+    internal static unsafe void CRequestAction_SetActionParameter(CRequestAction* action, void* pActionParameter)
     {
         *(void**)((byte*)action + 4) = pActionParameter;
     }
 
-    internal static unsafe void* krb(CRequestAction* action)
+    internal static unsafe void* CRequestAction_GetActionParameter(CRequestAction* action)
     {
         return *(void**)((byte*)action + 4);
     }
 
     /// <returns>The given object.</returns>
-    internal static unsafe CRequestActionArray* krc(CRequestActionArray* array)
+    internal static unsafe CRequestActionArray* CRequestActionArray_Construct(CRequestActionArray* array)
     {
         *(int*)array = 0;
         *(void**)((byte*)array + 4) = null;
@@ -808,24 +808,24 @@ internal partial class Module1
         return *(int*)array;
     }
 
-    internal static unsafe void kri(CRequestActionArray* array, ATL.bg* strActionName, void* pActionParameter)
+    internal static unsafe void CRequestActionArray_Add(CRequestActionArray* array, ATL.bg* strActionName, void* pActionParameter)
     {
         // Each slot is 8 bytes, with the name at 0 and the parameter at 4. The next-slot index 3
         // gives byte offset 24. Nothing checks the index against the buffer's size.
         CRequestAction* slot = (CRequestAction*)(*(byte**)((byte*)array + 4) + *(int*)((byte*)array + 8) * 8);
-        kqy(slot, strActionName);
-        kra(slot, pActionParameter);
+        CRequestAction_SetActionName(slot, strActionName);
+        CRequestAction_SetActionParameter(slot, pActionParameter);
         *(int*)((byte*)array + 8) += 1;
     }
 
-    internal static unsafe void* krk(CRequestActionArray* array, int nIndex)
+    internal static unsafe void* CRequestActionArray_GetActionParameter(CRequestActionArray* array, int nIndex)
     {
         // nIndex is not checked against either counter.
-        return krb((CRequestAction*)(*(byte**)((byte*)array + 4) + nIndex * 8));
+        return CRequestAction_GetActionParameter((CRequestAction*)(*(byte**)((byte*)array + 4) + nIndex * 8));
     }
 
     /// <returns>The assigned-to object.</returns>
-    internal static unsafe CWebAction* kro(CWebAction* webAction, CWebAction* Copy)
+    internal static unsafe CWebAction* CWebAction_Assign(CWebAction* webAction, CWebAction* Copy)
     {
         if (webAction == Copy)
         {
@@ -839,94 +839,94 @@ internal partial class Module1
         return webAction;
     }
 
-    internal static unsafe void krp(CWebAction* webAction, int nOrder)
+    internal static unsafe void CWebAction_SetOrder(CWebAction* webAction, int nOrder)
     {
         *(int*)((byte*)webAction + 4) = nOrder;
     }
 
-    internal static unsafe int krq(CWebAction* webAction)
+    internal static unsafe int CWebAction_GetOrder(CWebAction* webAction)
     {
         return *(int*)((byte*)webAction + 4);
     }
 
-    internal static unsafe void krr(CWebAction* webAction, ATL.bg* strActionName)
+    internal static unsafe void CWebAction_SetActionName(CWebAction* webAction, ATL.bg* strActionName)
     {
         ppe((ATL.bg*)((byte*)webAction + 8), strActionName);
     }
 
-    internal static unsafe void krt(CWebAction* webAction, ATL.bg* strAutoData)
+    internal static unsafe void CWebAction_SetAutoData(CWebAction* webAction, ATL.bg* strAutoData)
     {
         ppe((ATL.bg*)((byte*)webAction + 12), strAutoData);
     }
 
-    internal static unsafe void krv(CWebAction* webAction, ATL.bg* strClientData)
+    internal static unsafe void CWebAction_SetClientData(CWebAction* webAction, ATL.bg* strClientData)
     {
         ppe((ATL.bg*)((byte*)webAction + 16), strClientData);
     }
 
-    internal static unsafe void krx(CWebAction* webAction, ATL.bg* strWebServiceURL)
+    internal static unsafe void CWebAction_SetWebServiceURL(CWebAction* webAction, ATL.bg* strWebServiceURL)
     {
         ppe((ATL.bg*)((byte*)webAction + 20), strWebServiceURL);
     }
 
-    internal static unsafe void ksb(CClientAction* clientAction, ATL.bg* strActionName)
+    internal static unsafe void CClientAction_SetActionName(CClientAction* clientAction, ATL.bg* strActionName)
     {
         ppe((ATL.bg*)clientAction, strActionName);
     }
 
     /// <returns>Always TRUE.</returns>
-    internal static unsafe int ksm(CWebManager* manager, CWebAction* webAction)
+    internal static unsafe int CWebManager_AddWebAction(CWebManager* manager, CWebAction* webAction)
     {
-        // The list at offset 56 has to be set through ksn first. The return value does not reflect
+        // The list at offset 56 has to be set through CWebManager_SetWebActionList first. The return value does not reflect
         // what kvt did.
         kvt(*(je**)((byte*)manager + 56), webAction);
         return 1;
     }
 
-    internal static unsafe void ksn(CWebManager* manager, je* pWebActionList)
+    internal static unsafe void CWebManager_SetWebActionList(CWebManager* manager, je* pWebActionList)
     {
         *(je**)((byte*)manager + 56) = pWebActionList;
     }
 
-    internal static unsafe void kso(CWebManager* manager, CTeacherProfile* pTeacherProfile)
+    internal static unsafe void CWebManager_SetTeacherProfile(CWebManager* manager, CTeacherProfile* pTeacherProfile)
     {
         *(CTeacherProfile**)((byte*)manager + 48) = pTeacherProfile;
     }
 
-    internal static unsafe void ksp(CWebManager* manager, CStudentProfile* pStudentProfile)
+    internal static unsafe void CWebManager_SetStudentProfile(CWebManager* manager, CStudentProfile* pStudentProfile)
     {
         *(CStudentProfile**)((byte*)manager + 52) = pStudentProfile;
     }
 
-    internal static unsafe void ksq(CWebManager* manager, CSystemProfile* pSystemProfile)
+    internal static unsafe void CWebManager_SetSystemProfile(CWebManager* manager, CSystemProfile* pSystemProfile)
     {
         *(CSystemProfile**)((byte*)manager + 44) = pSystemProfile;
     }
 
-    internal static unsafe void ksr(CWebManager* manager, jf* pClientActionList)
+    internal static unsafe void CWebManager_SetClientActionList(CWebManager* manager, jf* pClientActionList)
     {
         *(jf**)((byte*)manager + 60) = pClientActionList;
     }
 
-    internal static unsafe void kss(CWebManager* manager, CRequestActionArray* pRequestActionArray)
+    internal static unsafe void CWebManager_SetRequestActionArray(CWebManager* manager, CRequestActionArray* pRequestActionArray)
     {
         *(CRequestActionArray**)((byte*)manager + 64) = pRequestActionArray;
     }
 
-    internal static unsafe void* ksu(ORALCONTEST* contest, uint flags)
+    internal static unsafe void* ORALCONTEST_DeletingDestructor(ORALCONTEST* contest, uint flags)
     {
-        // Same pattern as kqx: the contained pointer is released and nulled, and the object is
+        // Same pattern as CAutoUpdateInfo_DeletingDestructor: the contained pointer is released and nulled, and the object is
         // freed only when bit 0 of flags is set.
         ppq(*(void**)contest);
         *(void**)contest = null;
         if ((flags & 1u) != 0u)
         {
-            delete((void*)contest);
+            delete(contest);
         }
-        return (void*)contest;
+        return contest;
     }
 
-    internal static unsafe rk* ktj(rk* smartPtr, int @null)
+    internal static unsafe rk* rk_Construct(rk* smartPtr, int @null)
     {
         *(void**)smartPtr = null;
         if (@null != 0)
@@ -936,7 +936,7 @@ internal partial class Module1
         return smartPtr;
     }
 
-    internal static unsafe MSXML2.IXMLDOMNode* ktl(rk* smartPtr)
+    internal static unsafe MSXML2.IXMLDOMNode* rk_Dereference(rk* smartPtr)
     {
         MSXML2.IXMLDOMNode* node = *(MSXML2.IXMLDOMNode**)smartPtr;
         // Raises a COM error through _com_issue_error instead of returning null, so callers need
@@ -949,13 +949,13 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ktm(rk* smartPtr)
+    internal static unsafe bool rk_IsNotNull(rk* smartPtr)
     {
         // True when an interface pointer is held.
         return *(void**)smartPtr != null;
     }
 
-    internal static unsafe rj* ktn(rj* smartPtr, int @null)
+    internal static unsafe rj* rj_Construct(rj* smartPtr, int @null)
     {
         *(void**)smartPtr = null;
         if (@null != 0)
@@ -965,7 +965,7 @@ internal partial class Module1
         return smartPtr;
     }
 
-    internal static unsafe MSXML2.IXMLDOMNodeList* ktp(rj* smartPtr)
+    internal static unsafe MSXML2.IXMLDOMNodeList* rj_Dereference(rj* smartPtr)
     {
         MSXML2.IXMLDOMNodeList* nodeList = *(MSXML2.IXMLDOMNodeList**)smartPtr;
         if (nodeList == null)
@@ -976,12 +976,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ktq(rj* smartPtr)
+    internal static unsafe bool rj_IsNotNull(rj* smartPtr)
     {
         return *(void**)smartPtr != null;
     }
 
-    internal static unsafe ri* ktr(ri* smartPtr, int @null)
+    internal static unsafe ri* ri_Construct(ri* smartPtr, int @null)
     {
         *(void**)smartPtr = null;
         if (@null != 0)
@@ -991,7 +991,7 @@ internal partial class Module1
         return smartPtr;
     }
 
-    internal static unsafe MSXML2.IXMLDOMDocument* ktt(ri* smartPtr)
+    internal static unsafe MSXML2.IXMLDOMDocument* ri_Dereference(ri* smartPtr)
     {
         MSXML2.IXMLDOMDocument* document = *(MSXML2.IXMLDOMDocument**)smartPtr;
         if (document == null)
@@ -1002,12 +1002,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ktu(ri* smartPtr)
+    internal static unsafe bool ri_IsNotNull(ri* smartPtr)
     {
         return *(void**)smartPtr != null;
     }
 
-    internal static unsafe rl* ktv(rl* smartPtr, int @null)
+    internal static unsafe rl* rl_Construct(rl* smartPtr, int @null)
     {
         *(void**)smartPtr = null;
         if (@null != 0)
@@ -1017,7 +1017,7 @@ internal partial class Module1
         return smartPtr;
     }
 
-    internal static unsafe MSXML2.IXMLDOMElement* ktx(rl* smartPtr)
+    internal static unsafe MSXML2.IXMLDOMElement* rl_Dereference(rl* smartPtr)
     {
         MSXML2.IXMLDOMElement* element = *(MSXML2.IXMLDOMElement**)smartPtr;
         if (element == null)
@@ -1028,18 +1028,18 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kty(rl* smartPtr)
+    internal static unsafe bool rl_IsNotNull(rl* smartPtr)
     {
         return *(void**)smartPtr != null;
     }
 
-    internal static unsafe rm* ktz(rm* smartPtr)
+    internal static unsafe rm* rm_Construct(rm* smartPtr)
     {
         *(void**)smartPtr = null;
         return smartPtr;
     }
 
-    internal static unsafe MSXML2.IXMLDOMParseError* kub(rm* smartPtr)
+    internal static unsafe MSXML2.IXMLDOMParseError* rm_Dereference(rm* smartPtr)
     {
         MSXML2.IXMLDOMParseError* parseError = *(MSXML2.IXMLDOMParseError**)smartPtr;
         if (parseError == null)
@@ -1050,7 +1050,7 @@ internal partial class Module1
     }
 
     /// <returns>The number of elements in this vector.</returns>
-    internal static unsafe uint kuc(std.rn* vector)
+    internal static unsafe uint rn_GetSize(std.rn* vector)
     {
         // The byte distance between the end and start pointers, divided by 4 because each element
         // is a 4-byte pointer. For example, 40 bytes gives 10.
@@ -1058,17 +1058,17 @@ internal partial class Module1
     }
 
     /// <returns>The address of the element at the given position.</returns>
-    internal static unsafe ORALCONTEST** kud(std.rn* vector, uint _Pos)
+    internal static unsafe ORALCONTEST** rn_GetAt(std.rn* vector, uint _Pos)
     {
         // An out-of-range position goes to the CRT invalid-parameter handler.
-        if (_Pos >= kuc(vector))
+        if (_Pos >= rn_GetSize(vector))
         {
             _invalid_parameter_noinfo();
         }
         return *(ORALCONTEST***)((byte*)vector + 12) + _Pos;
     }
 
-    internal static unsafe ro* kuf(ro* smartPtr, int @null)
+    internal static unsafe ro* ro_Construct(ro* smartPtr, int @null)
     {
         *(void**)smartPtr = null;
         if (@null != 0)
@@ -1078,7 +1078,7 @@ internal partial class Module1
         return smartPtr;
     }
 
-    internal static unsafe SHDocVw.IWebBrowser2* kuh(ro* smartPtr)
+    internal static unsafe SHDocVw.IWebBrowser2* ro_Dereference(ro* smartPtr)
     {
         SHDocVw.IWebBrowser2* browser = *(SHDocVw.IWebBrowser2**)smartPtr;
         if (browser == null)
@@ -1088,7 +1088,7 @@ internal partial class Module1
         return browser;
     }
 
-    internal static unsafe rp* kui(rp* smartPtr, int @null)
+    internal static unsafe rp* rp_Construct(rp* smartPtr, int @null)
     {
         *(void**)smartPtr = null;
         if (@null != 0)
@@ -1098,7 +1098,7 @@ internal partial class Module1
         return smartPtr;
     }
 
-    internal static unsafe MSHTML.IHTMLDocument3* kuk(rp* smartPtr)
+    internal static unsafe MSHTML.IHTMLDocument3* rp_Dereference(rp* smartPtr)
     {
         MSHTML.IHTMLDocument3* document = *(MSHTML.IHTMLDocument3**)smartPtr;
         if (document == null)
@@ -1109,12 +1109,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kul(rp* smartPtr)
+    internal static unsafe bool rp_IsNotNull(rp* smartPtr)
     {
         return *(void**)smartPtr != null;
     }
 
-    internal static unsafe rq* kum(rq* smartPtr, int @null)
+    internal static unsafe rq* rq_Construct(rq* smartPtr, int @null)
     {
         *(void**)smartPtr = null;
         if (@null != 0)
@@ -1124,7 +1124,7 @@ internal partial class Module1
         return smartPtr;
     }
 
-    internal static unsafe MSHTML.IHTMLElement* kup(rq* smartPtr)
+    internal static unsafe MSHTML.IHTMLElement* rq_Dereference(rq* smartPtr)
     {
         MSHTML.IHTMLElement* element = *(MSHTML.IHTMLElement**)smartPtr;
         if (element == null)
@@ -1135,12 +1135,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kuq(rq* smartPtr)
+    internal static unsafe bool rq_IsNotNull(rq* smartPtr)
     {
         return *(void**)smartPtr != null;
     }
 
-    internal static unsafe rr* kur(rr* smartPtr, int @null)
+    internal static unsafe rr* rr_Construct(rr* smartPtr, int @null)
     {
         *(void**)smartPtr = null;
         if (@null != 0)
@@ -1150,7 +1150,7 @@ internal partial class Module1
         return smartPtr;
     }
 
-    internal static unsafe MSXML2.IXMLHTTPRequest* kut(rr* smartPtr)
+    internal static unsafe MSXML2.IXMLHTTPRequest* rr_Dereference(rr* smartPtr)
     {
         MSXML2.IXMLHTTPRequest* request = *(MSXML2.IXMLHTTPRequest**)smartPtr;
         if (request == null)
