@@ -5,10 +5,9 @@ namespace LegacyApp1
 {
 	internal partial class Module1
 	{
-		internal static unsafe void ljt(CStringArray* self, int nIndex, ATL.bg* newElement)
+		internal static unsafe void CStringArray_SetAt(CStringArray* self, int nIndex, ATL.bg* newElement)
 		{
-			bool flag = nIndex >= 0 && nIndex < *(int*)((IntPtr*)((byte*)self + 8L));
-			if (flag)
+			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
 				Module1.ppe(nIndex * 4 + *(int*)((IntPtr*)((byte*)self + 4L)), newElement);
 			}
@@ -21,31 +20,31 @@ namespace LegacyApp1
 		/// <summary>
 		/// Add returns the index the new element received, which is the count before it was added.
 		/// </summary>
-		internal static unsafe int lju(CStringArray* self, sbyte* newElement)
+		internal static unsafe int CStringArray_Add(CStringArray* self, sbyte* newElement)
 		{
 			int num = *(int*)((IntPtr*)((byte*)self + 8L));
 			Module1.qbp(self, num, newElement);
 			return num;
 		}
 
-		internal static unsafe int lju(CStringArray* self, ATL.bg* newElement)
+		internal static unsafe int CStringArray_Add(CStringArray* self, ATL.bg* newElement)
 		{
 			int num = *(int*)((IntPtr*)((byte*)self + 8L));
 			Module1.qbp(self, num, newElement);
 			return num;
 		}
 
-		internal static unsafe void ljv(CStringArray* self)
+		internal static unsafe void CStringArray_RemoveAll(CStringArray* self)
 		{
 			Module1.qbq(self, 0, -1);
 		}
 
-		internal static unsafe int ljx(CUIntArray* self)
+		internal static unsafe int CUIntArray_GetSize(CUIntArray* self)
 		{
 			return *(int*)((IntPtr*)((byte*)self + 8L));
 		}
 
-		internal static unsafe int ljy(CUIntArray* self, uint newElement)
+		internal static unsafe int CUIntArray_Add(CUIntArray* self, uint newElement)
 		{
 			int num = *(int*)((IntPtr*)((byte*)self + 8L));
 			Module1.qbv(self, num, newElement);
@@ -91,7 +90,7 @@ namespace LegacyApp1
 			return Module1.MoveFileA(lpExistingFileName, lpNewFileName);
 		}
 
-		internal static unsafe long lkx(long* _Time)
+		internal static unsafe long GetTime(long* _Time)
 		{
 			return Module1._time64(_Time);
 		}
@@ -99,7 +98,7 @@ namespace LegacyApp1
 		/// <summary>
 		/// The node is the head pointer, so the iterator produced here is the end position.
 		/// </summary>
-		internal static unsafe std.ud.iterator* llk(std.ud* self, std.ud.iterator* result)
+		internal static unsafe std.ud.iterator* ud_End(std.ud* self, std.ud.iterator* result)
 		{
 			*(int*)((IntPtr*)((byte*)result + 4L)) = *(int*)((IntPtr*)((byte*)self + 24L));
 			*(int*)result = *(int*)self;
@@ -111,7 +110,7 @@ namespace LegacyApp1
 			return (uint)(*(int*)((IntPtr*)((byte*)self + 28L)));
 		}
 
-		internal static unsafe std.ud.iterator* llp(std.ud.iterator* self)
+		internal static unsafe std.ud.iterator* ud_iterator_Construct(std.ud.iterator* self)
 		{
 			*(int*)self = 0;
 			*(int*)((IntPtr*)((byte*)self + 4L)) = 0;
@@ -119,7 +118,7 @@ namespace LegacyApp1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal static unsafe bool lls(std.ud.const_iterator* self, std.ud.const_iterator* _Right)
+		internal static unsafe bool ud_const_iterator_NotEquals(std.ud.const_iterator* self, std.ud.const_iterator* _Right)
 		{
 			uint num = (uint)(*(int*)self);
 			byte b;
@@ -134,50 +133,49 @@ namespace LegacyApp1
 			// Comparing iterators requires a non-null owner that is the same for both. Otherwise
 			// the invalid-parameter handler runs. This overload returns true when the nodes
 			// differ.
-			bool flag = b == 0 || ((int)num == *(int*)_Right ? 1 : 0) == 0;
-			if (flag)
+			if (b == 0 || ((int)num == *(int*)_Right ? 1 : 0) == 0)
 			{
 				Module1._invalid_parameter_noinfo();
 			}
 			return (*(int*)((IntPtr*)((byte*)self + 4L)) == *(int*)((IntPtr*)((byte*)_Right + 4L)) ? 1 : 0) == 0;
 		}
 
-		internal static unsafe void llt(std.uh* self)
+		internal static unsafe void uh_Destruct(std.uh* self)
 		{
 			Module1.delete((void*)(*(int*)self));
 		}
 
-		internal static unsafe void llu(std.ui* self)
+		internal static unsafe void ui_Destruct(std.ui* self)
 		{
 			Module1.delete((void*)(*(int*)self));
 		}
 
-		internal static unsafe void llv(std.uj* self)
+		internal static unsafe void uj_Destruct(std.uj* self)
 		{
 			Module1.delete((void*)(*(int*)self));
 		}
 
-		internal static unsafe void llw(std.uk* self)
+		internal static unsafe void uk_Destruct(std.uk* self)
 		{
 			Module1.delete((void*)(*(int*)self));
 		}
 
-		internal static unsafe sbyte* llx(std.uj._Node* _Pnode)
+		internal static unsafe sbyte* uj_Node_Isnil(std.uj._Node* _Pnode)
 		{
 			return (sbyte*)((byte*)_Pnode + 17L);
 		}
 
-		internal static unsafe int* lly(std.uj._Node* _Pnode)
+		internal static unsafe int* uj_Node_Key(std.uj._Node* _Pnode)
 		{
 			return (int*)_Pnode + 3;
 		}
 
-		internal static unsafe std.uj._Node** llz(std.uj._Node* _Pnode)
+		internal static unsafe std.uj._Node** uj_Node_Left(std.uj._Node* _Pnode)
 		{
 			return (std.uj._Node**)_Pnode;
 		}
 
-		internal static unsafe std.uj._Node** lma(std.uj._Node* _Pnode)
+		internal static unsafe std.uj._Node** uj_Node_Right(std.uj._Node* _Pnode)
 		{
 			return (std.uj._Node**)((byte*)_Pnode + 8L);
 		}
@@ -194,15 +192,14 @@ namespace LegacyApp1
 		/// Recursion depth follows the right links only. It stops at a node whose byte at +17 is
 		/// nonzero, which is the head sentinel, so the head itself is never freed.
 		/// </summary>
-		internal static unsafe void lmd(std.ud* self, std.uj._Node* _Rootnode)
+		internal static unsafe void ud_EraseSubtree(std.ud* self, std.uj._Node* _Rootnode)
 		{
 			std.uj._Node* pnode = _Rootnode;
-			bool flag = *(sbyte*)((byte*)_Rootnode + 17L) == 0;
-			if (flag)
+			if (*(sbyte*)((byte*)_Rootnode + 17L) == 0)
 			{
 				do
 				{
-					Module1.lmd(self, (std.uj._Node*)(*(int*)((byte*)pnode + 8L)));
+					Module1.ud_EraseSubtree(self, (std.uj._Node*)(*(int*)((byte*)pnode + 8L)));
 					pnode = (std.uj._Node*)(*(int*)pnode);
 					Module1.delete(_Rootnode);
 					_Rootnode = pnode;
@@ -215,17 +212,17 @@ namespace LegacyApp1
 		/// The head at +24 stores the leftmost node at +0, the root at +4 and the rightmost node at
 		/// +8. These three return the addresses of those slots.
 		/// </summary>
-		internal static unsafe std.uj._Node** lmf(std.ud* self)
+		internal static unsafe std.uj._Node** ud_Leftmost(std.ud* self)
 		{
 			return (std.uj._Node**)(*(int*)((IntPtr*)((byte*)self + 24L)));
 		}
 
-		internal static unsafe std.uj._Node** lmg(std.ud* self)
+		internal static unsafe std.uj._Node** ud_Rightmost(std.ud* self)
 		{
 			return (std.uj._Node**)(*(int*)((IntPtr*)((byte*)self + 24L)) + 8);
 		}
 
-		internal static unsafe std.uj._Node** lmh(std.ud* self)
+		internal static unsafe std.uj._Node** ud_Root(std.ud* self)
 		{
 			return (std.uj._Node**)(*(int*)((IntPtr*)((byte*)self + 24L)) + 4);
 		}
@@ -235,23 +232,22 @@ namespace LegacyApp1
 			return _Val;
 		}
 
-		internal static unsafe std.gs* iyq(std.gs* self)
+		internal static unsafe std.gs* gs_Construct(std.gs* self)
 		{
 			return self;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal static unsafe bool lmk(std.ue* self, int* _Left, int* _Right)
+		internal static unsafe bool ue_Less(std.ue* self, int* _Left, int* _Right)
 		{
 			return (*_Left < *_Right ? 1 : 0) != 0;
 		}
 
-		internal static unsafe std.ud.iterator* llp(std.ud.iterator* self, std.uj._Node* _Pnode, std.ud* _Plist)
+		internal static unsafe std.ud.iterator* ud_iterator_Construct(std.ud.iterator* self, std.uj._Node* _Pnode, std.ud* _Plist)
 		{
 			*(int*)self = 0;
 			*(int*)((IntPtr*)((byte*)self + 4L)) = (int)_Pnode;
-			bool flag = _Plist == null;
-			if (flag)
+			if (_Plist == null)
 			{
 				Module1._invalid_parameter_noinfo();
 			}
@@ -271,7 +267,7 @@ namespace LegacyApp1
 			return self;
 		}
 
-		internal static unsafe std.ud.const_iterator* lmn(std.ud.const_iterator* self)
+		internal static unsafe std.ud.const_iterator* ud_const_iterator_Construct(std.ud.const_iterator* self)
 		{
 			*(int*)self = 0;
 			*(int*)((IntPtr*)((byte*)self + 4L)) = 0;
@@ -279,7 +275,7 @@ namespace LegacyApp1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal static unsafe bool lmp(std.ud.const_iterator* self, std.ud.const_iterator* _Right)
+		internal static unsafe bool ud_const_iterator_Equals(std.ud.const_iterator* self, std.ud.const_iterator* _Right)
 		{
 			uint num = (uint)(*(int*)self);
 			byte b;
@@ -293,15 +289,14 @@ namespace LegacyApp1
 			}
 			// Same owner check as the inequality test above. This overload returns true when both
 			// point at the same node.
-			bool flag = b == 0 || ((int)num == *(int*)_Right ? 1 : 0) == 0;
-			if (flag)
+			if (b == 0 || ((int)num == *(int*)_Right ? 1 : 0) == 0)
 			{
 				Module1._invalid_parameter_noinfo();
 			}
 			return (*(int*)((IntPtr*)((byte*)self + 4L)) == *(int*)((IntPtr*)((byte*)_Right + 4L)) ? 1 : 0) != 0;
 		}
 
-		internal static unsafe std.uj._Node* lmq(std.ud.const_iterator* self)
+		internal static unsafe std.uj._Node* ud_const_iterator_GetNode(std.ud.const_iterator* self)
 		{
 			return (std.uj._Node*)(*(int*)((IntPtr*)((byte*)self + 4L)));
 		}
@@ -318,28 +313,28 @@ namespace LegacyApp1
 			return self;
 		}
 
-		internal static unsafe sbyte* lmt(std.uj._Node* _Pnode)
+		internal static unsafe sbyte* uj_Node_Color(std.uj._Node* _Pnode)
 		{
 			return (sbyte*)((byte*)_Pnode + 16L);
 		}
 
-		internal static unsafe std.uj._Node** lmu(std.uj._Node* _Pnode)
+		internal static unsafe std.uj._Node** uj_Node_Parent(std.uj._Node* _Pnode)
 		{
 			return (std.uj._Node**)((byte*)_Pnode + 4L);
 		}
 
-		internal static unsafe int* lmv(std.uj._Node* _Pnode)
+		internal static unsafe int* uj_Node_Value(std.uj._Node* _Pnode)
 		{
 			return (int*)_Pnode + 3;
 		}
 
-		internal static unsafe uint lmx(std.ud* self)
+		internal static unsafe uint ud_MaxSize(std.ud* self)
 		{
 			// Fixed upper bound on element count: 1073741823, which is 0x3FFFFFFF.
 			return 1073741823U;
 		}
 
-		internal static unsafe void lne(std.uo* self, std.uj._Node* _Ptr, uint _Count)
+		internal static unsafe void uo_Deallocate(std.uo* self, std.uj._Node* _Ptr, uint _Count)
 		{
 			Module1.delete(_Ptr);
 		}
@@ -352,12 +347,11 @@ namespace LegacyApp1
 		{
 		}
 
-		internal static unsafe std.ud.const_iterator* lmn(std.ud.const_iterator* self, std.uj._Node* _Pnode, std.ud* _Plist)
+		internal static unsafe std.ud.const_iterator* ud_const_iterator_Construct(std.ud.const_iterator* self, std.uj._Node* _Pnode, std.ud* _Plist)
 		{
 			*(int*)self = 0;
 			*(int*)((IntPtr*)((byte*)self + 4L)) = (int)_Pnode;
-			bool flag = _Plist == null;
-			if (flag)
+			if (_Plist == null)
 			{
 				Module1._invalid_parameter_noinfo();
 			}
@@ -382,7 +376,7 @@ namespace LegacyApp1
 		/// +17. Nodes built here always get a zero sentinel flag, so only the head reads as the
 		/// end.
 		/// </summary>
-		internal static unsafe std.uj._Node* lnq(std.uj._Node* self, std.uj._Node* _Larg, std.uj._Node* _Parg, std.uj._Node* _Rarg, int* _Val, sbyte _Carg)
+		internal static unsafe std.uj._Node* uj_Node_Construct(std.uj._Node* self, std.uj._Node* _Larg, std.uj._Node* _Parg, std.uj._Node* _Rarg, int* _Val, sbyte _Carg)
 		{
 			*(int*)self = (int)_Larg;
 			*(int*)((byte*)self + 4L) = (int)_Parg;
@@ -398,7 +392,7 @@ namespace LegacyApp1
 		/// field. Iterators copy that field as their owner. A failed allocation leaves the field
 		/// null. The finally block frees the block only if the try did not complete.
 		/// </summary>
-		internal static unsafe std.uj* lnr(std.uj* self, std.ue* _Parg, std.gs* _Al)
+		internal static unsafe std.uj* uj_Construct(std.uj* self, std.ue* _Parg, std.gs* _Al)
 		{
 			void* ptr = Module1.@new(4U);
 			std._Aux_cont* ptr2 = (std._Aux_cont*)ptr;
@@ -429,16 +423,15 @@ namespace LegacyApp1
 			return self;
 		}
 
-		internal static unsafe void lns(std.up* self, std.uj._Node** _Ptr, std.uj._Node** _Val)
+		internal static unsafe void up_ConstructElement(std.up* self, std.uj._Node** _Ptr, std.uj._Node** _Val)
 		{
-			bool flag = _Ptr != null;
-			if (flag)
+			if (_Ptr != null)
 			{
 				*(int*)_Ptr = *(int*)_Val;
 			}
 		}
 
-		internal static unsafe std.uk* lnt(std.uk* self, std.ue _Parg, std.gs* _Al)
+		internal static unsafe std.uk* uk_Construct(std.uk* self, std.ue _Parg, std.gs* _Al)
 		{
 			void* ptr = Module1.@new(4U);
 			std._Aux_cont* ptr2 = (std._Aux_cont*)ptr;
@@ -469,7 +462,7 @@ namespace LegacyApp1
 			return self;
 		}
 
-		internal static unsafe void lnu(std.ud.iterator _First, std.ud.iterator _Last, uint* _Off)
+		internal static unsafe void Distance(std.ud.iterator _First, std.ud.iterator _Last, uint* _Off)
 		{
 			std.bidirectional_iterator_tag bidirectional_iterator_tag = default(std.bidirectional_iterator_tag);
 			Module1.loc(_First, _Last, _Off, bidirectional_iterator_tag);
@@ -483,26 +476,25 @@ namespace LegacyApp1
 		{
 		}
 
-		internal static unsafe std.up* lnx(std.up* self, std.gs* allocator)
+		internal static unsafe std.up* up_Construct(std.up* self, std.gs* allocator)
 		{
 			return self;
 		}
 
-		internal static unsafe std.uo* lnz(std.uo* self, std.gs* allocator)
+		internal static unsafe std.uo* uo_Construct(std.uo* self, std.gs* allocator)
 		{
 			return self;
 		}
 
-		internal static unsafe void loa(std.uj._Node** _Ptr, std.uj._Node** _Val)
+		internal static unsafe void ConstructElement(std.uj._Node** _Ptr, std.uj._Node** _Val)
 		{
-			bool flag = _Ptr != null;
-			if (flag)
+			if (_Ptr != null)
 			{
 				*(int*)_Ptr = *(int*)_Val;
 			}
 		}
 
-		internal static unsafe std.bidirectional_iterator_tag* lob(std.bidirectional_iterator_tag* self, std.ud.iterator* iterator)
+		internal static unsafe std.bidirectional_iterator_tag* GetIteratorCategory(std.bidirectional_iterator_tag* self, std.ud.iterator* iterator)
 		{
 			return self;
 		}
@@ -512,14 +504,14 @@ namespace LegacyApp1
 			return *(int*)((IntPtr*)((byte*)self + 8L));
 		}
 
-		internal static unsafe CGradElement* loi(CGradElement* self, uint color, int length)
+		internal static unsafe CGradElement* CGradElement_Construct(CGradElement* self, uint color, int length)
 		{
 			*(int*)self = (int)color;
 			*(int*)((IntPtr*)((byte*)self + 4L)) = length;
 			return self;
 		}
 
-		internal static unsafe CPalette* loj(CGradient* self)
+		internal static unsafe CPalette* CGradient_GetPalette(CGradient* self)
 		{
 			Module1.lou(self);
 			return (CPalette*)((byte*)self + 28L);
@@ -528,33 +520,31 @@ namespace LegacyApp1
 		/// <summary>
 		/// Stretch factors below 1 are raised to 1. For example, 0.5 is stored as 1.
 		/// </summary>
-		internal static unsafe void lov(CGradient* self, float flStretchFactor)
+		internal static unsafe void CGradient_SetStretchFactor(CGradient* self, float flStretchFactor)
 		{
-			bool flag = flStretchFactor < 1f;
-			if (flag)
+			if (flStretchFactor < 1f)
 			{
 				flStretchFactor = 1f;
 			}
 			*(float*)((byte*)self + 60L) = flStretchFactor;
 		}
 
-		internal static unsafe int loy(jd* self)
+		internal static unsafe int jd_GetSize(jd* self)
 		{
 			return *(int*)((IntPtr*)((byte*)self + 8L));
 		}
 
-		internal static unsafe int lpc(jd* self, double* newElement)
+		internal static unsafe int jd_Add(jd* self, double* newElement)
 		{
 			int num = *(int*)((IntPtr*)((byte*)self + 8L));
 			Module1.lpt(self, num, newElement);
 			return num;
 		}
 
-		internal static unsafe double* lpd(jd* self, int nIndex)
+		internal static unsafe double* jd_GetAt(jd* self, int nIndex)
 		{
-			bool flag = nIndex >= 0 && nIndex < *(int*)((IntPtr*)((byte*)self + 8L));
 			double* result;
-			if (flag)
+			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
 				result = (double*)(nIndex * 8 + *(int*)((IntPtr*)((byte*)self + 4L)));
 			}
@@ -571,10 +561,9 @@ namespace LegacyApp1
 		/// the archive is applied to the array before the block is transferred, so the block size
 		/// follows the stored count.
 		/// </summary>
-		internal static unsafe void lpf(jd* self, CArchive* archive)
+		internal static unsafe void jd_Serialize(jd* self, CArchive* archive)
 		{
-			bool flag = (*(int*)((byte*)archive + 24L) & 1) == 0;
-			if (flag)
+			if ((*(int*)((byte*)archive + 24L) & 1) == 0)
 			{
 				Module1.pwp(archive, (uint)(*(int*)((byte*)self + 8L)));
 			}
@@ -583,19 +572,18 @@ namespace LegacyApp1
 				uint num = Module1.pwo(archive);
 				Module1.loz(self, (int)num, -1);
 			}
-			Module1.lpu(archive, (double*)(*(int*)((byte*)self + 4L)), *(int*)((byte*)self + 8L));
+			Module1.SerializeElements(archive, (double*)(*(int*)((byte*)self + 4L)), *(int*)((byte*)self + 8L));
 		}
 
-		internal static unsafe int lph(lq* self)
+		internal static unsafe int lq_GetSize(lq* self)
 		{
 			return *(int*)((IntPtr*)((byte*)self + 8L));
 		}
 
-		internal static unsafe CGradElement* lpi(lq* self, int nIndex)
+		internal static unsafe CGradElement* lq_GetAt(lq* self, int nIndex)
 		{
-			bool flag = nIndex >= 0 && nIndex < *(int*)((IntPtr*)((byte*)self + 8L));
 			CGradElement* result;
-			if (flag)
+			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
 				result = (CGradElement*)(nIndex * 8 + *(int*)((IntPtr*)((byte*)self + 4L)));
 			}
@@ -607,18 +595,17 @@ namespace LegacyApp1
 			return result;
 		}
 
-		internal static unsafe int lpj(lq* self, CGradElement* newElement)
+		internal static unsafe int lq_Add(lq* self, CGradElement* newElement)
 		{
 			int num = *(int*)((IntPtr*)((byte*)self + 8L));
 			Module1.lpx(self, num, newElement);
 			return num;
 		}
 
-		internal static unsafe CGradElement* lpl(lq* self, int nIndex)
+		internal static unsafe CGradElement* lq_ElementAt(lq* self, int nIndex)
 		{
-			bool flag = nIndex >= 0 && nIndex < *(int*)((IntPtr*)((byte*)self + 8L));
 			CGradElement* result;
-			if (flag)
+			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
 				result = (CGradElement*)(nIndex * 8 + *(int*)((IntPtr*)((byte*)self + 4L)));
 			}
@@ -636,21 +623,18 @@ namespace LegacyApp1
 		/// the count becomes 7. The checks num &gt;= nIndex and num &gt;= nCount reject a sum that
 		/// wrapped past int max. Negative arguments, or a range past the end, throw.
 		/// </summary>
-		internal static unsafe void lpn(lq* self, int nIndex, int nCount)
+		internal static unsafe void lq_RemoveAt(lq* self, int nIndex, int nCount)
 		{
 			int num = nIndex + nCount;
-			bool flag = nIndex >= 0 && nCount >= 0;
-			if (flag)
+			if (nIndex >= 0 && nCount >= 0)
 			{
 				int num2 = *(int*)((IntPtr*)((byte*)self + 8L));
-				bool flag2 = num <= num2 && num >= nIndex && num >= nCount;
-				if (flag2)
+				if (num <= num2 && num >= nIndex && num >= nCount)
 				{
 					int num3 = num2 - num;
 					// With nothing after the removed range there is no memory to move, and only
 					// the count shrinks.
-					bool flag3 = num3 != 0;
-					if (flag3)
+					if (num3 != 0)
 					{
 						uint cb = (uint)(num3 * 8);
 						int num4 = *(int*)((IntPtr*)((byte*)self + 4L));
@@ -664,10 +648,9 @@ namespace LegacyApp1
 			Module1.AfxThrowInvalidArgException();
 		}
 
-		internal static unsafe void lpp(lq* self, CArchive* archive)
+		internal static unsafe void lq_Serialize(lq* self, CArchive* archive)
 		{
-			bool flag = (*(int*)((byte*)archive + 24L) & 1) == 0;
-			if (flag)
+			if ((*(int*)((byte*)archive + 24L) & 1) == 0)
 			{
 				Module1.pwp(archive, (uint)(*(int*)((byte*)self + 8L)));
 			}
@@ -676,14 +659,13 @@ namespace LegacyApp1
 				uint num = Module1.pwo(archive);
 				Module1.lpv(self, (int)num, -1);
 			}
-			Module1.lpz(archive, (CGradElement*)(*(int*)((byte*)self + 4L)), *(int*)((byte*)self + 8L));
+			Module1.SerializeElements(archive, (CGradElement*)(*(int*)((byte*)self + 4L)), *(int*)((byte*)self + 8L));
 		}
 
-		internal static unsafe double* lps(jd* self, int nIndex)
+		internal static unsafe double* jd_ElementAt(jd* self, int nIndex)
 		{
-			bool flag = nIndex >= 0 && nIndex < *(int*)((IntPtr*)((byte*)self + 8L));
 			double* result;
-			if (flag)
+			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
 				result = (double*)(nIndex * 8 + *(int*)((IntPtr*)((byte*)self + 4L)));
 			}
@@ -700,16 +682,14 @@ namespace LegacyApp1
 		/// 2147483640 bytes, so each chunk's byte count still fits a positive int. A null buffer is
 		/// accepted only when nCount is 0.
 		/// </summary>
-		internal static unsafe void lpu(CArchive* ar, double* pElements, int nCount)
+		internal static unsafe void SerializeElements(CArchive* ar, double* pElements, int nCount)
 		{
-			bool flag = nCount != 0 && pElements == null;
-			if (flag)
+			if (nCount != 0 && pElements == null)
 			{
 				Module1.AfxThrowInvalidArgException();
 			}
 			// Bit 1 of the archive mode at +24 set means loading. Clear means storing.
-			bool flag2 = (*(int*)((byte*)ar + 24L) & 1) == 0;
-			if (flag2)
+			if ((*(int*)((byte*)ar + 24L) & 1) == 0)
 			{
 				uint num = (uint)nCount;
 				while (num > 0U)
@@ -761,15 +741,13 @@ namespace LegacyApp1
 		/// Same chunked transfer as the double version. Each CGradElement is 8 bytes: a colour at
 		/// +0 and a length at +4.
 		/// </summary>
-		internal static unsafe void lpz(CArchive* ar, CGradElement* pElements, int nCount)
+		internal static unsafe void SerializeElements(CArchive* ar, CGradElement* pElements, int nCount)
 		{
-			bool flag = nCount != 0 && pElements == null;
-			if (flag)
+			if (nCount != 0 && pElements == null)
 			{
 				Module1.AfxThrowInvalidArgException();
 			}
-			bool flag2 = (*(int*)((byte*)ar + 24L) & 1) == 0;
-			if (flag2)
+			if ((*(int*)((byte*)ar + 24L) & 1) == 0)
 			{
 				uint num = (uint)nCount;
 				while (num > 0U)
@@ -815,33 +793,32 @@ namespace LegacyApp1
 			}
 		}
 
-		internal static unsafe int lqa(CPalette* self, tagLOGPALETTE* lpLogPalette)
+		internal static unsafe int CPalette_CreatePalette(CPalette* self, tagLOGPALETTE* lpLogPalette)
 		{
 			return Module1.pov((CGdiObject*)self, (void*)Module1.CreatePalette(lpLogPalette));
 		}
 
-		internal static unsafe int lqb(CDWordArray* self, uint newElement)
+		internal static unsafe int CDWordArray_Add(CDWordArray* self, uint newElement)
 		{
 			int num = *(int*)((IntPtr*)((byte*)self + 8L));
 			Module1.qdd(self, num, newElement);
 			return num;
 		}
 
-		internal static unsafe int lqd(CDWordArray* self)
+		internal static unsafe int CDWordArray_GetSize(CDWordArray* self)
 		{
 			return *(int*)((IntPtr*)((byte*)self + 8L));
 		}
 
-		internal static unsafe uint lqe(CDC* self)
+		internal static unsafe uint CDC_RealizePalette(CDC* self)
 		{
 			return Module1.RealizePalette(*(int*)((IntPtr*)((byte*)self + 4L)));
 		}
 
-		internal static unsafe uint* lqf(CDWordArray* self, int nIndex)
+		internal static unsafe uint* CDWordArray_GetAt(CDWordArray* self, int nIndex)
 		{
-			bool flag = nIndex >= 0 && nIndex < *(int*)((IntPtr*)((byte*)self + 8L));
 			uint* result;
-			if (flag)
+			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
 				result = (uint*)(nIndex * 4 + *(int*)((IntPtr*)((byte*)self + 4L)));
 			}
@@ -853,11 +830,10 @@ namespace LegacyApp1
 			return result;
 		}
 
-		internal static unsafe uint* lqg(CDWordArray* self, int nIndex)
+		internal static unsafe uint* CDWordArray_ElementAt(CDWordArray* self, int nIndex)
 		{
-			bool flag = nIndex >= 0 && nIndex < *(int*)((IntPtr*)((byte*)self + 8L));
 			uint* result;
-			if (flag)
+			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
 				result = (uint*)(nIndex * 4 + *(int*)((IntPtr*)((byte*)self + 4L)));
 			}
@@ -869,14 +845,14 @@ namespace LegacyApp1
 			return result;
 		}
 
-		internal static unsafe void lqo(CIntensityDlg* self, CDataExchange* pDX)
+		internal static unsafe void CIntensityDlg_DoDataExchange(CIntensityDlg* self, CDataExchange* pDX)
 		{
 			Module1.DDX_Control(pDX, 1070, (CWnd*)((IntPtr*)((byte*)self + 516L)));
 			Module1.DDX_Control(pDX, 1069, (CWnd*)((IntPtr*)((byte*)self + 432L)));
 			Module1.DDX_Control(pDX, 1066, (CWnd*)((IntPtr*)((byte*)self + 164L)));
 		}
 
-		internal static unsafe AFX_MSGMAP* lqp(CIntensityDlg* self)
+		internal static unsafe AFX_MSGMAP* CIntensityDlg_GetMessageMap(CIntensityDlg* self)
 		{
 			return Module1.lqq();
 		}
@@ -911,16 +887,14 @@ namespace LegacyApp1
 				num = (int)nPos;
 				break;
 			}
-			bool flag = num < 0;
-			if (flag)
+			if (num < 0)
 			{
 				*(int*)((IntPtr*)((byte*)self + 416L)) = 0;
 			}
 			else
 			{
 				int num4 = *(int*)((IntPtr*)((byte*)self + 424L));
-				bool flag2 = num > num4;
-				if (flag2)
+				if (num > num4)
 				{
 					*(int*)((IntPtr*)((byte*)self + 416L)) = num4;
 				}
@@ -932,8 +906,7 @@ namespace LegacyApp1
 			int num5 = *(int*)((IntPtr*)((byte*)self + 416L));
 			// The scroll bar and lrc are only updated when the clamped value actually changed, so
 			// repeated scrolling at either end does no redundant work.
-			bool flag3 = num2 != num5;
-			if (flag3)
+			if (num2 != num5)
 			{
 				Module1.SetScrollPos(*(int*)((IntPtr*)((byte*)self + 464L)), 2, num5, 1);
 				Module1.lrc(self, *(int*)((IntPtr*)((byte*)self + 416L)));
@@ -959,7 +932,7 @@ namespace LegacyApp1
 			Module1.pqd((CDialog*)self);
 		}
 
-		internal static unsafe void lra(CIntensityDlg* self, uint nFlags, CPoint point)
+		internal static unsafe void CIntensityDlg_OnLButtonDown(CIntensityDlg* self, uint nFlags, CPoint point)
 		{
 			Module1.luf((CLCBmpDialog*)self, nFlags, point);
 		}
@@ -969,12 +942,11 @@ namespace LegacyApp1
 		/// by one, whatever the size of the delta. It uses the same clamp and change test as the
 		/// scroll handler.
 		/// </summary>
-		internal static unsafe int lrb(CIntensityDlg* self, uint nFlags, short zDelta, CPoint pt)
+		internal static unsafe int CIntensityDlg_OnMouseWheel(CIntensityDlg* self, uint nFlags, short zDelta, CPoint pt)
 		{
 			int num = *(int*)((IntPtr*)((byte*)self + 416L));
 			int num2 = num;
-			bool flag = (int)zDelta > 0;
-			if (flag)
+			if (zDelta > 0)
 			{
 				num--;
 			}
@@ -982,16 +954,14 @@ namespace LegacyApp1
 			{
 				num++;
 			}
-			bool flag2 = num < 0;
-			if (flag2)
+			if (num < 0)
 			{
 				*(int*)((IntPtr*)((byte*)self + 416L)) = 0;
 			}
 			else
 			{
 				int num3 = *(int*)((IntPtr*)((byte*)self + 424L));
-				bool flag3 = num > num3;
-				if (flag3)
+				if (num > num3)
 				{
 					*(int*)((IntPtr*)((byte*)self + 416L)) = num3;
 				}
@@ -1001,8 +971,7 @@ namespace LegacyApp1
 				}
 			}
 			int num4 = *(int*)((IntPtr*)((byte*)self + 416L));
-			bool flag4 = num2 != num4;
-			if (flag4)
+			if (num2 != num4)
 			{
 				Module1.SetScrollPos(*(int*)((IntPtr*)((byte*)self + 464L)), 2, num4, 1);
 				Module1.lrc(self, *(int*)((IntPtr*)((byte*)self + 416L)));
@@ -1013,7 +982,7 @@ namespace LegacyApp1
 		/// <summary>
 		/// A null object yields a null handle instead of a fault.
 		/// </summary>
-		internal static unsafe void* lrd(CGdiObject* self)
+		internal static unsafe void* CGdiObject_GetSafeHandle(CGdiObject* self)
 		{
 			int result;
 			if (self == null)
@@ -1027,7 +996,7 @@ namespace LegacyApp1
 			return (void*)result;
 		}
 
-		internal static unsafe int lre(CWnd* self, uint nFlags, short zDelta, CPoint pt)
+		internal static unsafe int CWnd_OnMouseWheel(CWnd* self, uint nFlags, short zDelta, CPoint pt)
 		{
 			return Module1.pvi(self);
 		}
@@ -1035,22 +1004,22 @@ namespace LegacyApp1
 		/// <summary>
 		/// Bar type 2 is SB_CTL, the scroll bar control's own window handle.
 		/// </summary>
-		internal static unsafe int lrf(CScrollBar* self, int nPos, int bRedraw)
+		internal static unsafe int CScrollBar_SetScrollPos(CScrollBar* self, int nPos, int bRedraw)
 		{
 			return Module1.SetScrollPos(*(int*)((IntPtr*)((byte*)self + 32L)), 2, nPos, bRedraw);
 		}
 
-		internal static unsafe int lrg(CScrollBar* self, tagSCROLLINFO* lpScrollInfo, int bRedraw)
+		internal static unsafe int CScrollBar_SetScrollInfo(CScrollBar* self, tagSCROLLINFO* lpScrollInfo, int bRedraw)
 		{
 			return Module1.qdi((CWnd*)self, 2, lpScrollInfo, bRedraw);
 		}
 
-		internal static unsafe int lrh(CScrollBar* self, uint nArrowFlags)
+		internal static unsafe int CScrollBar_EnableScrollBar(CScrollBar* self, uint nArrowFlags)
 		{
 			return Module1.EnableScrollBar(*(int*)((IntPtr*)((byte*)self + 32L)), 2U, nArrowFlags);
 		}
 
-		internal static unsafe int lrk(CEvent* self)
+		internal static unsafe int CEvent_PulseEvent(CEvent* self)
 		{
 			return Module1.PulseEvent(*(int*)((IntPtr*)((byte*)self + 4L)));
 		}
@@ -1164,7 +1133,7 @@ namespace LegacyApp1
 		/// Sub-types 1 and 2 share one grader, 3 has its own, and every other value, including 0
 		/// and negatives, falls back to the one at +168.
 		/// </summary>
-		internal static unsafe CGraderBase* lsm(CLanguageOption* self, int nSubL2Type)
+		internal static unsafe CGraderBase* CLanguageOption_GetGrader(CLanguageOption* self, int nSubL2Type)
 		{
 			CGraderBase* result;
 			switch (nSubL2Type)
@@ -1203,12 +1172,12 @@ namespace LegacyApp1
 			return (CFont*)((byte*)self + 40696L);
 		}
 
-		internal static unsafe AFX_MSGMAP* lst(CLCBmpButton* self)
+		internal static unsafe AFX_MSGMAP* CLCBmpButton_GetMessageMap(CLCBmpButton* self)
 		{
 			return Module1.lsu();
 		}
 
-		internal static unsafe int lsv(CLCBmpButton* self, CDC* pDC)
+		internal static unsafe int CLCBmpButton_OnEraseBkgnd(CLCBmpButton* self, CDC* pDC)
 		{
 			return 1;
 		}
@@ -1217,10 +1186,9 @@ namespace LegacyApp1
 		/// The bitmap handle is only replaced when a non-null one is given. Size and position are
 		/// always overwritten.
 		/// </summary>
-		internal static unsafe void lsw(CLCBmpButton* self, HBITMAP__* hBitmap, uint nWidth, uint nHeight, uint nPosX, uint nPosY)
+		internal static unsafe void CLCBmpButton_SetButtonInfo(CLCBmpButton* self, HBITMAP__* hBitmap, uint nWidth, uint nHeight, uint nPosX, uint nPosY)
 		{
-			bool flag = hBitmap != null;
-			if (flag)
+			if (hBitmap != null)
 			{
 				*(int*)((byte*)self + 92L) = (int)hBitmap;
 			}
@@ -1234,10 +1202,9 @@ namespace LegacyApp1
 		/// The block is read as five ints: bitmap, width, height, x, y. A null block changes
 		/// nothing, and here the handle is copied even when it is null.
 		/// </summary>
-		internal static unsafe void lsw(CLCBmpButton* self, void* pBtnInfo)
+		internal static unsafe void CLCBmpButton_SetButtonInfo(CLCBmpButton* self, void* pBtnInfo)
 		{
-			bool flag = pBtnInfo != null;
-			if (flag)
+			if (pBtnInfo != null)
 			{
 				*(int*)((byte*)self + 92L) = *(int*)pBtnInfo;
 				*(int*)((IntPtr*)((byte*)self + 96L)) = *((int*)pBtnInfo + 1);
@@ -1256,11 +1223,10 @@ namespace LegacyApp1
 		/// Turning transparency off keeps the previous transparent colour, so turning it back on
 		/// without a colour reuses it.
 		/// </summary>
-		internal static unsafe void lsz(CLCBmpButton* self, int bTransparent, uint clrTransparent)
+		internal static unsafe void CLCBmpButton_SetTransparent(CLCBmpButton* self, int bTransparent, uint clrTransparent)
 		{
 			*(int*)((IntPtr*)((byte*)self + 84L)) = bTransparent;
-			bool flag = bTransparent != 0;
-			if (flag)
+			if (bTransparent != 0)
 			{
 				*(int*)((IntPtr*)((byte*)self + 88L)) = (int)clrTransparent;
 			}
@@ -1338,10 +1304,9 @@ namespace LegacyApp1
 		/// Capture is released, and the flag at +232 cleared, only if this button holds the mouse
 		/// capture.
 		/// </summary>
-		internal static unsafe void lti(CLCBmpButton* self, CWnd* pNewWnd)
+		internal static unsafe void CLCBmpButton_OnKillFocus(CLCBmpButton* self, CWnd* pNewWnd)
 		{
-			bool flag = (int)Module1.GetCapture() == *(int*)((IntPtr*)((byte*)self + 32L));
-			if (flag)
+			if ((int)Module1.GetCapture() == *(int*)((byte*)self + 32L))
 			{
 				Module1.ReleaseCapture();
 				*(int*)((IntPtr*)((byte*)self + 232L)) = 0;
@@ -1353,8 +1318,7 @@ namespace LegacyApp1
 		{
 			// Unlike the handler above, the flag at +232 is cleared even when another window holds
 			// capture.
-			bool flag = (int)Module1.GetCapture() == *(int*)((IntPtr*)((byte*)self + 32L));
-			if (flag)
+			if ((int)Module1.GetCapture() == *(int*)((byte*)self + 32L))
 			{
 				Module1.ReleaseCapture();
 			}
@@ -1362,7 +1326,7 @@ namespace LegacyApp1
 			return 0;
 		}
 
-		internal static unsafe void ltk(CWnd* self, CWnd* pNewWnd)
+		internal static unsafe void CWnd_OnKillFocus(CWnd* self, CWnd* pNewWnd)
 		{
 			Module1.pvi(self);
 		}
@@ -1370,7 +1334,7 @@ namespace LegacyApp1
 		/// <summary>
 		/// TTM_ACTIVATE: a nonzero bActivate enables the tooltip, zero disables it.
 		/// </summary>
-		internal static unsafe void ltl(CToolTipCtrl* self, int bActivate)
+		internal static unsafe void CToolTipCtrl_Activate(CToolTipCtrl* self, int bActivate)
 		{
 			Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 1025U, (uint)bActivate, 0);
 		}
@@ -1383,7 +1347,7 @@ namespace LegacyApp1
 		/// <summary>
 		/// BM_SETSTATE sets or clears the pushed look.
 		/// </summary>
-		internal static unsafe void ltn(CButton* self, int bHighlight)
+		internal static unsafe void CButton_SetState(CButton* self, int bHighlight)
 		{
 			Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 243U, (uint)bHighlight, 0);
 		}
@@ -1391,7 +1355,7 @@ namespace LegacyApp1
 		/// <summary>
 		/// BM_GETSTATE returns the button state bits.
 		/// </summary>
-		internal static unsafe uint lto(CButton* self)
+		internal static unsafe uint CButton_GetState(CButton* self)
 		{
 			return (uint)Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 242U, 0U, 0);
 		}
@@ -1404,7 +1368,7 @@ namespace LegacyApp1
 		/// <summary>
 		/// BM_SETCHECK sets the check state.
 		/// </summary>
-		internal static unsafe void ltq(CButton* self, int nCheck)
+		internal static unsafe void CButton_SetCheck(CButton* self, int nCheck)
 		{
 			Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 241U, (uint)nCheck, 0);
 		}
@@ -1417,12 +1381,12 @@ namespace LegacyApp1
 		/// <summary>
 		/// TTM_RELAYEVENT: passes the mouse message to the tooltip so it can decide when to show.
 		/// </summary>
-		internal static unsafe void lts(CToolTipCtrl* self, tagMSG* lpMsg)
+		internal static unsafe void CToolTipCtrl_RelayEvent(CToolTipCtrl* self, tagMSG* lpMsg)
 		{
 			Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 1031U, 0U, (int)lpMsg);
 		}
 
-		internal static unsafe CFont* ltt(HFONT__* hFont)
+		internal static unsafe CFont* FontFromHandle(HFONT__* hFont)
 		{
 			return (CFont*)Module1.pvu((void*)hFont);
 		}
@@ -1430,7 +1394,7 @@ namespace LegacyApp1
 		/// <summary>
 		/// WM_GETFONT returns the control's font handle, or null when it uses the system font.
 		/// </summary>
-		internal static unsafe CFont* ltu(CWnd* self)
+		internal static unsafe CFont* CWnd_GetFont(CWnd* self)
 		{
 			return (CFont*)Module1.pvu((void*)Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 49U, 0U, 0));
 		}
