@@ -1161,7 +1161,7 @@ internal partial class Module1
 
     internal unsafe static CToneSegmentRangeVector * CToneSegmentRangeVector_Assign( CToneSegmentRangeVector * pThis, CToneSegmentRangeVector * other )
     {
-       ivf( ( std.ez* )pThis, ( std.ez* )other );
+       Vector_Assign( ( std.ez* )pThis, ( std.ez* )other );
        return pThis;
     }
 

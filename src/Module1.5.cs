@@ -136,8 +136,8 @@ unsafe partial class Module1
         // 16 and 40 + 2520).
         CFormantGraderJP_Assign((CFormantGraderJP*)((nint)targetPronunciation + /*0x10*/16), (CFormantGraderJP*)((nint)sourcePronunciation + /*0x10*/16));
         imd((CMoments*)((nint)targetPronunciation + /*0x9d8*/2520), (CMoments*)((nint)sourcePronunciation + /*0x9d8*/2520));
-        ijq((CPitchGrader*)((nint)target + /*0x4a40*/19008), (CPitchGrader*)((nint)source + /*0x4a40*/19008));
-        iji((CTimingGrader*)((nint)target + /*0x4aa0*/19104), (CTimingGrader*)((nint)source + /*0x4aa0*/19104));
+        CPitchGrader_Assign((CPitchGrader*)((nint)target + /*0x4a40*/19008), (CPitchGrader*)((nint)source + /*0x4a40*/19008));
+        CTimingGrader_Assign((CTimingGrader*)((nint)target + /*0x4aa0*/19104), (CTimingGrader*)((nint)source + /*0x4aa0*/19104));
         return target;
     }
 
@@ -621,7 +621,7 @@ unsafe partial class Module1
 
     internal static unsafe void ius(CAllDlg* dialog, uint nFlags, CPoint point)
     {
-        luf((CLCBmpDialog*)dialog, nFlags, point);
+        CLCBmpDialog_OnLButtonDown((CLCBmpDialog*)dialog, nFlags, point);
     }
 
     /// <summary>

@@ -184,7 +184,7 @@ internal partial class Module1 {
         *(int*)((nint)a + 2192 + 12) = *(int*)((nint)b + 2192 + 12);
         *(int*)((nint)a + 2192 + 16) = *(int*)((nint)b + 2192 + 16);
         CPitchGrader_Assign((CPitchGrader*)((nint)a + 2216), (CPitchGrader*)((nint)b + 2216));
-        iji((CTimingGrader*)((nint)a + 2312), (CTimingGrader*)((nint)b + 2312));
+        CTimingGrader_Assign((CTimingGrader*)((nint)a + 2312), (CTimingGrader*)((nint)b + 2312));
         // Same steps as VocabErrorDetect_Assign, including the copy of the first int and the use of
         // ixh for the container at +8.
         VocabErrorDetect* target = (VocabErrorDetect*)((nint)a + 3164);
@@ -587,7 +587,7 @@ internal partial class Module1 {
         CFormantGraderTW_Assign((CFormantGraderTW*)((nint)pronunciation + 16), (CFormantGraderTW*)((nint)b + 56));
         imd((CMoments*)((nint)pronunciation + 19880), (CMoments*)((nint)b + 19920));
         // The timing grader lives at 36376, after the whole pronunciation grader.
-        iji((CTimingGrader*)((nint)a + 36376), (CTimingGrader*)((nint)b + 36376));
+        CTimingGrader_Assign((CTimingGrader*)((nint)a + 36376), (CTimingGrader*)((nint)b + 36376));
         return a;
     }
 

@@ -332,7 +332,7 @@ internal unsafe partial class Module1
     {
         DisableControlsForTeacher(dlg);
         kjn((CPerformer*)((nint)dlg + 65616));
-        kog((CTeacherProfile*)((nint)dlg + 67104));
+        CTeacherProfile_DecrementTimes((CTeacherProfile*)((nint)dlg + 67104));
         qfs((CWnd*)dlg);
         return;
     }
@@ -341,7 +341,7 @@ internal unsafe partial class Module1
     {
         DisableControlsForTeacher(dlg);
         kkv((CTeacherPerformer*)((nint)dlg + 65616), 0.7);
-        kog((CTeacherProfile*)((nint)dlg + 67104));
+        CTeacherProfile_DecrementTimes((CTeacherProfile*)((nint)dlg + 67104));
         qfs((CWnd*)dlg);
         return;
     }
@@ -409,8 +409,8 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Only commands 1 and 2 are handled; any other value changes nothing. Enabling is also gated
-    /// by the low bit of kng on the system profile (flag 1 for command 2, flag 2 for command 1), so
-    /// Enable != 0 can still leave the button off. Disabling is unconditional.
+    /// by the low bit of CSystemProfile_GetFlag on the system profile (flag 1 for command 2, flag 2
+    /// for command 1), so Enable != 0 can still leave the button off. Disabling is unconditional.
     /// </summary>
     internal static void EnableCommandButton(CBelviniaDlg* dlg, int Command, int Enable)
     {
@@ -418,7 +418,7 @@ internal unsafe partial class Module1
         {
             if (Enable != 0)
             {
-                qbo((CWnd*)((nint)dlg + 69140), kng((CSystemProfile*)((nint)dlg + 67008), 1) & 1);
+                qbo((CWnd*)((nint)dlg + 69140), CSystemProfile_GetFlag((CSystemProfile*)((nint)dlg + 67008), 1) & 1);
             }
             else
             {
@@ -429,7 +429,7 @@ internal unsafe partial class Module1
         {
             if (Enable != 0)
             {
-                qbo((CWnd*)((nint)dlg + 69388), kng((CSystemProfile*)((nint)dlg + 67008), 2) & 1);
+                qbo((CWnd*)((nint)dlg + 69388), CSystemProfile_GetFlag((CSystemProfile*)((nint)dlg + 67008), 2) & 1);
             }
             else
             {
@@ -605,7 +605,7 @@ internal unsafe partial class Module1
                 qbo((CWnd*)((nint)dlg + 73868), 1);
             }
         }
-        if (kof(teacherProfile) != 0)
+        if (CTeacherProfile_HasTimesLeft(teacherProfile) != 0)
         {
             qbo((CWnd*)((nint)dlg + 67156), 1);
             qbo((CWnd*)((nint)dlg + 67404), 1);
@@ -615,7 +615,7 @@ internal unsafe partial class Module1
             qbo((CWnd*)((nint)dlg + 67156), 0);
             qbo((CWnd*)((nint)dlg + 67404), 0);
         }
-        if (kow((CStudentProfile*)((nint)dlg + 67080)) != 0 && *(int*)((nint)dlg + 60852) == 0)
+        if (CStudentProfile_HasTimesLeft((CStudentProfile*)((nint)dlg + 67080)) != 0 && *(int*)((nint)dlg + 60852) == 0)
         {
             qfs((CWnd*)dlg);
             qbo((CWnd*)((nint)dlg + 67900), 1);

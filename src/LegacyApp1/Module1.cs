@@ -934,7 +934,7 @@ namespace LegacyApp1
 
 		internal static unsafe void CIntensityDlg_OnLButtonDown(CIntensityDlg* self, uint nFlags, CPoint point)
 		{
-			Module1.luf((CLCBmpDialog*)self, nFlags, point);
+			Module1.CLCBmpDialog_OnLButtonDown((CLCBmpDialog*)self, nFlags, point);
 		}
 
 		/// <summary>
