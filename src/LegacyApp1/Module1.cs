@@ -9,7 +9,7 @@ namespace LegacyApp1
 		{
 			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
-				Module1.ppe(nIndex * 4 + *(int*)((IntPtr*)((byte*)self + 4L)), newElement);
+				Module1.ppe(nIndex * 4 + *(int*)((byte*)self + 4L), newElement);
 			}
 			else
 			{
@@ -22,14 +22,14 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe int CStringArray_Add(CStringArray* self, sbyte* newElement)
 		{
-			int num = *(int*)((IntPtr*)((byte*)self + 8L));
+			int num = *(int*)((byte*)self + 8L);
 			Module1.qbp(self, num, newElement);
 			return num;
 		}
 
 		internal static unsafe int CStringArray_Add(CStringArray* self, ATL.bg* newElement)
 		{
-			int num = *(int*)((IntPtr*)((byte*)self + 8L));
+			int num = *(int*)((byte*)self + 8L);
 			Module1.qbp(self, num, newElement);
 			return num;
 		}
@@ -41,12 +41,12 @@ namespace LegacyApp1
 
 		internal static unsafe int CUIntArray_GetSize(CUIntArray* self)
 		{
-			return *(int*)((IntPtr*)((byte*)self + 8L));
+			return *(int*)((byte*)self + 8L);
 		}
 
 		internal static unsafe int CUIntArray_Add(CUIntArray* self, uint newElement)
 		{
-			int num = *(int*)((IntPtr*)((byte*)self + 8L));
+			int num = *(int*)((byte*)self + 8L);
 			Module1.qbv(self, num, newElement);
 			return num;
 		}
@@ -82,7 +82,7 @@ namespace LegacyApp1
 		[return: MarshalAs(UnmanagedType.U1)]
 		internal static unsafe bool lkt(std.fw.sentry* self)
 		{
-			return *(sbyte*)((IntPtr*)((byte*)self + 4L)) != 0;
+			return *(sbyte*)((byte*)self + 4L) != 0;
 		}
 
 		internal static unsafe int MoveFile(sbyte* lpExistingFileName, sbyte* lpNewFileName)
@@ -100,20 +100,20 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe std.ud.iterator* ud_End(std.ud* self, std.ud.iterator* result)
 		{
-			*(int*)((IntPtr*)((byte*)result + 4L)) = *(int*)((IntPtr*)((byte*)self + 24L));
+			*(int*)((byte*)result + 4L) = *(int*)((byte*)self + 24L);
 			*(int*)result = *(int*)self;
 			return result;
 		}
 
 		internal static unsafe uint lll(std.ud* self)
 		{
-			return (uint)(*(int*)((IntPtr*)((byte*)self + 28L)));
+			return (uint)(*(int*)((byte*)self + 28L));
 		}
 
 		internal static unsafe std.ud.iterator* ud_iterator_Construct(std.ud.iterator* self)
 		{
 			*(int*)self = 0;
-			*(int*)((IntPtr*)((byte*)self + 4L)) = 0;
+			*(int*)((byte*)self + 4L) = 0;
 			return self;
 		}
 
@@ -137,7 +137,7 @@ namespace LegacyApp1
 			{
 				Module1._invalid_parameter_noinfo();
 			}
-			return (*(int*)((IntPtr*)((byte*)self + 4L)) == *(int*)((IntPtr*)((byte*)_Right + 4L)) ? 1 : 0) == 0;
+			return (*(int*)((byte*)self + 4L) == *(int*)((byte*)_Right + 4L) ? 1 : 0) == 0;
 		}
 
 		internal static unsafe void uh_Destruct(std.uh* self)
@@ -214,17 +214,17 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe std.uj._Node** ud_Leftmost(std.ud* self)
 		{
-			return (std.uj._Node**)(*(int*)((IntPtr*)((byte*)self + 24L)));
+			return (std.uj._Node**)(*(int*)((byte*)self + 24L));
 		}
 
 		internal static unsafe std.uj._Node** ud_Rightmost(std.ud* self)
 		{
-			return (std.uj._Node**)(*(int*)((IntPtr*)((byte*)self + 24L)) + 8);
+			return (std.uj._Node**)(*(int*)((byte*)self + 24L) + 8);
 		}
 
 		internal static unsafe std.uj._Node** ud_Root(std.ud* self)
 		{
-			return (std.uj._Node**)(*(int*)((IntPtr*)((byte*)self + 24L)) + 4);
+			return (std.uj._Node**)(*(int*)((byte*)self + 24L) + 4);
 		}
 
 		internal static unsafe int* lmj(int* _Val)
@@ -246,7 +246,7 @@ namespace LegacyApp1
 		internal static unsafe std.ud.iterator* ud_iterator_Construct(std.ud.iterator* self, std.uj._Node* _Pnode, std.ud* _Plist)
 		{
 			*(int*)self = 0;
-			*(int*)((IntPtr*)((byte*)self + 4L)) = (int)_Pnode;
+			*(int*)((byte*)self + 4L) = (int)_Pnode;
 			if (_Plist == null)
 			{
 				Module1._invalid_parameter_noinfo();
@@ -270,7 +270,7 @@ namespace LegacyApp1
 		internal static unsafe std.ud.const_iterator* ud_const_iterator_Construct(std.ud.const_iterator* self)
 		{
 			*(int*)self = 0;
-			*(int*)((IntPtr*)((byte*)self + 4L)) = 0;
+			*(int*)((byte*)self + 4L) = 0;
 			return self;
 		}
 
@@ -293,12 +293,12 @@ namespace LegacyApp1
 			{
 				Module1._invalid_parameter_noinfo();
 			}
-			return (*(int*)((IntPtr*)((byte*)self + 4L)) == *(int*)((IntPtr*)((byte*)_Right + 4L)) ? 1 : 0) != 0;
+			return (*(int*)((byte*)self + 4L) == *(int*)((byte*)_Right + 4L) ? 1 : 0) != 0;
 		}
 
 		internal static unsafe std.uj._Node* ud_const_iterator_GetNode(std.ud.const_iterator* self)
 		{
-			return (std.uj._Node*)(*(int*)((IntPtr*)((byte*)self + 4L)));
+			return (std.uj._Node*)(*(int*)((byte*)self + 4L));
 		}
 
 		internal static unsafe std.um* lmr(std.um* self)
@@ -350,7 +350,7 @@ namespace LegacyApp1
 		internal static unsafe std.ud.const_iterator* ud_const_iterator_Construct(std.ud.const_iterator* self, std.uj._Node* _Pnode, std.ud* _Plist)
 		{
 			*(int*)self = 0;
-			*(int*)((IntPtr*)((byte*)self + 4L)) = (int)_Pnode;
+			*(int*)((byte*)self + 4L) = (int)_Pnode;
 			if (_Plist == null)
 			{
 				Module1._invalid_parameter_noinfo();
@@ -501,13 +501,13 @@ namespace LegacyApp1
 
 		internal static unsafe int lod(CSingleLock* self)
 		{
-			return *(int*)((IntPtr*)((byte*)self + 8L));
+			return *(int*)((byte*)self + 8L);
 		}
 
 		internal static unsafe CGradElement* CGradElement_Construct(CGradElement* self, uint color, int length)
 		{
 			*(int*)self = (int)color;
-			*(int*)((IntPtr*)((byte*)self + 4L)) = length;
+			*(int*)((byte*)self + 4L) = length;
 			return self;
 		}
 
@@ -531,12 +531,12 @@ namespace LegacyApp1
 
 		internal static unsafe int jd_GetSize(jd* self)
 		{
-			return *(int*)((IntPtr*)((byte*)self + 8L));
+			return *(int*)((byte*)self + 8L);
 		}
 
 		internal static unsafe int jd_Add(jd* self, double* newElement)
 		{
-			int num = *(int*)((IntPtr*)((byte*)self + 8L));
+			int num = *(int*)((byte*)self + 8L);
 			Module1.lpt(self, num, newElement);
 			return num;
 		}
@@ -546,7 +546,7 @@ namespace LegacyApp1
 			double* result;
 			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
-				result = (double*)(nIndex * 8 + *(int*)((IntPtr*)((byte*)self + 4L)));
+				result = (double*)(nIndex * 8 + *(int*)((byte*)self + 4L));
 			}
 			else
 			{
@@ -577,7 +577,7 @@ namespace LegacyApp1
 
 		internal static unsafe int lq_GetSize(lq* self)
 		{
-			return *(int*)((IntPtr*)((byte*)self + 8L));
+			return *(int*)((byte*)self + 8L);
 		}
 
 		internal static unsafe CGradElement* lq_GetAt(lq* self, int nIndex)
@@ -585,7 +585,7 @@ namespace LegacyApp1
 			CGradElement* result;
 			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
-				result = (CGradElement*)(nIndex * 8 + *(int*)((IntPtr*)((byte*)self + 4L)));
+				result = (CGradElement*)(nIndex * 8 + *(int*)((byte*)self + 4L));
 			}
 			else
 			{
@@ -597,7 +597,7 @@ namespace LegacyApp1
 
 		internal static unsafe int lq_Add(lq* self, CGradElement* newElement)
 		{
-			int num = *(int*)((IntPtr*)((byte*)self + 8L));
+			int num = *(int*)((byte*)self + 8L);
 			Module1.lpx(self, num, newElement);
 			return num;
 		}
@@ -607,7 +607,7 @@ namespace LegacyApp1
 			CGradElement* result;
 			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
-				result = (CGradElement*)(nIndex * 8 + *(int*)((IntPtr*)((byte*)self + 4L)));
+				result = (CGradElement*)(nIndex * 8 + *(int*)((byte*)self + 4L));
 			}
 			else
 			{
@@ -628,7 +628,7 @@ namespace LegacyApp1
 			int num = nIndex + nCount;
 			if (nIndex >= 0 && nCount >= 0)
 			{
-				int num2 = *(int*)((IntPtr*)((byte*)self + 8L));
+				int num2 = *(int*)((byte*)self + 8L);
 				if (num <= num2 && num >= nIndex && num >= nCount)
 				{
 					int num3 = num2 - num;
@@ -637,11 +637,11 @@ namespace LegacyApp1
 					if (num3 != 0)
 					{
 						uint cb = (uint)(num3 * 8);
-						int num4 = *(int*)((IntPtr*)((byte*)self + 4L));
+						int num4 = *(int*)((byte*)self + 4L);
 						int num5 = num * 8;
 						Module1.jvt(nIndex * 8 + num4, cb, num5 + num4, cb);
 					}
-					*(int*)((IntPtr*)((byte*)self + 8L)) = *(int*)((IntPtr*)((byte*)self + 8L)) - nCount;
+					*(int*)((byte*)self + 8L) = *(int*)((byte*)self + 8L) - nCount;
 					return;
 				}
 			}
@@ -667,7 +667,7 @@ namespace LegacyApp1
 			double* result;
 			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
-				result = (double*)(nIndex * 8 + *(int*)((IntPtr*)((byte*)self + 4L)));
+				result = (double*)(nIndex * 8 + *(int*)((byte*)self + 4L));
 			}
 			else
 			{
@@ -800,19 +800,19 @@ namespace LegacyApp1
 
 		internal static unsafe int CDWordArray_Add(CDWordArray* self, uint newElement)
 		{
-			int num = *(int*)((IntPtr*)((byte*)self + 8L));
+			int num = *(int*)((byte*)self + 8L);
 			Module1.qdd(self, num, newElement);
 			return num;
 		}
 
 		internal static unsafe int CDWordArray_GetSize(CDWordArray* self)
 		{
-			return *(int*)((IntPtr*)((byte*)self + 8L));
+			return *(int*)((byte*)self + 8L);
 		}
 
 		internal static unsafe uint CDC_RealizePalette(CDC* self)
 		{
-			return Module1.RealizePalette(*(int*)((IntPtr*)((byte*)self + 4L)));
+			return Module1.RealizePalette(*(int*)((byte*)self + 4L));
 		}
 
 		internal static unsafe uint* CDWordArray_GetAt(CDWordArray* self, int nIndex)
@@ -820,7 +820,7 @@ namespace LegacyApp1
 			uint* result;
 			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
-				result = (uint*)(nIndex * 4 + *(int*)((IntPtr*)((byte*)self + 4L)));
+				result = (uint*)(nIndex * 4 + *(int*)((byte*)self + 4L));
 			}
 			else
 			{
@@ -835,7 +835,7 @@ namespace LegacyApp1
 			uint* result;
 			if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8L))
 			{
-				result = (uint*)(nIndex * 4 + *(int*)((IntPtr*)((byte*)self + 4L)));
+				result = (uint*)(nIndex * 4 + *(int*)((byte*)self + 4L));
 			}
 			else
 			{
@@ -847,9 +847,9 @@ namespace LegacyApp1
 
 		internal static unsafe void CIntensityDlg_DoDataExchange(CIntensityDlg* self, CDataExchange* pDX)
 		{
-			Module1.DDX_Control(pDX, 1070, (CWnd*)((IntPtr*)((byte*)self + 516L)));
-			Module1.DDX_Control(pDX, 1069, (CWnd*)((IntPtr*)((byte*)self + 432L)));
-			Module1.DDX_Control(pDX, 1066, (CWnd*)((IntPtr*)((byte*)self + 164L)));
+			Module1.DDX_Control(pDX, 1070, (CWnd*)((byte*)self + 516L));
+			Module1.DDX_Control(pDX, 1069, (CWnd*)((byte*)self + 432L));
+			Module1.DDX_Control(pDX, 1066, (CWnd*)((byte*)self + 164L));
 		}
 
 		internal static unsafe AFX_MSGMAP* CIntensityDlg_GetMessageMap(CIntensityDlg* self)
@@ -865,7 +865,7 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe void lqu(CIntensityDlg* self, uint nSBCode, uint nPos, CScrollBar* pScrollBar)
 		{
-			int num = *(int*)((IntPtr*)((byte*)self + 416L));
+			int num = *(int*)((byte*)self + 416L);
 			int num2 = num;
 			uint num3 = nSBCode;
 			switch (num3)
@@ -889,27 +889,27 @@ namespace LegacyApp1
 			}
 			if (num < 0)
 			{
-				*(int*)((IntPtr*)((byte*)self + 416L)) = 0;
+				*(int*)((byte*)self + 416L) = 0;
 			}
 			else
 			{
-				int num4 = *(int*)((IntPtr*)((byte*)self + 424L));
+				int num4 = *(int*)((byte*)self + 424L);
 				if (num > num4)
 				{
-					*(int*)((IntPtr*)((byte*)self + 416L)) = num4;
+					*(int*)((byte*)self + 416L) = num4;
 				}
 				else
 				{
-					*(int*)((IntPtr*)((byte*)self + 416L)) = num;
+					*(int*)((byte*)self + 416L) = num;
 				}
 			}
-			int num5 = *(int*)((IntPtr*)((byte*)self + 416L));
+			int num5 = *(int*)((byte*)self + 416L);
 			// The scroll bar and lrc are only updated when the clamped value actually changed, so
 			// repeated scrolling at either end does no redundant work.
 			if (num2 != num5)
 			{
-				Module1.SetScrollPos(*(int*)((IntPtr*)((byte*)self + 464L)), 2, num5, 1);
-				Module1.lrc(self, *(int*)((IntPtr*)((byte*)self + 416L)));
+				Module1.SetScrollPos(*(int*)((byte*)self + 464L), 2, num5, 1);
+				Module1.lrc(self, *(int*)((byte*)self + 416L));
 			}
 			Module1.qdh((CWnd*)self, nSBCode, nPos, pScrollBar);
 		}
@@ -944,7 +944,7 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe int CIntensityDlg_OnMouseWheel(CIntensityDlg* self, uint nFlags, short zDelta, CPoint pt)
 		{
-			int num = *(int*)((IntPtr*)((byte*)self + 416L));
+			int num = *(int*)((byte*)self + 416L);
 			int num2 = num;
 			if (zDelta > 0)
 			{
@@ -956,25 +956,25 @@ namespace LegacyApp1
 			}
 			if (num < 0)
 			{
-				*(int*)((IntPtr*)((byte*)self + 416L)) = 0;
+				*(int*)((byte*)self + 416L) = 0;
 			}
 			else
 			{
-				int num3 = *(int*)((IntPtr*)((byte*)self + 424L));
+				int num3 = *(int*)((byte*)self + 424L);
 				if (num > num3)
 				{
-					*(int*)((IntPtr*)((byte*)self + 416L)) = num3;
+					*(int*)((byte*)self + 416L) = num3;
 				}
 				else
 				{
-					*(int*)((IntPtr*)((byte*)self + 416L)) = num;
+					*(int*)((byte*)self + 416L) = num;
 				}
 			}
-			int num4 = *(int*)((IntPtr*)((byte*)self + 416L));
+			int num4 = *(int*)((byte*)self + 416L);
 			if (num2 != num4)
 			{
-				Module1.SetScrollPos(*(int*)((IntPtr*)((byte*)self + 464L)), 2, num4, 1);
-				Module1.lrc(self, *(int*)((IntPtr*)((byte*)self + 416L)));
+				Module1.SetScrollPos(*(int*)((byte*)self + 464L), 2, num4, 1);
+				Module1.lrc(self, *(int*)((byte*)self + 416L));
 			}
 			return Module1.pvi((CWnd*)self);
 		}
@@ -991,7 +991,7 @@ namespace LegacyApp1
 			}
 			else
 			{
-				result = *(int*)((IntPtr*)((byte*)self + 4L));
+				result = *(int*)((byte*)self + 4L);
 			}
 			return (void*)result;
 		}
@@ -1006,7 +1006,7 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe int CScrollBar_SetScrollPos(CScrollBar* self, int nPos, int bRedraw)
 		{
-			return Module1.SetScrollPos(*(int*)((IntPtr*)((byte*)self + 32L)), 2, nPos, bRedraw);
+			return Module1.SetScrollPos(*(int*)((byte*)self + 32L), 2, nPos, bRedraw);
 		}
 
 		internal static unsafe int CScrollBar_SetScrollInfo(CScrollBar* self, tagSCROLLINFO* lpScrollInfo, int bRedraw)
@@ -1016,12 +1016,12 @@ namespace LegacyApp1
 
 		internal static unsafe int CScrollBar_EnableScrollBar(CScrollBar* self, uint nArrowFlags)
 		{
-			return Module1.EnableScrollBar(*(int*)((IntPtr*)((byte*)self + 32L)), 2U, nArrowFlags);
+			return Module1.EnableScrollBar(*(int*)((byte*)self + 32L), 2U, nArrowFlags);
 		}
 
 		internal static unsafe int CEvent_PulseEvent(CEvent* self)
 		{
-			return Module1.PulseEvent(*(int*)((IntPtr*)((byte*)self + 4L)));
+			return Module1.PulseEvent(*(int*)((byte*)self + 4L));
 		}
 
 		internal static unsafe void lrl(CInterInstanceComm* self, ATL.bg* strData)
@@ -1036,7 +1036,7 @@ namespace LegacyApp1
 
 		internal static unsafe CFont* lsf(CLanguageOption* self)
 		{
-			bool flag = *(int*)((IntPtr*)((byte*)self + 20L)) == 1;
+			bool flag = *(int*)((byte*)self + 20L) == 1;
 			CFont* result;
 			if (flag)
 			{
@@ -1051,7 +1051,7 @@ namespace LegacyApp1
 
 		internal static unsafe CFont* lsg(CLanguageOption* self)
 		{
-			bool flag = *(int*)((IntPtr*)((byte*)self + 8L)) == 0;
+			bool flag = *(int*)((byte*)self + 8L) == 0;
 			CFont* result;
 			if (flag)
 			{
@@ -1066,7 +1066,7 @@ namespace LegacyApp1
 
 		internal static unsafe CFont* lsh(CLanguageOption* self)
 		{
-			bool flag = *(int*)((IntPtr*)((byte*)self + 12L)) == 2;
+			bool flag = *(int*)((byte*)self + 12L) == 2;
 			CFont* result;
 			if (flag)
 			{
@@ -1086,7 +1086,7 @@ namespace LegacyApp1
 
 		internal static unsafe CFont* lsj(CLanguageOption* self)
 		{
-			bool flag = *(int*)((IntPtr*)((byte*)self + 20L)) == 1;
+			bool flag = *(int*)((byte*)self + 20L) == 1;
 			CFont* result;
 			if (flag)
 			{
@@ -1101,7 +1101,7 @@ namespace LegacyApp1
 
 		internal static unsafe CFont* lsk(CLanguageOption* self)
 		{
-			bool flag = *(int*)((IntPtr*)((byte*)self + 8L)) == 0;
+			bool flag = *(int*)((byte*)self + 8L) == 0;
 			CFont* result;
 			if (flag)
 			{
@@ -1116,7 +1116,7 @@ namespace LegacyApp1
 
 		internal static unsafe CFont* lsl(CLanguageOption* self)
 		{
-			bool flag = *(int*)((IntPtr*)((byte*)self + 12L)) == 2;
+			bool flag = *(int*)((byte*)self + 12L) == 2;
 			CFont* result;
 			if (flag)
 			{
@@ -1192,10 +1192,10 @@ namespace LegacyApp1
 			{
 				*(int*)((byte*)self + 92L) = (int)hBitmap;
 			}
-			*(int*)((IntPtr*)((byte*)self + 96L)) = (int)nWidth;
-			*(int*)((IntPtr*)((byte*)self + 100L)) = (int)nHeight;
-			*(int*)((IntPtr*)((byte*)self + 240L)) = (int)nPosX;
-			*(int*)((IntPtr*)((byte*)self + 244L)) = (int)nPosY;
+			*(int*)((byte*)self + 96L) = (int)nWidth;
+			*(int*)((byte*)self + 100L) = (int)nHeight;
+			*(int*)((byte*)self + 240L) = (int)nPosX;
+			*(int*)((byte*)self + 244L) = (int)nPosY;
 		}
 
 		/// <summary>
@@ -1207,16 +1207,16 @@ namespace LegacyApp1
 			if (pBtnInfo != null)
 			{
 				*(int*)((byte*)self + 92L) = *(int*)pBtnInfo;
-				*(int*)((IntPtr*)((byte*)self + 96L)) = *((int*)pBtnInfo + 1);
-				*(int*)((IntPtr*)((byte*)self + 100L)) = *((int*)pBtnInfo + 2);
-				*(int*)((IntPtr*)((byte*)self + 240L)) = *((int*)pBtnInfo + 3);
-				*(int*)((IntPtr*)((byte*)self + 244L)) = *((int*)pBtnInfo + 4);
+				*(int*)((byte*)self + 96L) = *((int*)pBtnInfo + 1);
+				*(int*)((byte*)self + 100L) = *((int*)pBtnInfo + 2);
+				*(int*)((byte*)self + 240L) = *((int*)pBtnInfo + 3);
+				*(int*)((byte*)self + 244L) = *((int*)pBtnInfo + 4);
 			}
 		}
 
 		internal static unsafe void lsx(CLCBmpButton* self)
 		{
-			Module1.qdr((CWnd*)self, 0, *(int*)((IntPtr*)((byte*)self + 240L)), *(int*)((IntPtr*)((byte*)self + 244L)), *(int*)((IntPtr*)((byte*)self + 96L)), *(int*)((IntPtr*)((byte*)self + 100L)), 64U);
+			Module1.qdr((CWnd*)self, 0, *(int*)((byte*)self + 240L), *(int*)((byte*)self + 244L), *(int*)((byte*)self + 96L), *(int*)((byte*)self + 100L), 64U);
 		}
 
 		/// <summary>
@@ -1225,10 +1225,10 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe void CLCBmpButton_SetTransparent(CLCBmpButton* self, int bTransparent, uint clrTransparent)
 		{
-			*(int*)((IntPtr*)((byte*)self + 84L)) = bTransparent;
+			*(int*)((byte*)self + 84L) = bTransparent;
 			if (bTransparent != 0)
 			{
-				*(int*)((IntPtr*)((byte*)self + 88L)) = (int)clrTransparent;
+				*(int*)((byte*)self + 88L) = (int)clrTransparent;
 			}
 		}
 
@@ -1295,8 +1295,8 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe int ltg(CLCBmpButton* self, uint wParam, int lParam)
 		{
-			*(int*)((IntPtr*)((byte*)self + 116L)) = 0;
-			Module1.InvalidateRect(*(int*)((IntPtr*)((byte*)self + 32L)), null, 1);
+			*(int*)((byte*)self + 116L) = 0;
+			Module1.InvalidateRect(*(int*)((byte*)self + 32L), null, 1);
 			return 0;
 		}
 
@@ -1309,7 +1309,7 @@ namespace LegacyApp1
 			if ((int)Module1.GetCapture() == *(int*)((byte*)self + 32L))
 			{
 				Module1.ReleaseCapture();
-				*(int*)((IntPtr*)((byte*)self + 232L)) = 0;
+				*(int*)((byte*)self + 232L) = 0;
 			}
 			Module1.pvi((CWnd*)self);
 		}
@@ -1322,7 +1322,7 @@ namespace LegacyApp1
 			{
 				Module1.ReleaseCapture();
 			}
-			*(int*)((IntPtr*)((byte*)self + 232L)) = 0;
+			*(int*)((byte*)self + 232L) = 0;
 			return 0;
 		}
 
@@ -1336,7 +1336,7 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe void CToolTipCtrl_Activate(CToolTipCtrl* self, int bActivate)
 		{
-			Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 1025U, (uint)bActivate, 0);
+			Module1.SendMessageA(*(int*)((byte*)self + 32L), 1025U, (uint)bActivate, 0);
 		}
 
 		internal static unsafe void ltm(CWnd* self, uint nFlags, CPoint point)
@@ -1349,7 +1349,7 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe void CButton_SetState(CButton* self, int bHighlight)
 		{
-			Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 243U, (uint)bHighlight, 0);
+			Module1.SendMessageA(*(int*)((byte*)self + 32L), 243U, (uint)bHighlight, 0);
 		}
 
 		/// <summary>
@@ -1357,7 +1357,7 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe uint CButton_GetState(CButton* self)
 		{
-			return (uint)Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 242U, 0U, 0);
+			return (uint)Module1.SendMessageA(*(int*)((byte*)self + 32L), 242U, 0U, 0);
 		}
 
 		internal static unsafe void ltp(CWnd* self, uint nFlags, CPoint point)
@@ -1370,7 +1370,7 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe void CButton_SetCheck(CButton* self, int nCheck)
 		{
-			Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 241U, (uint)nCheck, 0);
+			Module1.SendMessageA(*(int*)((byte*)self + 32L), 241U, (uint)nCheck, 0);
 		}
 
 		internal static unsafe void ltr(CWnd* self, uint nFlags, CPoint point)
@@ -1383,7 +1383,7 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe void CToolTipCtrl_RelayEvent(CToolTipCtrl* self, tagMSG* lpMsg)
 		{
-			Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 1031U, 0U, (int)lpMsg);
+			Module1.SendMessageA(*(int*)((byte*)self + 32L), 1031U, 0U, (int)lpMsg);
 		}
 
 		internal static unsafe CFont* FontFromHandle(HFONT__* hFont)
@@ -1396,7 +1396,7 @@ namespace LegacyApp1
 		/// </summary>
 		internal static unsafe CFont* CWnd_GetFont(CWnd* self)
 		{
-			return (CFont*)Module1.pvu((void*)Module1.SendMessageA(*(int*)((IntPtr*)((byte*)self + 32L)), 49U, 0U, 0));
+			return (CFont*)Module1.pvu((void*)Module1.SendMessageA(*(int*)((byte*)self + 32L), 49U, 0U, 0));
 		}
 	}
 }
